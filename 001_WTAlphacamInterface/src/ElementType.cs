@@ -1,0 +1,8 @@
+namespace WTAlphacamInterface
+{
+    public enum ElementType : int
+    {
+        Line = 1,
+        Arc
+    }
+}

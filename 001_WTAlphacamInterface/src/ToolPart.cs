@@ -1,0 +1,8 @@
+namespace WTAlphacamInterface
+{
+    public enum ToolPart : int
+    {
+        Tool = 0,
+        Holder = 1
+    }
+}

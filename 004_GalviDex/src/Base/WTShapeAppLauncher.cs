@@ -1,0 +1,37 @@
+using System.Runtime.InteropServices;
+
+namespace GalviDex.Base
+{
+    [ ComVisible( false ) ]
+    public class WTShapeAppLauncher : WTAppLauncher
+    {
+        private readonly string TypeName;
+        private readonly string ShapePath;
+
+
+        public WTShapeAppLauncher( string expertFileName , string typeName , string shapePath ) : base( expertFileName )
+        {
+            TypeName = typeName;
+            ShapePath = shapePath;
+        }
+
+
+        public override string CmdLine
+        {
+            get
+            {
+                // This replaces the base arguments entirely, so no /dbpath, /culture or /user is
+                // passed. Both values are unquoted.
+                return $" /Instance:{TypeName} /Path:{ShapePath}";
+            }
+        }
+
+
+        public void LaunchApp()
+        {
+            // Does nothing when the program file is missing.
+            if( AppFileExists )
+                LaunchApp( "" , false );
+        }
+    }
+}

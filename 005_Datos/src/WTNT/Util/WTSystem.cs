@@ -1,0 +1,26 @@
+using System;
+
+namespace Datos.WTNT.Util
+{
+    public class IntWrapper : TypeWrapper<Int32>
+    {
+        public IntWrapper(Int32 val)
+            : base(val)
+        {
+        }
+
+    }
+    public static  class WTSystem
+    {
+
+        public static bool Is64Bit()
+        {
+        int Is64BitProcess = 0;
+        // IsWow64Process reports nonzero only for a 32-bit process running under WOW64.
+        NativeMethods.IsWow64Process(NativeMethods.GetCurrentProcess(), out Is64BitProcess);
+        return Is64BitProcess!=0;
+        }
+
+       
+    }
+}
