@@ -11,7 +11,8 @@ namespace TDM2CAMUtil
     /// Every list getter appends to the caller's list without clearing it, so each list must be
     /// non-null, and a repeated call adds duplicates.
     /// </summary>
-    public class CAMUtility: ITDM2CAMAccess, ITDM2CAMRotationalToolHandler, ITDM2CAMTurnToolHandler, ITDM2CAMToolListImportHandler
+    public class CAMUtility: ITDM2CAMAccess, ITDM2CAMRotationalToolHandler, ITDM2CAMTurnToolHandler, ITDM2CAMToolListImportHandler,
+        ITDM2CAMFeedsAndSpeedsHandler, ITDM2CAMUserInterface, ITDM2CAMToolListHandler
     {
         private  object _CAMObject;
         private Configuration _config;
