@@ -1,6 +1,6 @@
 // Stand-in for System.Data.OleDb (Jet 4.0 OLE DB provider) over SQLite through Mono.Data.Sqlite:
 // the data reader. SQLite hands out computed columns (COUNT, MAX, IIf ...) that have no declared
-// type as Int64, where Jet gives Int32; such columns are narrowed to Int32 here.
+// type as Int64, where Jet gives Int32; their whole numbers are narrowed to Int32 here.
 using System.Collections;
 using System.Data.Common;
 using Mono.Data.Sqlite;
@@ -19,10 +19,14 @@ namespace System.Data.OleDb
             reader = command.ExecuteReader(behavior);
             narrow = new bool[reader.FieldCount];
             for (int i = 0; i < narrow.Length; i++)
-                narrow[i] = string.IsNullOrEmpty(reader.GetDataTypeName(i)) && reader.GetFieldType(i) == typeof(long);
+                narrow[i] = string.IsNullOrEmpty(reader.GetDataTypeName(i));
         }
 
-        public override Type GetFieldType(int ordinal) { return narrow[ordinal] ? typeof(int) : reader.GetFieldType(ordinal); }
+        public override Type GetFieldType(int ordinal)
+        {
+            Type type = reader.GetFieldType(ordinal);
+            return narrow[ordinal] && type == typeof(long) ? typeof(int) : type;
+        }
         public override object GetValue(int ordinal)
         {
             object v = reader.GetValue(ordinal);
@@ -44,7 +48,7 @@ namespace System.Data.OleDb
             foreach (DataRow row in schema.Rows) {
                 row["BaseCatalogName"] = DBNull.Value;
                 int i = (int)row["ColumnOrdinal"];
-                if (i < narrow.Length && narrow[i]) row["DataType"] = typeof(int);
+                if (i < narrow.Length && narrow[i] && Equals(row["DataType"], typeof(long))) row["DataType"] = typeof(int);
             }
             return schema;
         }
