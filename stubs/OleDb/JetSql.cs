@@ -13,6 +13,8 @@ namespace System.Data.OleDb
         static readonly Regex DeleteTarget = new Regex(@"\G\s+(?:\*|\[[^\]]*\]\.\*|\w+\.\*)(?=\s+FROM\b)", RegexOptions.IgnoreCase);
         static readonly Regex TopN = new Regex(@"\G\s+(\d+)", RegexOptions.IgnoreCase);
         static readonly Regex EndsSelect = new Regex(@"\b(SELECT|DISTINCT)\s*$", RegexOptions.IgnoreCase);
+        static readonly Regex EndsLike = new Regex(@"\bLIKE\s*$", RegexOptions.IgnoreCase);
+        static readonly Regex CharClass = new Regex(@"\[(.)\]");
         static readonly Regex StartsSelect = new Regex(@"^\s*SELECT\b", RegexOptions.IgnoreCase);
         static readonly Dictionary<string, string> Functions = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase) {
             { "Left", "jet_left" }, { "Right", "jet_right" }, { "Mid", "substr" }, { "Len", "length" }, { "IsNull", "jet_isnull" } };
@@ -36,7 +38,11 @@ namespace System.Data.OleDb
                     int j = i + 1;
                     while (j < len && (sql[j] != c || (j + 1 < len && sql[j + 1] == c && ++j > 0))) j++;
                     string body = sql.Substring(i + 1, Math.Min(j, len) - i - 1);
-                    o.Append(c == '\'' ? "'" + body + "'" : "'" + body.Replace("\"\"", "\"").Replace("'", "''") + "'");
+                    if (c == '"') body = body.Replace("\"\"", "\"").Replace("'", "''");
+                    if (body.IndexOf('[') >= 0 && EndsLike.IsMatch(o.ToString()))   // LIKE 'a[%]b': Jet's one-character class
+                        o.Append("'" + CharClass.Replace(body.Replace("\\", "\\\\"), "\\$1") + "' ESCAPE '\\'");
+                    else
+                        o.Append('\'').Append(body).Append('\'');
                     i = j + 1;
                 } else if (c == '[') {
                     int j = sql.IndexOf(']', i);
