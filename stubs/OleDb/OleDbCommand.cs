@@ -19,7 +19,7 @@ namespace System.Data.OleDb
 
         public override string CommandText { get { return commandText; } set { commandText = value ?? ""; } }
         public override int CommandTimeout { get; set; }
-        public override CommandType CommandType { get; set; }
+        public override CommandType CommandType { get; set; } = CommandType.Text;
         public override bool DesignTimeVisible { get; set; }
         public override UpdateRowSource UpdatedRowSource { get; set; }
         public new OleDbConnection Connection { get; set; }

@@ -32,7 +32,7 @@ namespace System.Data.OleDb
             if (Inner != null) throw new InvalidOperationException("The connection was not closed. The connection's current state is open.");
             string path = DataSource;
             if (!File.Exists(path)) throw new OleDbException("Could not find file '" + path + "'.", E_FAIL);
-            var conn = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = path }.ToString());
+            var conn = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = path, FailIfMissing = true }.ToString());
             try {
                 conn.Open();
                 using (var probe = new SqliteCommand("SELECT count(*) FROM sqlite_master", conn)) probe.ExecuteScalar();
