@@ -1,4 +1,6 @@
 -- Sample data of the WTData database: load after schema.sql (see README "Start").
+-- CutData.Metric set means inch values (CutData.IsMetric is !Metric).
+-- Catalog keys (ID) lie in the owner's band, OwnerNr * 65536 +/- 32768 (FKOwner).
 -- Users: Admin with an empty password, User with the password "user" (PHash as AppUser.CreatePasswordHash makes it).
 INSERT INTO WTData (MainVersion, Version, Release, Language) VALUES (6, 2, '2026-01-15 00:00:00', 'EN');
 INSERT INTO LanriNor (MainVersion, Version, WTInitialized) VALUES (6, 2, 1);
@@ -13,6 +15,8 @@ INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES (1, 'EditTools'
 INSERT INTO AppUserRoleLinks (AppUserId, UserRoleId) VALUES (1, 1), (2, 2);
 INSERT INTO AppRoleRightLinks (UserRoleId, AppRightId) VALUES (1, 1), (1, 2), (2, 1);
 
+INSERT INTO LangTexts (App, Lang, Obj, Name, Caption, ToolTip, HelpContextId) VALUES
+  ('WTT', 'EN', 'App', 'Name', 'Tool management', '', 0), ('WTT', 'EN', 'Msg', '090', 'Record not found', '', 0);
 INSERT INTO RCStates (ID, Name) VALUES (1, 'Edit'), (2, 'Release'), (3, 'Lock'), (4, 'Archive');
 INSERT INTO CoolentTypes (Nr, CoolentName) VALUES (1, 'Emulsion'), (2, 'Air'), (3, 'Oil');
 INSERT INTO TypeOfCut (Nr, TypeOfCut) VALUES (1, 'Roughing'), (2, 'Finishing');
@@ -20,9 +24,9 @@ INSERT INTO TypeOfCut (Nr, TypeOfCut) VALUES (1, 'Roughing'), (2, 'Finishing');
 INSERT INTO Owner (Nr, Description, OName, ODate, Currency, Expert) VALUES
   (0, 'Own parts', 'WT', '2026-01-01 00:00:00', 'EUR', 0), (1, 'Catalog A', 'CATA', '2026-01-01 00:00:00', 'EUR', 0);
 INSERT INTO Groups (ID, Nr, OwnerNr, Name1, Name2, Active, UpperGroup, GroupID, Pos) VALUES
-  (1, 1, 1, 'Holders', 'HSK63', 1, 1, NULL, 1), (2, 2, 1, 'Collets', 'ER32', 1, 0, 1, 1);
-INSERT INTO MatchCodes (ID, Nr, OwnerNr, Code, Text) VALUES (1, 1, 1, 'HSK63', 'HSK63 interface');
-INSERT INTO PartPics (ID, Nr, OwnerNr, Name1, Name2, MDate, Ref1X, Ref1Z) VALUES (1, 1, 1, 'Holder', 'HSK63', '2026-01-01 00:00:00', 0, 0);
+  (65537, 1, 1, 'Holders', 'HSK63', 1, 1, NULL, 1), (65538, 2, 1, 'Collets', 'ER32', 1, 0, 65537, 1);
+INSERT INTO MatchCodes (ID, Nr, OwnerNr, Code, Text) VALUES (65537, 1, 1, 'HSK63', 'HSK63 interface');
+INSERT INTO PartPics (ID, Nr, OwnerNr, Name1, Name2, MDate, Ref1X, Ref1Z) VALUES (65537, 1, 1, 'Holder', 'HSK63', '2026-01-01 00:00:00', 0, 0);
 INSERT INTO Masks (Nr, Text, Code, DMCCmt, CLengthCmt) VALUES (1, 'End mill', 'EM', 'D', 'L'), (5, 'Drill', 'DR', 'D', 'L');
 INSERT INTO MasksSub (Nr, MaskNr, MasksSubCode) VALUES (1, 1, 'EM1');
 
@@ -39,10 +43,10 @@ INSERT INTO Tools (Nr, DMC, CLength, CRadius, CWidth, CArc, LColl, CMainArc, Des
   (3, 8, 90, 0, 8, 118, 40, 118, 'Twist drill D8', 'DR-8', 'DR', 5, 2, 0, 3, 30, 1, NULL, 2, 1, 1, 0, '2026-01-10 00:00:00', 'Admin');
 INSERT INTO Parts (ID, Nr, UNr, MID, UID, OwnerNr, Descript, Design, DMC, CLength, NeckDia, ZMin, MaskNr, Teeth, NameGiving, Cutter,
     AddOn, MeasurePoint, NonMetric) VALUES
-  (1, 1, 1001, 'HSK63-ER32', 'U1001', 1, 'Holder HSK63 ER32', 'H-1', 40, 100, 0, 0, 1, 0, 0, 0, 0, 0, 0),
+  (65537, 1, 1001, 'HSK63-ER32', 'U1001', 1, 'Holder HSK63 ER32', 'H-1', 40, 100, 0, 0, 1, 0, 0, 0, 0, 0, 0),
   (2, 2, 1002, 'EM10-4F', 'U1002', 0, 'End mill D10 4 flutes', 'EM-10', 10, 75, 9.5, 0, 1, 4, 1, 1, 0, 0, 0),
   (3, 3, 1003, 'DR8', 'U1003', 0, 'Twist drill D8', 'DR-8', 8, 90, 7.8, 0, 5, 2, 1, 1, 0, 0, 0);
-INSERT INTO ToolParts (ToolNr, Pos, PartID, Nbr) VALUES (1, 1, 1, 1), (1, 2, 2, 1), (3, 1, 1, 1), (3, 2, 3, 1);
+INSERT INTO ToolParts (ToolNr, Pos, PartID, Nbr) VALUES (1, 1, 65537, 1), (1, 2, 2, 1), (3, 1, 65537, 1), (3, 2, 3, 1);
 INSERT INTO RCTools (ID, ToolsNr, Revision, ChangeDate, LanriNorUser, WindowsUser, ChangeReason, ChangeFromState, ChangeToState, Mode) VALUES
   (1, 1, 1, '2026-01-10 00:00:00', 'Admin', 'admin', 'New', 1, 1, 0),
   (2, 1, 2, '2026-01-11 00:00:00', 'Admin', 'admin', 'Released', 1, 2, 0);
@@ -59,10 +63,10 @@ INSERT INTO Materials (Nr, MatClassNr, Description, Quality, StNr, DIN, AFNOR, U
   (3, 2, 'Aluminium', 'AlMg3', '3.3535', 'AlMg3', '5754', 'Admin');
 INSERT INTO CutData (Nr, ToolNr, PartId, MatClassNr, MaterialNr, Vc, ap, ae, DM, fz, [Time], P, F, L, tc, Teeth, S, Metric,
     Rem, CoolentType, TypeOfCut) VALUES
-  (1, 1, NULL, 1, 1, 120, 5, 2, 10, 0.05, 0, 0, 764, 0, 0, 4, 3820, 1, '', 1, 1),
-  (2, 1, NULL, 2, 3, 400, 5, 2, 10, 0.08, 0, 0, 4074, 0, 0, 4, 12732, 1, '', 1, 1),
-  (3, 3, NULL, 1, 1, 80, 0, 0, 8, 0.12, 0, 0, 764, 0, 0, 1, 3183, 1, '', 1, 1),
-  (4, 2, NULL, 1, 1, 394, 0.2, 0.1, 0.25, 0.002, 0, 0, 48, 0, 0, 2, 6020, 0, '', 2, 2);
+  (1, 1, NULL, 1, 1, 120, 5, 2, 10, 0.05, 0, 0, 764, 0, 0, 4, 3820, 0, '', 1, 1),
+  (2, 1, NULL, 2, 3, 400, 5, 2, 10, 0.08, 0, 0, 4074, 0, 0, 4, 12732, 0, '', 1, 1),
+  (3, 3, NULL, 1, 1, 80, 0, 0, 8, 0.12, 0, 0, 764, 0, 0, 1, 3183, 0, '', 1, 1),
+  (4, 2, NULL, 1, 1, 394, 0.2, 0.1, 0.25, 0.002, 0, 0, 48, 0, 0, 2, 6020, 1, '', 2, 2);
 
 INSERT INTO ToolLists (Nr, Ident, Descript, MatClassNr, MaterialNr, MachineNr, NCP, [Order]) VALUES
   (1, 'TL-001', 'Housing', 1, 1, 1, 'P1000', 'A-17');
