@@ -85,7 +85,15 @@ namespace Datos.ZendaVia.WTEntities
 		Screw = 0x08,
 		Drillout = 0x10,
 		Planen = 0x20,
-		Milling = 0x40
+		Milling = 0x40,
+		CuttingDrilling = 0x80,
+		CuttingMilling = 0x100,
+		CuttingMillingWithTeeth = 0x200,
+		CuttingRotating = 0x400,
+		Cutting = 0x800,
+		Roll = 0x1000,
+		RollMilling = 0x2000,
+		RollInternalExternal = 0x4000
 	}
 
     #region TrackModes

@@ -455,7 +455,7 @@ namespace Datos.WTNT.Util {
         /// OLE DB binds parameters by position, so fields and values must be aligned and in
         /// placeholder order. values must be at least as long as fields.
         /// </summary>
-        public int ExecuteNonQuery(string query, string[] fields, object[] values) {
+        public int ExecuteNonQuery(string query, string[] fields, params object[] values) {
             var cmd = new OleDbCommand(query, WTConnection);
             for (int i = 0; i < fields.GetLength(0); i++) {
                 cmd.Parameters.Add(new OleDbParameter(fields[i], values[i]));
@@ -527,7 +527,7 @@ namespace Datos.WTNT.Util {
 
         }
 
-        public WTDataSet OpenDataset(string queryString, QueryParametersDefinition[] queryParameters) {
+        public WTDataSet OpenDataset(string queryString, params QueryParametersDefinition[] queryParameters) {
             // deklarer command
             var command = new OleDbCommand(queryString, WTConnection);
 

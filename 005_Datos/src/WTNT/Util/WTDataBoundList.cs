@@ -1,0 +1,82 @@
+using System.Collections.Generic;
+using System.Data;
+
+namespace Datos.WTNT.Util
+{
+    /// <summary>
+    /// A list of entities of one type, loaded from the database by GetQuery (all rows of the
+    /// item's table unless overridden).
+    /// </summary>
+    public class WTDataBoundList<T> : List<T> where T : WTDataBound, new()
+    {
+        public WTDataBoundList(WTDataProvider wtdp)
+        {
+            WTDP = wtdp;
+        }
+
+        public virtual WTDataProvider WTDP { get; set; }
+
+        public string ItemKeyName
+        {
+            get { return GetItemKeyName(); }
+        }
+
+        public virtual string GetItemKeyName()
+        {
+            return new T().GetKeyName();
+        }
+
+        public virtual T GetItemInstance()
+        {
+            T item = new T();
+            item.WTDP = WTDP;
+            return item;
+        }
+
+        protected virtual string GetQuery()
+        {
+            return GetItemInstance().GetSelectAllQuery();
+        }
+
+        public virtual void Load()
+        {
+            Clear();
+            using (WTDataSet wtds = WTDP.OpenDataset(GetQuery()))
+            {
+                foreach (DataRow dr in wtds.GetDefaultTable().Rows)
+                {
+                    T item = GetItemInstance();
+                    LoadDataRow(dr, item);
+                    Add(item);
+                }
+            }
+            DefaultSort();
+        }
+
+        protected virtual void LoadDataRow(DataRow dr, WTDataBound entity)
+        {
+            entity.FillDataFromWTDataSet(dr);
+            entity.Changed = false;
+        }
+
+        public virtual void DefaultSort() { }
+
+        public virtual void DBAdd(T item)
+        {
+            Add(item);
+            item.DBInsert();
+        }
+
+        public virtual void DBRemove(T item)
+        {
+            item.DBDelete();
+            Remove(item);
+        }
+
+        public virtual void DBRemoveAll()
+        {
+            foreach (T item in ToArray())
+                DBRemove(item);
+        }
+    }
+}

@@ -1,0 +1,51 @@
+using System;
+using System.Data.OleDb;
+
+namespace Datos.WTNT.Util
+{
+    public static class WTDebug
+    {
+        /// <summary>
+        /// Set on the developers' own machines only; false here.
+        /// </summary>
+        public static bool Is_alk_local { get; set; }
+
+        public static void Exception2Console(Exception e)
+        {
+            Console.WriteLine(e);
+        }
+    }
+
+    public static class Diag
+    {
+        public static string OleDbCommand2String(OleDbCommand cmd)
+        {
+            return cmd == null ? "(null)" : cmd.HumanReadableToString();
+        }
+    }
+
+    /// <summary>
+    /// Wraps a value so that it can be bound and shown.
+    /// </summary>
+    public class TypeWrapper<T>
+    {
+        public TypeWrapper(T value) { Value = value; }
+
+        public T Value { get; set; }
+
+        public override string ToString()
+        {
+            return Value == null ? "" : Value.ToString();
+        }
+    }
+
+    /// <summary>
+    /// A BLOB column to convert, with the picture size wanted.
+    /// </summary>
+    public class BlobFieldDescription
+    {
+        public string Name { get; set; }
+        public int Width { get; set; }
+        public int Height { get; set; }
+    }
+}

@@ -1,0 +1,173 @@
+using System;
+using Datos.WTNT.Util;
+
+namespace Datos.ZendaVia.WTEntities
+{
+    /// <summary>
+    /// View 1 of a picture (Ref1X/Ref1Z, Size1X/Size1Z) as metafile geometry.
+    /// </summary>
+    public class PartPicMetafileGeometry : IMetafileGeometry
+    {
+        protected readonly PartPic pic;
+
+        public PartPicMetafileGeometry(PartPic pic) { this.pic = pic; }
+
+        public virtual float OriginX { get { return pic.Ref1X; } set { pic.Ref1X = value; } }
+        public virtual float OriginY { get { return pic.Ref1Z; } set { pic.Ref1Z = value; } }
+        public virtual float Width { get { return pic.Size1X; } set { pic.Size1X = value; } }
+        public virtual float Height { get { return pic.Size1Z; } set { pic.Size1Z = value; } }
+    }
+
+    /// <summary>
+    /// View 2 of a picture (Ref2X/Ref2Z, Size2X/Size2Z).
+    /// </summary>
+    public class PartPicMetafileGeometry2 : PartPicMetafileGeometry
+    {
+        public PartPicMetafileGeometry2(PartPic pic) : base(pic) { }
+
+        public override float OriginX { get { return pic.Ref2X; } set { pic.Ref2X = value; } }
+        public override float OriginY { get { return pic.Ref2Z; } set { pic.Ref2Z = value; } }
+        public override float Width { get { return pic.Size2X; } set { pic.Size2X = value; } }
+        public override float Height { get { return pic.Size2Z; } set { pic.Size2Z = value; } }
+    }
+
+    [DBTable("CoolentTypes", KeyName = "Nr")]
+    public class CoolentType : WTEntity
+    {
+        [DBFieldString]
+        public string CoolentName { get; set; }
+
+        public CoolentType() { }
+
+        public CoolentType(WTDataProvider wtdp, long nr) : base(wtdp, nr) { }
+    }
+
+    /// <summary>
+    /// One id in the list handed to the report program.
+    /// </summary>
+    [DBTable("IDListEntry", KeyName = "ID")]
+    public class IDListEntry : WTDataBoundWithNoAutoKey
+    {
+        [DBFieldInt]
+        public int ID { get; set; }
+
+        public IDListEntry() { }
+
+        public IDListEntry(WTDataProvider wtdp, int id) : base(wtdp) { ID = id; }
+    }
+
+    /// <summary>
+    /// The path and template of an NC object type on an NC machine.
+    /// </summary>
+    [DBTable("NCMachinePath", KeyName = "Nr")]
+    public class NCMachinePath : WTEntity
+    {
+        [DBFieldInt]
+        public int NCMachineNr { get; set; }
+        [DBFieldInt]
+        public int NCObjectTypeNr { get; set; }
+        [DBFieldString(DefaultValue = null)]
+        public string FilePath { get; set; }
+        [DBFieldString(DefaultValue = null)]
+        public string FilePathGroup { get; set; }
+        [DBFieldString(DefaultValue = null)]
+        public string TemplateName { get; set; }
+
+        public NCMachinePath() { }
+
+        public NCMachinePath(WTDataProvider wtdp, int nr) : base(wtdp, nr) { }
+
+        /// <summary>
+        /// The path row of the machine and object type, null when there is none.
+        /// </summary>
+        public static NCMachinePath GetMachinePathByMachineAndObjectType(WTDataProvider wtdp, object ncMachineNr, object ncObjectTypeNr)
+        {
+            using (WTDataSet wtds = wtdp.OpenDataset("SELECT Nr FROM NCMachinePath WHERE NCMachineNr={0} AND NCObjectTypeNr={1}",
+                Convert.ToInt64(ncMachineNr), Convert.ToInt64(ncObjectTypeNr)))
+            {
+                if (wtds.IsEmpty())
+                    return null;
+                var result = new NCMachinePath(wtdp, wtds.GetFieldValueAsInt("Nr"));
+                result.FillData(true);
+                return result;
+            }
+        }
+    }
+
+    /// <summary>
+    /// One step of a presetting job type (JobSteps row).
+    /// </summary>
+    [DBTable("JobSteps", KeyName = "ID")]
+    public class SimplestJobStepType : WTEntity
+    {
+        [DBFieldInt]
+        public int JobMasterId { get; set; }
+        [DBFieldInt]
+        public int JobStep { get; set; }
+
+        public SimplestJobStepType() { }
+    }
+
+    /// <summary>
+    /// The steps of one job master (JobSteps WHERE JobMasterId = ParentId).
+    /// </summary>
+    public class SimplestJobStepsList : ForeignEntitiesList<SimplestJobStepType>
+    {
+        public SimplestJobStepsList(WTDataProvider wtdp, long jobMasterId) : base(wtdp, (int)jobMasterId) { }
+
+        protected override string GetQuery()
+        {
+            return string.Format("SELECT * FROM JobSteps WHERE (JobMasterId={0}) ORDER BY JobStep;", ParentId);
+        }
+
+        public override void DBRemoveAll()
+        {
+            Clear();
+            WTDP.ExecuteNonQuery("DELETE FROM JobSteps WHERE JobMasterId=?;", new string[] { "JobMasterId" }, ParentId);
+        }
+    }
+
+    /// <summary>
+    /// Tells the host windows that an entity changed.
+    /// </summary>
+    public class WTEntityChangeObserver
+    {
+        private static readonly WTEntityChangeObserver instance = new WTEntityChangeObserver();
+
+        public static WTEntityChangeObserver GetInstance() { return instance; }
+
+        /// <summary>(entity, its number)</summary>
+        public event Action<object, int> RevisionUpdated;
+        public event Action<object, int> PartLogisticsDataChanged;
+
+        public void NotifyRevisionUpdate(object entity, int nr)
+        {
+            var h = RevisionUpdated;
+            if (h != null) h(entity, nr);
+        }
+
+        public void NotifyPartLogisticsDataChange(object entity, int id)
+        {
+            var h = PartLogisticsDataChanged;
+            if (h != null) h(entity, id);
+        }
+    }
+
+    /// <summary>
+    /// Starts an expert program (WTE&lt;Nr&gt;.exe/.mde/.mdb) found next to the database.
+    /// </summary>
+    public class WTExpertAppLauncher : WTAppLauncher
+    {
+        private readonly string filePath;
+
+        public WTExpertAppLauncher(string dbpath, string filePath) : base(dbpath)
+        {
+            this.filePath = filePath;
+        }
+
+        protected override string AppPath
+        {
+            get { return filePath; }
+        }
+    }
+}
