@@ -9,6 +9,8 @@ namespace Datos.ZendaVia.WTEntities
             : base(wtdp, toolNr)
         { }
 
+        public override string GetItemKeyName() { return "ToolNr"; }
+
         /// <summary>
         /// ToolNr holds the owning tool id here.
         /// </summary>
@@ -31,6 +33,8 @@ namespace Datos.ZendaVia.WTEntities
             : base(wtdp, toolNr)
         { }
 
+        public override string GetItemKeyName() { return "ToolNr"; }
+
         protected override String GetQuery()
         {
             return "SELECT CutData.* FROM CutData WHERE (ToolNr=" + ParentId + ");";
@@ -47,6 +51,8 @@ namespace Datos.ZendaVia.WTEntities
         public PartCutDataList(WTDataProvider wtdp, Int64 partId)
             : base(wtdp, partId)
         { }
+
+        public override string GetItemKeyName() { return "PartId"; }
 
         /// <summary>
         /// PartId holds the owning part id here.
@@ -68,6 +74,8 @@ namespace Datos.ZendaVia.WTEntities
         public PartCutDataList10(WTDataProvider wtdp, Int64 partId)
             : base(wtdp, partId)
         { }
+
+        public override string GetItemKeyName() { return "PartId"; }
 
         protected override String GetQuery()
         {
