@@ -25,9 +25,9 @@ namespace Datos.WTNT.Util
     }
 
     /// <summary>
-    /// Wraps a value so that it can be bound and shown.
+    /// Wraps a value so that it can be bound, shown and sorted.
     /// </summary>
-    public class TypeWrapper<T>
+    public class TypeWrapper<T> : IComparable
     {
         public TypeWrapper(T value) { Value = value; }
 
@@ -36,6 +36,12 @@ namespace Datos.WTNT.Util
         public override string ToString()
         {
             return Value == null ? "" : Value.ToString();
+        }
+
+        public int CompareTo(object other)
+        {
+            TypeWrapper<T> o = other as TypeWrapper<T>;
+            return o == null ? 1 : System.Collections.Generic.Comparer<T>.Default.Compare(Value, o.Value);
         }
     }
 
