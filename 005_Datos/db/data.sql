@@ -41,11 +41,11 @@ INSERT INTO Tools (Nr, DMC, CLength, CRadius, CWidth, CArc, LColl, CMainArc, Des
   (1, 10, 75, 0, 10, 0, 30, 90, 'End mill D10', 'EM-10', 'EM', 1, 4, 0, 1, 60, 1, X'0A0B0C0D', 1, 1, 1, 0, '2026-01-10 00:00:00', 'Admin'),
   (2, 0.25, 2.5, 0, 0.25, 0, 1, 90, 'End mill 1/4 in', 'EM-025', 'EM', 1, 2, 1, 2, 60, 0, NULL, 1, 1, 0, 0, '2026-01-10 00:00:00', 'Admin'),
   (3, 8, 90, 0, 8, 118, 40, 118, 'Twist drill D8', 'DR-8', 'DR', 5, 2, 0, 3, 30, 1, NULL, 2, 1, 1, 0, '2026-01-10 00:00:00', 'Admin');
-INSERT INTO Parts (ID, Nr, UNr, MID, UID, OwnerNr, Descript, Design, DMC, CLength, NeckDia, ZMin, MaskNr, Teeth, NameGiving, Cutter,
+INSERT INTO Parts (ID, Nr, UNr, UClass, MID, UID, OwnerNr, Descript, Design, DMC, CLength, NeckDia, ZMin, MaskNr, Teeth, NameGiving, Cutter,
     AddOn, MeasurePoint, NonMetric) VALUES
-  (65537, 1, 1001, 'HSK63-ER32', 'U1001', 1, 'Holder HSK63 ER32', 'H-1', 40, 100, 0, 0, 1, 0, 0, 0, 0, 0, 0),
-  (2, 2, 1002, 'EM10-4F', 'U1002', 0, 'End mill D10 4 flutes', 'EM-10', 10, 75, 9.5, 0, 1, 4, 1, 1, 0, 0, 0),
-  (3, 3, 1003, 'DR8', 'U1003', 0, 'Twist drill D8', 'DR-8', 8, 90, 7.8, 0, 5, 2, 1, 1, 0, 0, 0);
+  (65537, 1, 1001, NULL, 'HSK63-ER32', 'U1001', 1, 'Holder HSK63 ER32', 'H-1', 40, 100, 0, 0, 1, 0, 0, 0, 0, 0, 0),
+  (2, 2, 1002, 1, 'EM10-4F', 'U1002', 0, 'End mill D10 4 flutes', 'EM-10', 10, 75, 9.5, 0, 1, 4, 1, 1, 0, 0, 0),
+  (3, 3, 1003, 2, 'DR8', 'U1003', 0, 'Twist drill D8', 'DR-8', 8, 90, 7.8, 0, 5, 2, 1, 1, 0, 0, 0);
 INSERT INTO ToolParts (ToolNr, Pos, PartID, Nbr) VALUES (1, 1, 65537, 1), (1, 2, 2, 1), (3, 1, 65537, 1), (3, 2, 3, 1);
 INSERT INTO RCTools (ID, ToolsNr, Revision, ChangeDate, LanriNorUser, WindowsUser, ChangeReason, ChangeFromState, ChangeToState, Mode) VALUES
   (1, 1, 1, '2026-01-10 00:00:00', 'Admin', 'admin', 'New', 1, 1, 0),
@@ -74,11 +74,11 @@ INSERT INTO ToolList (Nr, ToolListNr, ToolNr, T, Pos, S) VALUES (1, 1, 1, 1, 1, 
 INSERT INTO RCToolLists (ID, ToolListsNr, Revision, ChangeDate, LanriNorUser, ChangeFromState, ChangeToState, Mode) VALUES
   (1, 1, 1, '2026-01-12 00:00:00', 'Admin', 1, 1, 0);
 
-INSERT INTO LocationTypes (LocationTypeId, Name) VALUES (1, 'Machine'), (2, 'Store');
-INSERT INTO Locations (LocationId, Name, LocationTypeId, Dimensions, RealPlaces) VALUES (1, 'Mill 1 magazine', 1, 1, 24), (2, 'Crib', 2, 2, 100);
+INSERT INTO LocationTypes (LocationTypeId, Name) VALUES (1, 'Group'), (2, 'Tool crib'), (3, 'Machine'), (4, 'Stock'), (5, 'Stock section');
+INSERT INTO Locations (LocationId, Name, LocationTypeId, Dimensions, RealPlaces) VALUES (1, 'Mill 1 magazine', 3, 1, 24), (2, 'Crib', 2, 2, 100);
 INSERT INTO LocationPlaces (ID, LocationId, Dim1, Dim2, Dim3, Name) VALUES (1, 1, 1, 0, 0, 'P1');
 INSERT INTO ToolDuplos (ID, ToolNr, DuploNr, CurLoc, CurPlace, T, ToolLife) VALUES (1, 1, 1, 1, 1, 1, 60);
-INSERT INTO Workstations (WorkstationId, Name, Comment, FontSize, SiteNr) VALUES (1, 'WS-1', 'Shop floor', 8, 0);
+INSERT INTO Workstations (WorkstationId, Name, Comment, FontSize, SiteNr) VALUES (1, 'PC-007', 'Shop floor', 8, 0);
 INSERT INTO JobMaster (ID, Name, JobType) VALUES (1, 'Standard', 0);
 INSERT INTO Jobs (ID, OrderNo, Qty, Status, ToolListNr, GDate, GUser) VALUES (1, 'ORD-1', 10, 0, 1, '2026-01-12 00:00:00', 'Admin');
 

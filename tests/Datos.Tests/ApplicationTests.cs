@@ -1,0 +1,90 @@
+using System;
+using System.Globalization;
+using System.Threading;
+using Datos.WTNT.Forms;
+using Datos.WTNT.Util;
+using Datos.ZendaVia;
+using Datos.ZendaVia.WTEntities;
+using Xunit;
+
+namespace Datos.Tests
+{
+    /// <summary>Opening, logon, database facts, plain SQL with parameters and the settings.</summary>
+    public class ApplicationTests : IClassFixture<FreshDb>
+    {
+        readonly WTDataProvider wtdp;
+        public ApplicationTests(FreshDb db) { wtdp = db.WTDP; }
+
+        [Fact]
+        public void InitializeOpensTheDatabaseForTheUserAndChecksThePassword()
+        {
+            var culture = Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                ZendaViaApplication.Initialize(new WTAppArguments("/dbpath:\"" + FreshDb.DbPath + "\" /culture:de-DE /user:User"), "ZV", "WTT");
+                Assert.True(WTApplication.WTDP.IsConnectionActive());
+                Assert.Equal("User", WTApplication.WTDP.WTUser);
+                Assert.Equal("User", TempSettings.GetInstance().UserName);
+                Assert.Equal("de-DE", Thread.CurrentThread.CurrentCulture.Name);
+                AppUser user = AppUser.GetUserByName(wtdp, "User");   // entity commands stay on the shared provider
+                Assert.True(user.IsPasswordValid("user"));
+                Assert.False(user.IsPasswordValid("wrong"));
+                Assert.Null(AppUser.GetUserByName(wtdp, "Nobody"));
+                Assert.ThrowsAny<Exception>(() => ZendaViaApplication.Initialize("Admin", FreshDb.DbPath + ".missing", "en-US", "ZV", "WTT"));
+            }
+            finally
+            {
+                WTApplication.WTDP.CloseConnection();
+                WTApplication.WTDP = wtdp;
+                Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture = culture;
+            }
+        }
+
+        [Fact]
+        public void VersionDateAndLanguageComeFromTheDatabase()
+        {
+            Assert.Equal(new Version(6, 2), wtdp.Version);
+            Assert.Equal(new DateTime(2026, 1, 15), wtdp.DBDate);
+            Assert.Equal("EN", wtdp.Language);
+            Assert.Equal(new Version(6, 2), wtdp.WTVersion);
+            var lang = new WTLanguage(wtdp, "WTT");
+            Assert.Equal("Tool management", lang.AppName);
+            Assert.Equal("Record not found", lang.GetMsg(90));
+            Assert.Equal("fallback", lang.GetMsgSafe(91, "fallback"));
+        }
+
+        [Fact]
+        public void QueriesAndStatementsTakeParameters()
+        {
+            Assert.Equal(1, wtdp.ExecuteNonQuery("UPDATE Machines SET Rem=? WHERE Nr=?;", new[] { "Rem", "Nr" }, "it's new", 2));
+            using (var ds = wtdp.OpenDataset("SELECT Rem FROM Machines WHERE Name=@Name;", new QueryParametersDefinition("Name", "Lathe 1")))
+                Assert.Equal("it's new", ds.GetFieldValueAsString("Rem"));
+            Assert.Equal(2, wtdp.OpenDataTable("SELECT Nr FROM Machines WHERE Nr>{0}", 0).Rows.Count);
+            Assert.Equal(3, wtdp.GetAllRecordsCount("Tools"));
+            Assert.True(wtdp.HasReferences("CutData", "ToolNr", 3));
+            Assert.Equal(0, wtdp.ExecuteNonQuery("DELETE * FROM Machines WHERE Nr=?;", new[] { "Nr" }, 99));
+        }
+
+        [Fact]
+        public void SettingsAreWrittenToAndReadFromTheDatabase()
+        {
+            AppSettings s = AppSettings.GetInstance();
+            s.TrackMode = 7;
+            s.TrackParts = false;
+            s.WriteToDB(wtdp, 0);
+            s.TrackMode = 1;
+            s.ReRead(wtdp, 0);
+            Assert.Equal(7, s.TrackMode);
+            Assert.False(s.TrackParts);
+            AppUserSelections sel = ZendaViaApplication.AppUserSelections;
+            sel.SelMachineNrT = 2;
+            Assert.Equal(2, sel.SelMachineNr);
+            sel.WriteToDB(wtdp, 1);
+            using (var ds = wtdp.OpenDataset("SELECT ValL FROM AppUserSelections WHERE AppUserId=1 AND Selection='SelMachineNr'"))
+                Assert.Equal(2, ds.GetFieldValueAsInt("ValL"));
+            LocalSettings local = LocalSettings.GetInstance();
+            local.ReRead(wtdp, 0);
+            Assert.True(local.WTInitialized);
+        }
+    }
+}
