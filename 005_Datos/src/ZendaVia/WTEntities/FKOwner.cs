@@ -1,4 +1,3 @@
-using System.Data;
 using Datos.WTNT.Util;
 
 namespace Datos.ZendaVia.WTEntities
@@ -43,13 +42,6 @@ namespace Datos.ZendaVia.WTEntities
         public FKOwner(WTDataProvider wtdp) : base(wtdp) { }
 
         public FKOwner(WTDataProvider wtdp, int id) : base(wtdp) { ID = id; }
-
-        public override void FillDataFromWTDataSet(DataRow dr)
-        {
-            base.FillDataFromWTDataSet(dr);
-            ID = WTDataProvider.GetFieldValueAsInt(dr, "ID");
-            OwnerNr = WTDataProvider.GetFieldValueAsShort(dr, "OwnerNr");
-        }
 
         protected override void AssignValuesToDeleteParameters()
         {
@@ -138,13 +130,6 @@ namespace Datos.ZendaVia.WTEntities
             base.SetNewKeys(masterOwnerNr);
             if (string.IsNullOrEmpty(Name1))
                 Name1 = WTLanguage.GetInstance("WTT").GetMsgSafe(NewNameLangId, "New") + " " + ID;
-        }
-
-        public override void FillDataFromWTDataSet(DataRow dr)
-        {
-            base.FillDataFromWTDataSet(dr);
-            Name1 = WTDataProvider.GetFieldValueAsString(dr, "Name1");
-            Name2 = WTDataProvider.GetFieldValueAsString(dr, "Name2");
         }
     }
 }

@@ -46,7 +46,7 @@ namespace Datos.ZendaVia.WTEntities
     /// One id in the list handed to the report program.
     /// </summary>
     [DBTable("IDListEntry", KeyName = "ID")]
-    public class IDListEntry : WTDataBoundWithNoAutoKey
+    public class IDListEntry : WTDataBound
     {
         [DBFieldInt]
         public int ID { get; set; }
