@@ -1,30 +1,56 @@
-// Stand-in for the WTComp drawing component (a COM server, not available here), compiled as source
-// into Datos. It keeps the drawing bytes; a picture System.Drawing can read is re-encoded to the size
-// asked for, anything else (the component's own drawing format) gives a blank picture. The DXF
-// export writes the outline of the view's metafile geometry.
+// Stand-in for the WTComp drawing component (a COM server with its interop assembly WTCOMPLib and
+// ActiveX wrapper AxWTCOMPLib, not available here), compiled as source into Datos. It keeps the
+// drawing bytes; a picture System.Drawing can read is re-encoded to the size asked for, anything
+// else (the component's own drawing format) gives a blank picture. The DXF export writes the
+// outline of the view's metafile geometry.
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Globalization;
 using System.IO;
-using System.Runtime.InteropServices;
 using System.Text;
 
 namespace WTCOMPLib
 {
-    // The coclass interfaces of the interop assembly that 005_Datos/src/WTCOMPLib/WTComp.cs is a
-    // part of.
-    [ComImport, Guid("17E7F473-795F-4E36-8E0B-0AEF28223D50"), CoClass(typeof(WTComp_ActionClass))]
-    public interface WTComp_Action : IWTComp_Action { }
+    // The members of the component's interop types that Datos calls, managed.
 
-    [ComImport, Guid("4AE14D32-CF0E-11D3-88A5-C2FF83000000"), CoClass(typeof(WTCompClass))]
-    public interface WTComp : IWTComp { }
+    public enum tagWTCompActionType
+    {
+        wtaGeneralConfig = 7
+    }
 
-    [ComImport, Guid("59A63BB1-D406-47B9-8813-D6E34E22733C"), CoClass(typeof(WTComp_CollectionClass))]
-    public interface WTComp_Collection : IWTComp_Collection { }
+    public enum tagWTCompConfig_DisplayFlags
+    {
+        wtcActiveXDisplay_Stretched = 2
+    }
 
-    [ComVisible(false)]
-    public interface _IWTCompEvents_Event { }
+    /// <summary>
+    /// An action for the drawing control: its kind and named settings.
+    /// </summary>
+    public interface WTComp_Action
+    {
+        void type(object actionType);
+        void @set(string attributeName, object value);
+        object @get(string attributeName);
+    }
+
+    public class WTComp_ActionClass : WTComp_Action
+    {
+        private object actionType;
+        private readonly System.Collections.Generic.Dictionary<string, object> values = new System.Collections.Generic.Dictionary<string, object>();
+
+        public void type(object actionType) { this.actionType = actionType; }
+
+        public object getType() { return actionType; }
+
+        public void @set(string attributeName, object value) { values[attributeName] = value; }
+
+        public object @get(string attributeName)
+        {
+            object v;
+            return values.TryGetValue(attributeName, out v) ? v : null;
+        }
+    }
 }
 
 namespace AxWTCOMPLib
