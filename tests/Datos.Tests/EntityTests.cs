@@ -34,6 +34,12 @@ namespace Datos.Tests
             Assert.Equal(75f, copy.CLength);
             Assert.Equal(1, copy.DBDelete());
             Assert.False(copy.RecordExists(4));
+            var cutData = new ToolCutDataList10(wtdp, 1);
+            cutData.Load();
+            cutData.DBRemoveAll();
+            cutData.Load();
+            Assert.Empty(cutData);
+            Assert.Single(wtdp.OpenDataTable("SELECT Nr FROM CutData WHERE ToolNr=3").Rows);
         }
 
         [Fact]
@@ -131,6 +137,12 @@ namespace Datos.Tests
             Assert.Equal("PC-007", Workstation.GetWorkstationByName(wtdp, "pc-007").Name);
             Workstation ws = Workstation.GetNewInstance();
             Assert.Equal("PC-008", ws.Name);
+            ws.WTDP = wtdp;
+            Assert.Equal(2, ws.DBInsert());
+            ZendaViaApplication.appUser = AppUser.GetUserByName(wtdp, "Admin");   // the logged-on user stamps the job
+            var job = new Job(wtdp) { OrderNo = "ORD-2", MLocationId = 1 };
+            Assert.Equal(2, job.DBInsert());
+            Assert.Equal("Admin", Load(new Job(wtdp, 2)).GUser);
         }
 
         [Fact]
