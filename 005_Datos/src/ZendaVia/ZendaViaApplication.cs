@@ -42,6 +42,8 @@ namespace Datos.ZendaVia
             WTLHelper = new WTLanguageHelper<MsgIds>(WTLang);
             // The user name is inserted at {0} when the message is formatted.
             WTLHelper.AddMsg(MsgIds.UserNotFound, "User {0} is not found.");
+            appUser = WTEntities.AppUser.GetUserByName(WTDP, WTDP.WTUser);
+            if (appUser == null) throw new WTException(WTLHelper.GetMsg(MsgIds.UserNotFound, WTDP.WTUser));
         }
 
         public static void Initialize(WTAppArguments appArgs, string appId, string langAppId)
