@@ -24,6 +24,7 @@ namespace Datos.Tests
             Assert.Single(wtdp.OpenDataTable("SELECT Nr, Name FROM Machines WHERE NOT DisableTools ORDER BY Name;").Rows);
             Assert.Single(wtdp.OpenDataTable("SELECT DISTINCTROW pic1 FROM LanriNor").Rows);
             Assert.Equal(2, wtdp.OpenDataTable("SELECT Nr FROM Materials WHERE Description LIKE '%steel' AND IsNull(DIN) = False").Rows.Count);
+            Assert.Single(wtdp.OpenDataTable("SELECT Nr FROM Materials WHERE Len(User)>0 AND (CStr(IIF(MatClassNr IS NULL, 'NULL', MatClassNr)) <> 'NULL')").Rows);
             // ToolListBase: [SELECT ...]. AS MaxRev, RIGHT JOIN and a ? parameter
             using (var ds = wtdp.OpenDataset(new ToolListBase(wtdp, 1).GetCascadedCommand()))
             {
