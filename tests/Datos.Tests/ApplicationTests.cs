@@ -29,13 +29,16 @@ namespace Datos.Tests
                 AppUser user = AppUser.GetUserByName(wtdp, "User");   // entity commands stay on the shared provider
                 Assert.True(user.IsPasswordValid("user"));
                 Assert.False(user.IsPasswordValid("wrong"));
-                Assert.Null(AppUser.GetUserByName(wtdp, "Nobody"));
+                Assert.Equal("User", ZendaViaApplication.appUser.Name);
+                WTApplication.WTDP.CloseConnection();
+                Assert.Throws<WTException>(() => ZendaViaApplication.Initialize("Nobody", FreshDb.DbPath, "en-US", "ZV", "WTT"));
                 Assert.ThrowsAny<Exception>(() => ZendaViaApplication.Initialize("Admin", FreshDb.DbPath + ".missing", "en-US", "ZV", "WTT"));
             }
             finally
             {
                 WTApplication.WTDP.CloseConnection();
                 WTApplication.WTDP = wtdp;
+                ZendaViaApplication.appUser = AppUser.GetUserByName(wtdp, "Admin");
                 Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture = culture;
             }
         }

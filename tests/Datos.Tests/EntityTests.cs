@@ -139,10 +139,9 @@ namespace Datos.Tests
             Assert.Equal("PC-008", ws.Name);
             ws.WTDP = wtdp;
             Assert.Equal(2, ws.DBInsert());
-            ZendaViaApplication.appUser = AppUser.GetUserByName(wtdp, "Admin");   // the logged-on user stamps the job
             var job = new Job(wtdp) { OrderNo = "ORD-2", MLocationId = 1 };
             Assert.Equal(2, job.DBInsert());
-            Assert.Equal("Admin", Load(new Job(wtdp, 2)).GUser);
+            Assert.Equal(ZendaViaApplication.appUser.Name, Load(new Job(wtdp, 2)).GUser);
         }
 
         [Fact]
