@@ -90,6 +90,11 @@ namespace ValriDex
             // ReportsForm constructor.
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            if (blVerbose)
+            {
+               Console.WriteLine("ValriDex arguments:" + argList);
+            }
+
             Application.Run(new ReportsForm(expDestinationSelected, strXmlPath, strRdlPath, strDesignerDestination, strLang, blVerbose));
          }
          catch (ObjectDisposedException)
