@@ -347,7 +347,16 @@ namespace ValriDex
          }
 
          Log("exporting PDF to " + saveFileDialog.FileName);
-         CurrentReport().RenderPdf(saveFileDialog.FileName);
+         try
+         {
+            CurrentReport().RenderPdf(saveFileDialog.FileName);
+         }
+         catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
+         {
+            MessageBox.Show(this, ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            return;
+         }
+
          MessageBox.Show(this, Resources.ExportCompleteString, Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
       }
 
