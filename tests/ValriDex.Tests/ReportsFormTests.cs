@@ -126,7 +126,7 @@ public class ReportsFormTests
     }
 
     [Fact]
-    public void Design_EditSaveSaveAsNew()
+    public void Design_EditSaveSaveAsNewOpen()
     {
         string dir = Dir(), rdl = Path.Combine(dir, "tools.rdlx"), copy = Path.Combine(dir, "copy.rdlx");
         using (var form = Window(rdl))
@@ -142,6 +142,9 @@ public class ReportsFormTests
             Click(form, Resources.NewText);
             Assert.DoesNotContain("ToolList", Layout(form).Text);
             Assert.Equal("ValriDex - ", form.Text);
+            Answer(() => Click(form, Resources.OpenText), copy);
+            Assert.Contains("<!--edited-->", Layout(form).Text);
+            Assert.Equal("ValriDex - copy.rdlx", form.Text);
         }
     }
 
