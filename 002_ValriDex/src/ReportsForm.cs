@@ -43,7 +43,8 @@ namespace ValriDex
          this.verbose = verbose;
          SetLanguage(lang);
          InitializeComponent();
-         bool loaded = string.IsNullOrEmpty(rdlPath) ? ShowReport(RdlReport.New()) : OpenReport(rdlPath, !expDestinationSelected);
+         ShowReport(RdlReport.New());
+         bool loaded = string.IsNullOrEmpty(rdlPath) || OpenReport(rdlPath, !expDestinationSelected);
          if (expDestinationSelected)
          {
             if (loaded)

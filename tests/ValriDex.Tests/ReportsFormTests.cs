@@ -205,7 +205,10 @@ public class ReportsFormTests
             Assert.Equal(new[] { Resources.InvalidFileText }, Answer(() => Click(form, Resources.SaveText), "OK"));
             Assert.False(form.IsDisposed);
         }
-        Assert.Equal(new[] { Resources.InvalidFileText }, Answer(() => new ReportsForm(false, "", Path.Combine(dir, "tools.xml"), "", "", false).Dispose(), "OK"));
+        ReportsForm started = null;
+        Assert.Equal(new[] { Resources.InvalidFileText }, Answer(() => started = new ReportsForm(false, "", Path.Combine(dir, "tools.xml"), "", "", false), "OK"));
+        Assert.StartsWith("<Report>", Layout(started).Text);
+        started.Dispose();
     }
 
     [Fact]
