@@ -29,6 +29,7 @@ namespace ReportDesigner
       public string XmlDataPath { get; set; }
 
       public bool IsMaster => FileName != null && FileName.EndsWith(".rdlx-master", StringComparison.OrdinalIgnoreCase);
+      /// <summary>A layout with ReportSections counts as a page report, any other as an RDL report.</summary>
       public ReportKind Kind => Find(Layout.Root, "ReportSections") != null ? ReportKind.Page : ReportKind.Rdl;
 
       private RdlReport(XDocument layout, string fileName)
