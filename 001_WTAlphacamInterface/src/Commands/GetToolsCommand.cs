@@ -82,6 +82,14 @@ namespace WTAlphacamInterface.Commands
                 return null;
             }
 
+            return GetTools();
+        }
+
+        /// <summary>
+        /// The steps behind the licence check.
+        /// </summary>
+        internal object GetTools()
+        {
             Utils.EnsureUserDataDirectoryExists();
 
             // Blocks the CAM UI until the export program exits, because the XML file it writes is

@@ -78,6 +78,14 @@ namespace WTAlphacamInterface.Commands
                 return null;
             }
 
+            return PutTools();
+        }
+
+        /// <summary>
+        /// The steps behind the licence check.
+        /// </summary>
+        internal object PutTools()
+        {
             Utils.EnsureUserDataDirectoryExists();
 
             TLSTools tools = GetCurrentTLSTools();
