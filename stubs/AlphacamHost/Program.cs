@@ -2,9 +2,9 @@
 // descriptor (*.acamaddin) beside it, loads the add-in DLL it names, creates its class AlphacamEvents
 // with the app, raises the add-in start, lists the menu items and buttons, then fires one command by
 // its name through its menu item, as a user's click does:
-//   AlphacamHost <GetTools|PutTools> [--module Mill|Router|Stone] [--answer OK|Yes|No]
+//   AlphacamHost <GetTools|PutTools> [--module Mill|Router|Stone] [--answer Yes|No]
 // The drawing "Drawing1" holds one toolpath made with a plain tool. Each message box is printed and
-// answered with --answer (default: OK, or No for a question). Exit code 0 when the command was fired.
+// answered: OK for a notice, --answer (default No) for a question. Exit code 0 when the command was fired.
 using System;
 using System.IO;
 using System.Linq;
@@ -26,8 +26,8 @@ static class Program
         var app = new App(module, Path.Combine(Path.GetTempPath(), "AlphacamHost", "Tools"));
         app.MessageBoxHandler = (text, caption, buttons, icon) =>
         {
-            var result = answer != null ? (DialogResult)Enum.Parse(typeof(DialogResult), answer, true)
-                : buttons == MessageBoxButtons.OK ? DialogResult.OK : DialogResult.No;
+            var result = buttons == MessageBoxButtons.OK ? DialogResult.OK
+                : answer != null ? (DialogResult)Enum.Parse(typeof(DialogResult), answer, true) : DialogResult.No;
             Console.WriteLine($"[{icon}] {caption}: {text} -> {result}");
             return result;
         };
