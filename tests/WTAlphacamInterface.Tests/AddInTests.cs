@@ -15,7 +15,7 @@ using WTAlphacamInterface.Data;
 using Xunit;
 using Path = System.IO.Path;
 
-public class AddInTests
+public class AddInTests : IDisposable
 {
     readonly string root = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "wtacam-" + Guid.NewGuid())).FullName;
     readonly App app;
@@ -33,6 +33,8 @@ public class AddInTests
         new AlphacamEvents(app);
         Assert.Equal(new[] { 0 }, app.Frame.StartAddIns());
     }
+
+    public void Dispose() => Directory.Delete(root, true);
 
     static string Text(int section, int line) => AlphacamEvents.GetAddInText(section, line);
     string UserData => Path.Combine(root, "OBRETIX", "WTAlphacamInterface");
