@@ -368,3 +368,7 @@ CREATE VIEW qryMaterials4User AS SELECT Nr, MatClassNr, Description, Quality, 'S
   'DIN' AS MF2Name, [DIN] AS MaterialField2, 'AFNOR' AS MF3Name, [AFNOR] AS MaterialField3 FROM Materials;
 CREATE VIEW qryNCFFieldNames AS SELECT 'Name' AS NCFNameH, 'Descript1' AS NCFDescript1H, 'Descript2' AS NCFDescript2H,
   'Descript3' AS NCFDescript3H, 'Info1' AS NCFInfo1H, 'Info2' AS NCFInfo2H, 'Info3' AS NCFInfo3H, 'Info4' AS NCFInfo4H FROM WTData;
+
+-- ZendaVia screens
+-- the start picture of an expert owner 4 (Expert reads LanriNor.pic<owner>)
+ALTER TABLE LanriNor ADD COLUMN pic4 IMAGE;

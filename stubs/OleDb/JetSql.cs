@@ -23,7 +23,20 @@ namespace System.Data.OleDb
         public static string Translate(string sql, out int count)
         {
             count = 0;
-            return Tr(sql, ref count);
+            return UpdateJoin(Tr(sql, ref count));
+        }
+
+        static readonly Regex UpdateJoinRx = new Regex(@"^\s*UPDATE\s+(?<t1>\S+)\s+AS\s+(?<a1>\w+)\s+INNER\s+JOIN\s+(?<t2>\S+)\s+AS\s+(?<a2>\w+)\s+ON\s+(?<on>.+?)\s+SET\s+(?<set>.+?)(?:\s+WHERE\s+(?<w>.+?))?\s*;?\s*$",
+                                                        RegexOptions.IgnoreCase | RegexOptions.Singleline);
+
+        /// <summary>Jet's UPDATE a AS x INNER JOIN b AS y ON c SET x.f=y.f WHERE w as SQLite's UPDATE a AS x SET f=y.f FROM b AS y WHERE (c) AND (w).</summary>
+        static string UpdateJoin(string sql)
+        {
+            Match m = UpdateJoinRx.Match(sql);
+            if (!m.Success) return sql;
+            string set = Regex.Replace(m.Groups["set"].Value, @"(^|,\s*)" + Regex.Escape(m.Groups["a1"].Value) + @"\.", "$1", RegexOptions.IgnoreCase);
+            return string.Format("UPDATE {0} AS {1} SET {2} FROM {3} AS {4} WHERE ({5}){6}", m.Groups["t1"].Value, m.Groups["a1"].Value, set,
+                                 m.Groups["t2"].Value, m.Groups["a2"].Value, m.Groups["on"].Value, m.Groups["w"].Success ? " AND (" + m.Groups["w"].Value + ")" : "");
         }
 
         static string Tr(string sql, ref int count)

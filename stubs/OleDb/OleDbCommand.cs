@@ -54,7 +54,7 @@ namespace System.Data.OleDb
             if (Connection == null || Connection.Inner == null)
                 throw new InvalidOperationException("The command requires an open and available Connection.");
             int count;
-            var cmd = new SqliteCommand(JetSql.Translate(commandText, out count), Connection.Inner);
+            var cmd = new SqliteCommand(JetSql.Translate(OleDbLinks.Apply(Connection, commandText), out count), Connection.Inner);
             for (int i = 0; i < count && i < parameters.Count; i++)
                 cmd.Parameters.Add(new SqliteParameter { Value = JetSql.Value(parameters[i].Value) });
             try {

@@ -15,6 +15,7 @@ namespace System.Data.OleDb
         internal const int E_FAIL = -2147467259;
         string connectionString = "";
         internal SqliteConnection Inner;
+        internal readonly Collections.Generic.List<string> Attached = new Collections.Generic.List<string>();   // aliases of linked files (OleDbLinks)
 
         static OleDbConnection() { JetSql.Register(); }
         public OleDbConnection() { }
@@ -48,6 +49,7 @@ namespace System.Data.OleDb
             if (Inner == null) return;
             Inner.Dispose();
             Inner = null;
+            Attached.Clear();
         }
 
         protected override void Dispose(bool disposing)
@@ -67,8 +69,8 @@ namespace System.Data.OleDb
         protected override DbCommand CreateDbCommand() { return CreateCommand(); }
 
         /// <summary>
-        /// Tables (restriction 4 = TABLE_TYPE: TABLE, VIEW or LINK; LINK = tables of attached
-        /// databases) or Views, read from sqlite_master.
+        /// Tables (restriction 4 = TABLE_TYPE: TABLE, VIEW or LINK; LINK = the link names of
+        /// OleDbLinks) or Views, read from sqlite_master.
         /// </summary>
         public DataTable GetOleDbSchemaTable(Guid schema, object[] restrictions)
         {
@@ -79,9 +81,10 @@ namespace System.Data.OleDb
             var databases = new DataTable();
             using (var cmd = new SqliteCommand("PRAGMA database_list", Inner)) using (var r = cmd.ExecuteReader()) databases.Load(r);
             foreach (string t in types) {
+                if (t == "LINK") foreach (string link in OleDbLinks.Names(DataSource)) table.Rows.Add(null, null, link, t);
                 foreach (DataRow db in databases.Rows) {
                     string name = (string)db["name"];
-                    if ((t == "LINK") == (name == "main" || name == "temp")) continue;
+                    if (t == "LINK" || (name != "main" && name != "temp")) continue;
                     string sql = string.Format("SELECT name FROM [{0}].sqlite_master WHERE type = '{1}' AND name NOT LIKE 'sqlite%' ORDER BY name",
                                                name, t == "VIEW" ? "view" : "table");
                     using (var cmd = new SqliteCommand(sql, Inner)) using (var r = cmd.ExecuteReader())

@@ -56,13 +56,13 @@ namespace Datos.ZendaVia
                 ESExpert.FillData(true);
                 if (ESExpert.FindFile(WTDP.ServerPath))
                 {
-                    // The unbox cast needs Nr to be stored as Int16, and OName as a non-null
-                    // string. Any other type, or DBNull, throws.
-                    arrLstInstalled.Add(new ExpertView((Int16)ExpertRow["Nr"], (String)ExpertRow["OName"]));
+                    // Nr is converted to the short ExpertView takes; OName must be a non-null
+                    // string, DBNull throws.
+                    arrLstInstalled.Add(new ExpertView(Convert.ToInt16(ExpertRow["Nr"]), (String)ExpertRow["OName"]));
                 }
                 else
                 {
-                    arrLstMissing.Add(new ExpertView((Int16)ExpertRow["Nr"], (String)ExpertRow["OName"]));
+                    arrLstMissing.Add(new ExpertView(Convert.ToInt16(ExpertRow["Nr"]), (String)ExpertRow["OName"]));
                 }
             }
             // Each list binds to ExpertView.OName for display and Nr as the value. No expert rows

@@ -12,5 +12,13 @@ namespace Datos.WTNT.Util
         {
             return "";
         }
+
+        /// <summary>
+        /// Creates an empty database file.
+        /// </summary>
+        public static void CreateMdb(string path)
+        {
+            Mono.Data.Sqlite.SqliteConnection.CreateFile(path);
+        }
     }
 }

@@ -1,0 +1,142 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Datos.WTNT.Forms;
+using Datos.WTNT.Util;
+using Datos.ZendaVia;
+using Xunit;
+
+// All test classes share the one process-wide data provider (entity commands are bound to it).
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace ZendaVia.Tests
+{
+    /// <summary>A fresh database from the shipped scripts, with the catalog templates beside it (README "Start").</summary>
+    public class FreshDb
+    {
+        public static readonly string Dir = Path.Combine(Path.GetTempPath(), "ZendaVia.Tests");
+        public static readonly string DbPath = Path.Combine(Dir, "WTData.mdb");
+        static WTDataProvider shared;
+
+        public FreshDb()
+        {
+            shared?.CloseConnection();
+            Sqlite(DbPath, "schema.sql", "data.sql");
+            foreach (string f in new[] { "WTCFG.INI", "WTComp.xml" })
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, f), Path.Combine(Dir, f), true);
+            Sqlite(Path.Combine(Dir, "Template.MDB"), "schema.sql");
+            Sqlite(Path.Combine(Dir, "PricesTemplate.MDB"), "prices.sql");
+            if (shared == null)
+            {
+                ZendaViaApplication.Initialize(new WTAppArguments("/dbpath:\"" + DbPath + "\" /culture:en-US /user:Admin"), "ZV", "WTT");
+                shared = WTApplication.WTDP;
+            }
+            else
+            {
+                WTApplication.WTDP = shared;
+                shared.OpenConnection();
+            }
+        }
+
+        public WTDataProvider WTDP => shared;
+
+        /// <summary>sqlite3 runs the scripts of 005_Datos/db into a new file.</summary>
+        public static void Sqlite(string path, params string[] scripts)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.Delete(path);
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            string args = "-bail \"" + path + "\"" + string.Concat(scripts.Select(s => " \".read '" + Path.Combine(dir, s) + "'\""));
+            using (var p = Process.Start(new ProcessStartInfo("sqlite3", args) { UseShellExecute = false, RedirectStandardError = true }))
+            {
+                string err = p.StandardError.ReadToEnd();
+                p.WaitForExit();
+                Assert.True(p.ExitCode == 0, err);
+            }
+        }
+
+        /// <summary>Rows of a query on another database file.</summary>
+        public static DataTable Query(string file, string sql)
+        {
+            using (var dp = new WTDataProvider(file, ""))
+            {
+                dp.OpenConnection();
+                return dp.OpenDataTable(sql);
+            }
+        }
+    }
+
+    /// <summary>Drives modal windows: a timer hands each window that opens to the handler (or answers it with
+    /// the next of the given buttons) and records the captions and message texts.</summary>
+    public static class Modal
+    {
+        public static List<string> Run(Action action, Func<Form, bool> handle, params string[] buttons)
+        {
+            var seen = new List<string>();
+            var answers = new Queue<string>(buttons);
+            var busy = new HashSet<Form>();   // windows whose handling opened another modal window
+            using (var timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !busy.Contains(f)).ToList())
+                    {
+                        busy.Add(f);
+                        try
+                        {
+                            seen.Add(f.Text + ": " + ((MessageText.DeclaringType.IsInstanceOfType(f) ? MessageText.GetValue(f) : null) ?? string.Join(" ", Controls(f).OfType<Label>().Select(l => l.Text))));
+                            if (handle != null && handle(f)) continue;
+                            string answer = answers.Count > 0 ? answers.Dequeue() : "Cancel";
+                            Button b = Controls(f).OfType<Button>().FirstOrDefault(x => x.Text.Replace("&", "") == answer);
+                            if (b != null) Click(b); else f.Close();
+                        }
+                        finally { busy.Remove(f); }
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            return seen;
+        }
+
+        // Mono's message box draws its text itself
+        static readonly FieldInfo MessageText = typeof(MessageBox).Assembly.GetType("System.Windows.Forms.MessageBox+MessageBoxForm")
+            .GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+
+        public static T Find<T>(Control c, string name) where T : Control => (T)Controls(c).First(x => x.Name == name);
+
+        /// <summary>Clicks the button as the user does, once the timer's tick is over (a window the click opens
+        /// must see the next ticks; PerformClick skips a button that cannot take the focus yet).</summary>
+        public static void Click(Control c, string name) => Click(Find<Button>(c, name));
+
+        static void Click(Button b) => b.BeginInvoke((Action)(() =>
+            typeof(Button).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(b, new object[] { EventArgs.Empty })));
+
+        public static IEnumerable<Control> Controls(Control c)
+        {
+            foreach (Control x in c.Controls)
+            {
+                yield return x;
+                foreach (Control y in Controls(x)) yield return y;
+            }
+        }
+    }
+
+    /// <summary>Records what the catalog jobs report.</summary>
+    public class Progress : IProgressIndicator
+    {
+        public readonly List<string> Texts = new List<string>();
+        public void Show() { }
+        public void Hide() { }
+        public void Init(int minValue, int maxValue, int step, int initValue) { }
+        public void Init(int maxValue) { }
+        public void PerformStep() { }
+        public void SetText(string text) { Texts.Add(text); }
+        public void Dispose() { }
+    }
+}

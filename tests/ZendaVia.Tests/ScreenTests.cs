@@ -1,0 +1,167 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Datos.WTNT.Util;
+using Datos.ZendaVia;
+using Datos.ZendaVia.WTEntities;
+using Xunit;
+
+namespace ZendaVia.Tests
+{
+    /// <summary>Users, roles and rights, passwords, experts and the drawing options file.</summary>
+    public class ScreenTests : IClassFixture<FreshDb>
+    {
+        readonly WTDataProvider wtdp;
+        public ScreenTests(FreshDb db) { wtdp = db.WTDP; }
+
+        [Fact]
+        public void AddUserStoresTheNameAndPasswordAndRefusesAKnownName()
+        {
+            bool typed = false;
+            Func<Form, bool> fill = f =>
+            {
+                if (!(f is frmAddUser) || typed) return !(f is frmAddUser) ? false : true;
+                typed = true;
+                Modal.Find<TextBox>(f, "txtName").Text = "Tom";
+                Modal.Find<TextBox>(f, "txtComment").Text = "Setter";
+                Modal.Find<TextBox>(f, "txtPassword").Text = "pw";
+                Modal.Click(f, "btnOK");
+                return true;
+            };
+            Assert.Equal(DialogResult.OK, Show(new frmAddUser(wtdp), fill));
+            AppUser tom = AppUser.GetUserByName(wtdp, "Tom");
+            Assert.Equal("Setter", tom.Comment);
+            Assert.True(tom.IsPasswordValid("pw"));
+
+            typed = false;
+            DialogResult again = DialogResult.None;
+            var seen = Modal.Run(() => again = new frmAddUser(wtdp).ShowDialog(), f =>
+            {
+                if (f is frmAddUser && !typed) return fill(f);
+                if (f is frmAddUser) { f.Close(); return true; }
+                return false;   // the message: OK
+            }, "OK");
+            Assert.NotEqual(DialogResult.OK, again);
+            Assert.Contains(seen, s => s.Contains("The user \"Tom\" already exists."));
+            Assert.Single(wtdp.OpenDataTable("SELECT AppUserId FROM AppUsers WHERE Name='Tom'").Rows);
+        }
+
+        [Fact]
+        public void RoleRightsAddAndRemoveTheRightsOfTheChosenRole()
+        {
+            int step = 0;
+            Show(new frmRoleRights(wtdp), f =>
+            {
+                var roles = Modal.Find<ListBox>(f, "lstRoles");
+                var avail = Modal.Find<ListBox>(f, "lstAvailRights");
+                var rights = Modal.Find<ListBox>(f, "lstRights");
+                if (step == 0)
+                {
+                    roles.SelectedIndex = roles.FindStringExact("Users");
+                    Assert.Equal(new[] { "EditTools" }, rights.Items.Cast<AppUserRight>().Select(r => r.Name));
+                    avail.SelectedIndex = avail.FindStringExact("EditUsers");
+                    Modal.Click(f, "btnAdd");
+                }
+                else if (step == 1)
+                {
+                    Assert.Equal(1, wtdp.OpenDataTable("SELECT COUNT(*) FROM AppRoleRightLinks WHERE UserRoleId=2 AND AppRightId=2").Rows[0][0]);
+                    Assert.Empty(avail.Items);
+                    rights.SelectedIndex = rights.FindStringExact("EditTools");
+                    Modal.Click(f, "btnRemove");
+                }
+                else f.Close();
+                step++;
+                return true;
+            });
+            Assert.Equal(new object[] { 2 }, wtdp.OpenDataTable("SELECT AppRightId FROM AppRoleRightLinks WHERE UserRoleId=2").Rows.Cast<System.Data.DataRow>().Select(r => r[0]).ToArray());
+        }
+
+        [Fact]
+        public void ChangePasswordChecksTheOldPasswordAndTheRepeatedNewOne()
+        {
+            AppUser user = AppUser.GetUserByName(wtdp, "User");
+            string[][] tries = { new[] { "wrong", "new", "new" }, new[] { "user", "new", "neu" }, new[] { "user", "new", "new" } };
+            int i = 0;
+            var noMatch = new bool[3];
+            DialogResult result = Show(new ChangePassword(wtdp, new WTLanguage(wtdp, "WTT"), user, user), f =>
+            {
+                if (i > 0) noMatch[i - 1] = Modal.Find<Label>(f, "lblPWDNoMatch").Visible;
+                if (i == 3) return true;
+                Modal.Find<TextBox>(f, "txtOldPwd").Text = tries[i][0];
+                Modal.Find<TextBox>(f, "txtNewPwd").Text = tries[i][1];
+                Modal.Find<TextBox>(f, "txtRepeatPwd").Text = tries[i][2];
+                i++;
+                Modal.Click(f, "btnOk");
+                return true;
+            });
+            Assert.Equal(DialogResult.OK, result);
+            Assert.Equal(new[] { true, true }, noMatch.Take(2));
+            Assert.True(AppUser.GetUserByName(wtdp, "User").IsPasswordValid("new"));
+
+            // another user's password: no old password asked
+            var admin = AppUser.GetUserByName(wtdp, "Admin");
+            Show(new ChangePassword(wtdp, new WTLanguage(wtdp, "WTT"), user, admin), f =>
+            {
+                Assert.False(Modal.Find<TextBox>(f, "txtOldPwd").Enabled);
+                Modal.Find<TextBox>(f, "txtNewPwd").Text = Modal.Find<TextBox>(f, "txtRepeatPwd").Text = "user";
+                Modal.Click(f, "btnOk");
+                return true;
+            });
+            Assert.True(AppUser.GetUserByName(wtdp, "User").IsPasswordValid("user"));
+        }
+
+        [Fact]
+        public void ExpertHandlingListsInstalledAndMissingExperts()
+        {
+            wtdp.ExecuteNonQuery("INSERT INTO Owner (Nr, Description, OName, Expert) VALUES (?, ?, ?, 1), (?, ?, ?, 1)",
+                new[] { "a", "b", "c", "d", "e", "f" }, 2, "Expert thread milling", "EXP2", 4, "Expert drilling", "EXP4");
+            File.WriteAllText(Path.Combine(FreshDb.Dir, "WTE2.exe"), "");
+            var parent = new Form();
+            string[] installed = null, missing = null;
+            Show(new ExpertHandlingForm(wtdp, new WTLanguage(wtdp, "WTT"), parent), f =>
+            {
+                installed = Modal.Find<ListBox>(f, "lboInstalled").Items.Cast<ExpertView>().Select(x => x.OName).ToArray();
+                missing = Modal.Find<ListBox>(f, "lboMissing").Items.Cast<ExpertView>().Select(x => x.OName).ToArray();
+                Modal.Click(f, "btnOk");
+                return true;
+            });
+            Assert.Equal(new[] { "EXP2" }, installed);
+            Assert.Equal(new[] { "EXP4" }, missing);
+        }
+
+        [Fact]
+        public void DrawingOptionsAreReadAndSavedBack()
+        {
+            var config = new DrawingXMLConfig(FreshDb.Dir);
+            config.Load(DrawingXMLConfig.ConfigFileName);
+            Assert.True(config.CuttingMeasurement);
+            DrawingXMLConfigOptions options = config.GetOptions("import", "PicDetail");
+            Assert.Equal("1", options.GetOptionByName("value").Value);
+            Assert.Equal("true", options.GetOptionByName("arcs").Value);
+            Assert.Equal("MEASURE", options.GetOptionByName("DIM").Value);
+
+            options.GetOptionByName("value").Value = "2";
+            options.GetOptionByName("DIM").Value = "TEXT";
+            config.CuttingMeasurement = false;
+            config.Save(options);
+
+            var reread = new DrawingXMLConfig(FreshDb.Dir);
+            reread.Load(DrawingXMLConfig.ConfigFileName);
+            Assert.False(reread.CuttingMeasurement);
+            DrawingXMLConfigOptions again = reread.GetOptions("import", "PicDetail");
+            Assert.Equal("2", again.GetOptionByName("value").Value);
+            Assert.Equal("TEXT", again.GetOptionByName("DIM").Value);
+            Assert.Equal("true", again.GetOptionByName("lines").Value);
+            Assert.Equal("1", reread.GetOptions("import", "Drawing").GetOptionByName("value").Value);
+        }
+
+        /// <summary>Shows the dialog; the handler works it on each timer tick until it closes.</summary>
+        static DialogResult Show(Form dialog, Func<Form, bool> handle)
+        {
+            DialogResult result = DialogResult.None;
+            Modal.Run(() => result = dialog.ShowDialog(), f => f == dialog && handle(f), "OK");
+            return result;
+        }
+    }
+}
