@@ -13,7 +13,7 @@ namespace ZendaVia.Tests
     public class CatalogTests : IClassFixture<FreshDb>
     {
         readonly WTDataProvider wtdp;
-        public CatalogTests(FreshDb db) { wtdp = db.WTDP; }
+        public CatalogTests(FreshDb db) { wtdp = db.WTDP; Pick(3); }
 
         static string SampleCatalog()
         {
@@ -25,6 +25,7 @@ namespace ZendaVia.Tests
         DataTable Rows(string sql) => wtdp.OpenDataTable(sql);
 
         static bool PickOwner(System.Windows.Forms.Form f, int nr) => f is SelectOwnerForm;
+        static int Pick(int nr) => SelectOwnerForm.Pick = nr; // TMPSHIM
 
         [Fact]
         public void ImportCatalogTakesTheChosenOwnersRowsAndKeepsLocalStock()
@@ -54,5 +55,108 @@ namespace ZendaVia.Tests
             Modal.Run(new Catalog(wtdp, progress) { FilePath = catalog.FilePath }.ImportCat, f => PickOwner(f, 3), "OK");
             Assert.Equal(3, Rows("SELECT ID FROM Groups WHERE OwnerNr=3").Rows.Count);
         }
+
+        [Fact]
+        public void ImportOfOwnerOneAlsoTakesTheMasksAndKeepsTheUserTextsWhenAsked()
+        {
+            var catalog = new Catalog(wtdp, new Progress()) { FilePath = SampleCatalog() };
+            // start, replace the texts: OK, replace U1Cmt..U9Cmt: No
+            Pick(1);
+            Modal.Run(catalog.ImportCat, f => PickOwner(f, 1), "OK", "OK", "No");
+            Assert.Equal("Face mill", Rows("SELECT Text FROM Masks WHERE Nr=7").Rows[0][0]);
+            DataRow mask1 = Rows("SELECT Text, U1Cmt FROM Masks WHERE Nr=1").Rows[0];
+            Assert.Equal("End mill (catalog)", mask1["Text"]);
+            Assert.Equal(DBNull.Value, mask1["U1Cmt"]);
+            Assert.Equal("FM1", Rows("SELECT MasksSubCode FROM MasksSub WHERE Nr=7").Rows[0][0]);
+        }
+
+        [Fact]
+        public void ExportWritesTheOwnersCatalogIntoACopyOfTheTemplate()
+        {
+            string file = Path.Combine(FreshDb.Dir, "OUT.CAT");
+            File.Delete(file);
+            new Catalog(wtdp, new Progress(), 1) { FilePath = file }.ExportCat();
+
+            Assert.Equal(6, FreshDb.Query(file, "SELECT MainVersion FROM WTData").Rows[0][0]);
+            Assert.Equal("CATA", FreshDb.Query(file, "SELECT OName FROM Owner WHERE Nr=1").Rows[0][0]);
+            Assert.Equal(new object[] { DBNull.Value, 65537 }, FreshDb.Query(file, "SELECT GroupID FROM Groups ORDER BY ID").Rows.Cast<DataRow>().Select(r => r[0]).ToArray());
+            Assert.Single(FreshDb.Query(file, "SELECT ID FROM Parts WHERE OwnerNr=1").Rows);
+            Assert.Equal(DBNull.Value, FreshDb.Query(file, "SELECT UID FROM Parts").Rows[0][0]);
+            Assert.Single(FreshDb.Query(file, "SELECT ID FROM MatchCodes").Rows);
+            Assert.Equal(Rows("SELECT ID FROM PartPics WHERE OwnerNr=1").Rows.Count, FreshDb.Query(file, "SELECT ID FROM PartPics").Rows.Count);
+            Assert.Equal(Rows("SELECT Nr FROM Masks").Rows.Count, FreshDb.Query(file, "SELECT Nr FROM Masks").Rows.Count);
+            Assert.False(wtdp.TableExists("cat_Parts"));   // the links are gone
+
+            // the exported file is a catalog the import takes
+            Assert.True(Catalog.CatSuitsByVersion(new LanriNorWTData(wtdp).Also(d => d.FillData(false)),
+                new WTData(new WTDataProvider(file, "").Also(p => p.OpenConnection())).Also(d => d.FillData(false)), null));
+        }
+
+        [Fact]
+        public void DeleteIsRefusedWhileToolPartsPointIntoTheCatalogAndRemovesItOtherwise()
+        {
+            var seen = Modal.Run(() => Assert.Throws<WTOperationDeniedException>(() => new Catalog(wtdp, new Progress(), 1).DeleteCat()), null, "OK", "Cancel");
+            Assert.Contains(seen, s => s.Contains("there are 2 records"));
+            Assert.Single(Rows("SELECT Nr FROM Owner WHERE Nr=1").Rows);
+
+            Modal.Run(new Catalog(wtdp, new Progress()) { FilePath = SampleCatalog() }.ImportCat, f => PickOwner(f, 3), "OK");
+            wtdp.ExecuteNonQuery("INSERT INTO Machines (Nr, Name, MatchC) VALUES (9, 'Mill 9', 196609)");
+            Modal.Run(() => Assert.Throws<WTOperationDeniedException>(() => new Catalog(wtdp, new Progress(), 3).DeleteCat()), null, "OK", "Cancel");
+            wtdp.ExecuteNonQuery("DELETE FROM Machines WHERE Nr=9");
+
+            Modal.Run(new Catalog(wtdp, new Progress(), 3).DeleteCat, null, "OK");
+            foreach (string sql in new[] { "SELECT Nr FROM Owner WHERE Nr=3", "SELECT ID FROM Parts WHERE OwnerNr=3", "SELECT ID FROM PartPics WHERE OwnerNr=3",
+                                           "SELECT ID FROM Groups WHERE OwnerNr=3", "SELECT ID FROM MatchCodes WHERE OwnerNr=3" })
+                Assert.Empty(Rows(sql).Rows);
+            Assert.Equal(2, Rows("SELECT ID FROM Groups WHERE OwnerNr=1").Rows.Count);
+        }
+
+        [Fact]
+        public void PricesGoOutToAPriceFileAndComeBackOntoTheParts()
+        {
+            string file = Path.Combine(FreshDb.Dir, "OUT.PRI");
+            wtdp.ExecuteNonQuery("UPDATE Parts SET OPrice=80 WHERE ID=65537");
+            new Catalog(wtdp, new Progress(), 1) { FilePath = file }.ExportPrices();
+            Assert.Equal(80.0, FreshDb.Query(file, "SELECT OPrice FROM PartsPrices WHERE ID=65537").Rows[0][0]);
+            Assert.Equal("EUR", FreshDb.Query(file, "SELECT Currency FROM OwnerPrices WHERE Nr=1").Rows[0][0]);
+
+            using (var pri = new WTDataProvider(file, ""))
+            {
+                pri.OpenConnection();
+                pri.ExecuteNonQuery("UPDATE PartsPrices SET OPrice=95");
+                pri.ExecuteNonQuery("UPDATE OwnerPrices SET Currency='CHF', PriceDate='2026-03-01 00:00:00'");
+            }
+            var seen = Modal.Run(new Catalog(wtdp, new Progress()) { FilePath = file }.ImportPrices, null, "OK");
+            Assert.Contains(seen, s => s.Contains("Load the following price list file?"));
+            Assert.Equal(95.0, Rows("SELECT OPrice FROM Parts WHERE ID=65537").Rows[0][0]);
+            Assert.Equal("CHF", Rows("SELECT Currency FROM Owner WHERE Nr=1").Rows[0][0]);
+            Assert.Equal(new DateTime(2026, 3, 1), Rows("SELECT PriceDate FROM Owner WHERE Nr=1").Rows[0][0]);
+        }
+
+        [Fact]
+        public void CatalogVersionRules()
+        {
+            Func<int, int, WTData> v = (main, minor) => new WTData(wtdp) { MainVersion = main, Version = minor };
+            Assert.True(Catalog.CatSuitsByVersion(v(6, 2), v(6, 2), null));
+            Assert.True(Catalog.CatSuitsByVersion(v(6, 2), v(6, 1), null));
+            Assert.False(Catalog.CatSuitsByVersion(v(6, 2), v(6, 3), null));   // newer minor
+            Assert.False(Catalog.CatSuitsByVersion(v(6, 2), v(7, 0), null));   // newer main
+            Assert.True(Catalog.CatSuitsByVersion(v(6, 2), v(2, 0), null));    // older main
+            Assert.True(Catalog.CatSuitsByVersion(v(6, 2), v(1, 15), null));
+            Assert.False(Catalog.CatSuitsByVersion(v(6, 2), v(1, 14), null));  // structure older than 1.15
+
+            // the import shows the refusal and stops before any owner is asked for
+            string cat = SampleCatalog();
+            int owners = Rows("SELECT Nr FROM Owner").Rows.Count;
+            using (var c = new WTDataProvider(cat, "")) { c.OpenConnection(); c.ExecuteNonQuery("UPDATE WTData SET Version=9"); }
+            var seen = Modal.Run(() => Assert.Throws<WTCatalogException>(new Catalog(wtdp, new Progress()) { FilePath = cat }.ImportCat), null, "OK", "OK");
+            Assert.Contains(seen, s => s.Contains("The catalog version is newer"));
+            Assert.Equal(owners, Rows("SELECT Nr FROM Owner").Rows.Count);
+        }
+    }
+
+    static class Extensions
+    {
+        public static T Also<T>(this T o, Action<T> a) { a(o); return o; }
     }
 }

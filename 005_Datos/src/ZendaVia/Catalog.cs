@@ -492,6 +492,7 @@ namespace Datos.ZendaVia {
          */
         private void InsertGroups(string fromGroupsTbl, string toGroupsTbl)
         {
+            UpdateQ = InsertQ = null;   // built again for this direction in InsertGroupLevel
             using (ADOConnectionAction.GetInstance(WTDP.ADOConnWrapper, false, false))
             {                
                 using (WTDataSet ds = WTDP.OpenDataset(String.Format("SELECT {0}, GroupID FROM {1} WHERE OwnerNr={2} AND GroupID Is Null ORDER BY {0};", groups_keyFieldName, fromGroupsTbl, selectedOwnerNr)))
@@ -564,10 +565,8 @@ namespace Datos.ZendaVia {
                 if (rows.Count > 0)
                 {
 
-                    // UpdateQ and InsertQ are static and built on first use from the first table
-                    // pair they meet. Later calls reuse them even if fromGroupsTbl or toGroupsTbl
-                    // differ, so a process that imports and then exports groups runs the first
-                    // direction's queries again.
+                    // UpdateQ and InsertQ are built on first use for the table pair of the
+                    // current InsertGroups run, which clears them.
                     if (UpdateQ == null)
                     {
                         UpdateQ = BuildUpdateQuery(WTDP, CatalogProperties.Groups_SQL_UpdateNotUpperQuery, toGroupsTbl, fromGroupsTbl, StringAsList(CatalogProperties.Groups_UpdateFields), StringAsList(""), groups_keyFieldName,  0);

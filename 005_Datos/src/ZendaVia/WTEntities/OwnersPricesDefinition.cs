@@ -21,17 +21,17 @@ namespace Datos.ZendaVia.WTEntities
 		/// The price date
 		/// </summary>
 		[DBFieldDateTime]
-		public DateTime PriceDate;
+		public DateTime PriceDate { get; set; }
 		/// <summary>
 		/// The currency
 		/// </summary>
 		[DBFieldString(DBFieldName = "[Currency]")]
-		public String Currency;
+		public String Currency { get; set; }
 		/// <summary>
 		/// The description
 		/// </summary>
 		[DBFieldString]
-		public String Description;
+		public String Description { get; set; }
 
 		/// <summary>
 		/// Initializes a new instance of the <see cref="OwnersPricesDefinition"/> class.
