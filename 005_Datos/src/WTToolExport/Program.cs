@@ -1,0 +1,89 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Datos.WTNT.Forms;
+using Datos.WTNT.Util;
+using Datos.ZendaVia;
+
+namespace Datos.WTToolExport
+{
+    /// <summary>
+    /// OBRETIX-ToolExport.exe, started by the Alphacam add-in's Get Tools (with no arguments):
+    ///   /dbpath:"path" /culture:xx-XX /user:name   as WTAppLauncher passes them; defaults: WTData.mdb in the
+    ///                                              current folder, the user Admin, the system's culture
+    ///   /T, /L or /M[:value]                       the picker: tool assemblies (default), tool lists or
+    ///                                              machines, with an initial value (a Nr or a search text)
+    /// On OK the choice is exported (ToolExportWriter) and the exit code is ApplicationExitCodes.OK; cancel gives
+    /// UserCancel, a failed start AppError, a failed export CAMInterfaceAppError.
+    /// </summary>
+    public static class Program
+    {
+        private static readonly Logger log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
+
+        /// <summary>The picker Main opens; tests drive it through this.</summary>
+        public static SelectionForm Picker { get; private set; }
+
+        [STAThread]
+        public static int Main(string[] args)
+        {
+            Application.EnableVisualStyles();
+            return (int)Run(args);
+        }
+
+        public static ApplicationExitCodes Run(string[] args)
+        {
+            object choice = null;
+            try
+            {
+                var appArgs = new WTAppArguments(args);
+                if (appArgs.dbpath.Length == 0)
+                    appArgs.dbpath = Path.GetFullPath("WTData.mdb");
+                ZendaViaApplication.Initialize(appArgs, "WTT", "WTT");
+                Picker = OpenPicker(args);
+                Picker.DataChanged += (s, e) => choice = e.Value;
+                if (Picker.ShowDialog() != DialogResult.OK || choice == null)
+                    return ApplicationExitCodes.UserCancel;
+            }
+            catch (Exception e)
+            {
+                log.Error(e);
+                MessageBox.Show(e.Message, "OBRETIX-ToolExport", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return ApplicationExitCodes.AppError;
+            }
+            try
+            {
+                // The choice is "<StartMode>:<StartValue>", e.g. "T:12"
+                string[] parts = choice.ToString().Split(':');
+                var writer = new ToolExportWriter(WTApplication.WTDP);
+                writer.Write(writer.GetToolNrs(parts[0], int.Parse(parts[1])));
+                return ApplicationExitCodes.OK;
+            }
+            catch (Exception e)
+            {
+                log.Error(e);
+                return ApplicationExitCodes.CAMInterfaceAppError;
+            }
+        }
+
+        private static SelectionForm OpenPicker(string[] args)
+        {
+            string mode = "T", initialValue = "";
+            foreach (string arg in args)
+            {
+                string a = arg.ToUpperInvariant();
+                if (a == "/T" || a == "/L" || a == "/M" || a.StartsWith("/T:") || a.StartsWith("/L:") || a.StartsWith("/M:"))
+                {
+                    mode = a.Substring(1, 1);
+                    initialValue = arg.Length > 3 ? arg.Substring(3) : "";
+                }
+            }
+            switch (mode)
+            {
+                case "L": return ToolListSelectionForm.GetInstance(WTApplication.WTDP, WTApplication.WTLang, initialValue);
+                case "M": return MachineSelectionForm.GetInstance(WTApplication.WTDP, WTApplication.WTLang, initialValue);
+                default: return ToolSelectionForm.GetInstance(WTApplication.WTDP, WTApplication.WTLang, initialValue);
+            }
+        }
+    }
+}

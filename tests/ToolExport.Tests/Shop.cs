@@ -1,0 +1,49 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using Xunit;
+
+// One shop for the whole run (the program's forms and the core's data provider live once per process):
+// the shipped database built as the README says, in a folder that is the current directory (the program's
+// default database) and the application data folder (Mono reads it from XDG_CONFIG_HOME).
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace ToolExport.Tests
+{
+    public static class Shop
+    {
+        public static readonly string Root = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "ToolExport.Tests")).FullName;
+        public static readonly string Db = Path.Combine(Root, "WTData.mdb");
+        public static string UserData => Path.Combine(Root, "OBRETIX", "WTAlphacamInterface");
+        public static string ExchangeFile => Path.Combine(UserData, "Exchange", "OBRETIX-Alphacam-Interface.xml");
+        public static string UserModels => Path.Combine(UserData, "UserModels");
+
+        static Shop()
+        {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Root);
+            Environment.CurrentDirectory = Root;
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            File.Delete(Db);
+            var psi = new ProcessStartInfo("sqlite3", $"-bail \"{Db}\" \".read '{Path.Combine(dir, "schema.sql")}'\" \".read '{Path.Combine(dir, "data.sql")}'\"") { UseShellExecute = false, RedirectStandardError = true };
+            using (Process p = Process.Start(psi))
+            {
+                string err = p.StandardError.ReadToEnd();
+                p.WaitForExit();
+                Assert.True(p.ExitCode == 0, err);
+            }
+        }
+
+        /// <summary>Makes sure the shop is set up and no export is left from before.</summary>
+        public static void Clean()
+        {
+            if (Directory.Exists(UserData)) Directory.Delete(UserData, true);
+        }
+
+        /// <summary>The exported assemblies as "ID field=value ..." with the named fields.</summary>
+        public static string[] Assemblies(params string[] names) =>
+            XElement.Load(ExchangeFile).Element("ToolAssemblies").Elements("ToolAssembly").Select(a => string.Join(" ",
+                names.Select(n => n + "=" + a.Elements("Field").Single(f => (string)f.Attribute("Name") == n).Attribute("Value").Value))).ToArray();
+    }
+}
