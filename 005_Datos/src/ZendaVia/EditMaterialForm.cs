@@ -559,6 +559,8 @@ namespace Datos.ZendaVia
 
             wtMasterDataHeader.lblSearchBy.Text = "Search in:";
             wtMasterDataHeader.btnCopy.Visible = false;
+            wtMasterDataHeader.PrevButtonClick += btnPrev_Click;
+            wtMasterDataHeader.NextButtonClick += btnNext_Click;
 
             this.Text = WTLang.GetEntry(this.Name, this.Name).Caption;
         }

@@ -33,9 +33,26 @@ namespace Datos.WTNT.Controls
 
     /// <summary>
     /// A combo box over a table of several columns; shows DisplayMember and returns ValueMember.
+    /// Its ReadOnly keeps the text from being typed in; the list stays open to the user.
     /// </summary>
     public class MultiColumnComboBox : WTComboBox
     {
+        public new bool ReadOnly { get; set; }
+
+        public System.Drawing.StringFormat ItemStringFormat { get; set; }
+
+        public int RowPadding { get; set; }
+
+        public int ColumnPadding { get; set; }
+
+        public ButtonBorderStyle TextAreaBorderStyle { get; set; }
+
+        [System.ComponentModel.Browsable(false)]
+        public bool IsDroppedDown
+        {
+            get { return DroppedDown; }
+            set { if (IsHandleCreated) DroppedDown = value; }
+        }
     }
 
     /// <summary>
