@@ -34,7 +34,7 @@ INSERT INTO ClassGroups1 (Nr, Name) VALUES (1, 'Milling');
 INSERT INTO ClassGroups2 (Nr, Name, ClassGroup1Nr) VALUES (1, 'End mills', 1), (2, 'Drills', 1);
 INSERT INTO Classes (Nr, Name, Comment, ClassGroup2Nr) VALUES (1, 'Flat end mill', '', 1), (2, 'Twist drill', '', 2);
 INSERT INTO Machines (Nr, Name, Rem, DisableTools, DisableToolLists, MatchC, Clutch) VALUES
-  (1, 'Mill 1', 'Vertical mill', 0, 0, 1, 1), (2, 'Lathe 1', 'No tools', 1, 0, 2, 2);
+  (1, 'Mill 1', 'Vertical mill', 0, 0, 65537, 65537), (2, 'Lathe 1', 'No tools', 1, 0, 2, 2);
 
 INSERT INTO Tools (Nr, DMC, CLength, CRadius, CWidth, CArc, LColl, CMainArc, Descript, Design, Sort, MaskNr, Teeth, NonMetric,
     [T-Number], ToolLife, CoolentType, Drawing, ClassNr, MachineNr, Preferred, DModified, MDate, MSign) VALUES

@@ -102,7 +102,6 @@ namespace Datos.WTNT.Util
         {
             if (CurrentEntity == null || (!ignoreEntityChanged && !CurrentEntity.Changed))
                 return false;
-            Validate();
             CurrentEntity.DBUpdate();
             CurrentEntity.Changed = false;
             return true;
