@@ -107,6 +107,7 @@ namespace Datos.Tests
         [Fact]
         public void ClassTreeCommitsTheChosenClass()
         {
+            int savedClassNr = AppUserSelections.GetInstance().SelClassNr;
             ClassSearchBaseForm form = ClassSearchBaseForm.GetInstance(wtdp, WTApplication.WTLang);
             int committed = -1;
             form.DataCommitted += (s, e) => committed = e.ValueAsInt;
@@ -121,12 +122,14 @@ namespace Datos.Tests
             Field<Button>(form, "btn_OK").PerformClick();
             Assert.Equal(2, committed);
             Assert.Equal(2, AppUserSelections.GetInstance().SelClassNr);
+            AppUserSelections.GetInstance().SelClassNr = savedClassNr;   // the user's selections outlive the test
         }
 
         [Fact]
         public void MaterialPickerFiltersAndOpensTheEditorThatEditsTheMaterials()
         {
             AppUserSelections sel = AppUserSelections.GetInstance();
+            string mode = sel.SelMatFormMode, dmc = sel.SelMatFormDMC;
             sel.SelMatFormFilter1 = sel.SelMatFormFilter2 = sel.SelMatFormFilter3 = "";
             sel.SelMatFormMyMatOnly = false;
             MaterialForm picker = MaterialForm.GetInstance(wtdp, WTApplication.WTLang);
@@ -183,6 +186,8 @@ namespace Datos.Tests
             finally
             {
                 editor.Close();
+                sel.SelMatFormMode = mode;
+                sel.SelMatFormDMC = dmc;
             }
         }
     }
