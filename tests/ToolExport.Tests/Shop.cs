@@ -22,6 +22,10 @@ namespace ToolExport.Tests
 
         static Shop()
         {
+            // settings and selections go to the registry, which Mono keeps in files: a fresh one per run
+            Directory.Delete(Root, true);
+            Directory.CreateDirectory(Root);
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Root, "registry"));
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Root);
             Environment.CurrentDirectory = Root;
             string dir = AppDomain.CurrentDomain.BaseDirectory;

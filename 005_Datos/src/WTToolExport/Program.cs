@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
+using Datos.WTNT.Controls;
 using Datos.WTNT.Forms;
 using Datos.WTNT.Util;
 using Datos.ZendaVia;
@@ -47,7 +48,7 @@ namespace Datos.WTToolExport
             }
             catch (Exception e)
             {
-                log.Error(e);
+                log.Error("The tool export could not start", e);
                 MessageBox.Show(e.Message, "OBRETIX-ToolExport", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return ApplicationExitCodes.AppError;
             }
@@ -61,7 +62,7 @@ namespace Datos.WTToolExport
             }
             catch (Exception e)
             {
-                log.Error(e);
+                log.Error("The export to the CAM failed", e);
                 return ApplicationExitCodes.CAMInterfaceAppError;
             }
         }
