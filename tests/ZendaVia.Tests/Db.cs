@@ -71,36 +71,45 @@ namespace ZendaVia.Tests
         }
     }
 
-    /// <summary>Drives modal windows: a timer hands each window that opens to the handler (or answers it with
-    /// the next of the given buttons) and records the captions and message texts.</summary>
+    /// <summary>Drives modal windows: a timer hands the window on top to the handler (or answers it with the
+    /// next of the given buttons) and records the captions and message texts.</summary>
     public static class Modal
     {
         public static List<string> Run(Action action, Func<Form, bool> handle, params string[] buttons)
         {
             var seen = new List<string>();
             var answers = new Queue<string>(buttons);
+            Exception failure = null;
             var busy = new HashSet<Form>();   // windows whose handling opened another modal window
             using (var timer = new Timer { Interval = 100 })
             {
                 timer.Tick += (s, e) =>
                 {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !busy.Contains(f)).ToList())
+                    // the window on top: the last one opened that is still shown
+                    Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Visible);
+                    if (f == null || busy.Contains(f)) return;
+                    busy.Add(f);
+                    try
                     {
-                        busy.Add(f);
-                        try
-                        {
-                            seen.Add(f.Text + ": " + ((MessageText.DeclaringType.IsInstanceOfType(f) ? MessageText.GetValue(f) : null) ?? string.Join(" ", Controls(f).OfType<Label>().Select(l => l.Text))));
-                            if (handle != null && handle(f)) continue;
-                            string answer = answers.Count > 0 ? answers.Dequeue() : "Cancel";
-                            Button b = Controls(f).OfType<Button>().FirstOrDefault(x => x.Text.Replace("&", "") == answer);
-                            if (b != null) Click(b); else f.Close();
-                        }
-                        finally { busy.Remove(f); }
+                        seen.Add(f.Text + ": " + ((MessageText.DeclaringType.IsInstanceOfType(f) ? MessageText.GetValue(f) : null) ?? string.Join(" ", Controls(f).OfType<Label>().Select(l => l.Text))));
+                        if (handle != null && handle(f)) return;
+                        string answer = answers.Count > 0 ? answers.Dequeue() : "Cancel";
+                        Button b = Controls(f).OfType<Button>().FirstOrDefault(x => x.Text.Replace("&", "") == answer);
+                        if (b != null) Click(b); else f.Close();
                     }
+                    catch (Exception ex)
+                    {
+                        // a failed check ends the run: every window closes and the check's exception goes to the test
+                        failure = failure ?? ex;
+                        foreach (Form open in Application.OpenForms.Cast<Form>().Reverse().ToList()) open.Close();
+                    }
+                    finally { busy.Remove(f); }
                 };
                 timer.Start();
-                action();
+                try { action(); }
+                catch (Exception) when (failure != null) { }
             }
+            if (failure != null) System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(failure).Throw();
             return seen;
         }
 

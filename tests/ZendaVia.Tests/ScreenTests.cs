@@ -48,6 +48,94 @@ namespace ZendaVia.Tests
         }
 
         [Fact]
+        public void UsersAndRolesListAddMoveChangeBlockAndDelete()
+        {
+            int menu = 0, roles = 0, added = 0;
+            Func<Form, bool> handle = f =>
+            {
+                if (f is frmAppUsers)
+                {
+                    Modal.Click(f, menu++ == 0 ? "btnUserRoles" : "btnClose");
+                    return true;
+                }
+                if (f is frmRolesAdd)
+                {
+                    Modal.Find<TextBox>(f, "txtRoleName").Text = added++ == 0 ? "Admins" : "Setters";   // the first one exists
+                    Modal.Click(f, "btnOK");
+                    return true;
+                }
+                if (f is Datos.ZendaVia.Controls.ChangeUser)
+                {
+                    Modal.Find<CheckBox>(f, "chkNoLogin").Checked = true;
+                    Modal.Click(f, "btnOk");
+                    return true;
+                }
+                if (f is frmAddUser)
+                {
+                    Modal.Find<TextBox>(f, "txtName").Text = "Ann";
+                    Modal.Click(f, "btnOK");
+                    return true;
+                }
+                if (!(f is frmRoles)) return false;   // messages: the given answers
+                var lstRoles = Modal.Find<ListBox>(f, "lstRoles");
+                var inRole = Modal.Find<ListBox>(f, "lstUsersToRole");
+                var others = Modal.Find<ListBox>(f, "lstUsers");
+                Func<ListBox, string[]> names = l => l.Items.Cast<AppUser>().Select(u => u.NameWithSign).ToArray();
+                switch (roles++)
+                {
+                    case 0:
+                        Assert.Equal(new[] { "Admins", "Users" }, lstRoles.Items.Cast<AppUserRole>().Select(r => r.DisplayName));
+                        lstRoles.SelectedIndex = 1;
+                        Assert.Equal(new[] { "User" }, names(inRole));
+                        others.SelectedIndex = Array.IndexOf(names(others), "* Admin");
+                        Modal.Click(f, "btnAdd");
+                        break;
+                    case 1:
+                        Assert.Equal(1, Links(1, 2));
+                        inRole.SelectedIndex = Array.IndexOf(names(inRole), "* Admin");
+                        Modal.Click(f, "btnRemove");
+                        break;
+                    case 2:
+                        Assert.Equal(0, Links(1, 2));
+                        Modal.Click(f, "btnNew");
+                        break;
+                    case 3:
+                        Assert.Equal("setters", AppUserRole.GetRoleByName(wtdp, "setters").UserRole);
+                        Assert.Contains("Setters", lstRoles.Items.Cast<AppUserRole>().Select(r => r.DisplayName));
+                        lstRoles.SelectedIndex = lstRoles.Items.Cast<AppUserRole>().ToList().FindIndex(r => r.DisplayName == "Setters");
+                        Modal.Click(f, "btnDelete");
+                        break;
+                    case 4:
+                        Assert.Null(AppUserRole.GetRoleByName(wtdp, "setters"));
+                        lstRoles.SelectedIndex = lstRoles.Items.Cast<AppUserRole>().ToList().FindIndex(r => r.DisplayName == "Users");
+                        inRole.SelectedIndex = 0;
+                        Modal.Click(f, "btnRUChange");
+                        break;
+                    case 5:
+                        Assert.Equal(new[] { "! User" }, names(inRole));
+                        Modal.Click(f, "btnUNew");
+                        break;
+                    case 6:
+                        others.SelectedIndex = Array.IndexOf(names(others), "* Ann");
+                        Modal.Click(f, "btnUDelete");
+                        break;
+                    default:
+                        Modal.Click(f, "btnClose");
+                        break;
+                }
+                return true;
+            };
+            var seen = Modal.Run(() => new frmAppUsers(wtdp).ShowDialog(), handle, "OK", "Yes", "Yes");
+            Assert.Contains(seen, s => s.Contains("already exists"));
+            AppUser user = AppUser.GetUserByName(wtdp, "User");
+            Assert.Equal(user.CreateNoLoginHash(), user.PHash);   // blocked: no password opens it
+            Assert.False(user.IsPasswordValid("user"));
+            Assert.Null(AppUser.GetUserByName(wtdp, "Ann"));
+        }
+
+        int Links(int user, int role) => Convert.ToInt32(wtdp.OpenDataTable("SELECT COUNT(*) FROM AppUserRoleLinks WHERE AppUserId=" + user + " AND UserRoleId=" + role).Rows[0][0]);
+
+        [Fact]
         public void RoleRightsAddAndRemoveTheRightsOfTheChosenRole()
         {
             int step = 0;
@@ -81,13 +169,15 @@ namespace ZendaVia.Tests
         public void ChangePasswordChecksTheOldPasswordAndTheRepeatedNewOne()
         {
             AppUser user = AppUser.GetUserByName(wtdp, "User");
+            user.PHash = user.CreatePasswordHash("user");   // another test blocks this user
+            user.DBUpdate();
             string[][] tries = { new[] { "wrong", "new", "new" }, new[] { "user", "new", "neu" }, new[] { "user", "new", "new" } };
             int i = 0;
             var noMatch = new bool[3];
             DialogResult result = Show(new ChangePassword(wtdp, new WTLanguage(wtdp, "WTT"), user, user), f =>
             {
                 if (i > 0) noMatch[i - 1] = Modal.Find<Label>(f, "lblPWDNoMatch").Visible;
-                if (i == 3) return true;
+                if (i == 3) { f.Close(); return true; }
                 Modal.Find<TextBox>(f, "txtOldPwd").Text = tries[i][0];
                 Modal.Find<TextBox>(f, "txtNewPwd").Text = tries[i][1];
                 Modal.Find<TextBox>(f, "txtRepeatPwd").Text = tries[i][2];
@@ -128,6 +218,37 @@ namespace ZendaVia.Tests
             });
             Assert.Equal(new[] { "EXP2" }, installed);
             Assert.Equal(new[] { "EXP4" }, missing);
+        }
+
+        [Fact]
+        public void RevisionSettingsShowAndStoreTheModeAndWhatIsTracked()
+        {
+            var rcs = new RevisionControlSettings(wtdp) { TrackMode = TrackModes.FDA, TrackParts = true, TrackTools = false, TrackToolLists = false };
+            bool shownFDA = false, shownParts = false;
+            Show(RCSettingsForm.GetInstance(new DummyCaller(), wtdp, new WTLanguage(wtdp, "WTT"), rcs), f =>
+            {
+                shownFDA = Modal.Find<RadioButton>(f, "rbt_FDAMode").Checked;
+                shownParts = Modal.Find<CheckBox>(f, "chk_Parts").Checked;
+                Modal.Find<RadioButton>(f, "rbt_ISOMode").Checked = true;
+                Modal.Find<CheckBox>(f, "chk_Parts").Checked = false;
+                Modal.Find<CheckBox>(f, "chk_Tools").Checked = true;
+                Modal.Click(f, "btn_OK");
+                return true;
+            });
+            Assert.True(shownFDA && shownParts);
+            var stored = new RevisionControlSettings(wtdp);
+            Assert.Equal(TrackModes.ISO, stored.TrackMode);
+            Assert.False(stored.TrackParts);
+            Assert.True(stored.TrackTools);
+            Assert.False(stored.TrackToolLists);
+
+            Show(RCWinNCSettingsForm.GetInstance(new DummyCaller(), wtdp, new WTLanguage(wtdp, "WTT"), new RevisionControlSettingsBase(wtdp)), f =>
+            {
+                Modal.Find<RadioButton>(f, "rbt_NoMode").Checked = true;
+                Modal.Click(f, "btn_OK");
+                return true;
+            });
+            Assert.Equal(TrackModes.None, new RevisionControlSettingsBase(wtdp).TrackMode);
         }
 
         [Fact]

@@ -29,6 +29,45 @@ namespace Datos.WTNT.Controls
             ValueMember = value;
         }
 
+        private System.Collections.IList boundList;     // the list the screen bound
+        private System.Collections.ArrayList shownItems; // the items the list box shows
+
+        /// <summary>
+        /// Shows the bound list again when the screen reloaded it in place (the screens refresh after
+        /// a load), then repaints; an unchanged list keeps its selection.
+        /// </summary>
+        public override void Refresh()
+        {
+            if (boundList != null && !SameItems(boundList, shownItems))
+            {
+                string display = DisplayMember, value = ValueMember;
+                System.Collections.IList list = boundList;
+                var copy = new System.Collections.ArrayList(list);
+                DataSource = copy;
+                boundList = list;
+                DisplayMember = display;
+                ValueMember = value;
+            }
+            base.Refresh();
+        }
+
+        protected override void OnDataSourceChanged(System.EventArgs e)
+        {
+            boundList = DataSource as System.Collections.IList;
+            shownItems = boundList == null ? null : new System.Collections.ArrayList(boundList);
+            base.OnDataSourceChanged(e);
+        }
+
+        private static bool SameItems(System.Collections.IList a, System.Collections.IList b)
+        {
+            if (b == null || a.Count != b.Count) return false;
+            for (int i = 0; i < a.Count; i++)
+            {
+                if (!ReferenceEquals(a[i], b[i])) return false;
+            }
+            return true;
+        }
+
         public bool IsItemSelected()
         {
             return SelectedIndex >= 0 && SelectedItem != null;
