@@ -268,7 +268,7 @@ namespace Datos.WTNT.Util {
                     }
                     // If the passwordless string already failed with this code, there is no
                     // further fallback. The file checks only make the error message more specific,
-                    // with the system database checked first. Otherwise the next attempt uses the
+                    // with the database checked first. Otherwise the next attempt uses the
                     // passwordless string, which is remembered on success.
                     if (ode.ErrorCode == -2147467259) {
                         // Om der er kaldt med adgangskode og forkert adgangskode
@@ -279,14 +279,14 @@ namespace Datos.WTNT.Util {
                         // tvunget til at taste adgangskoden i login formen.
                         if (WTConnection.ConnectionString == GetPasswordlessConnString()) {
                             // check file existence
-                            if (!File.Exists(SysDBPath)) {
-                                throw new
-                                    WTDataProviderException("System database file " + SysDBPath +
-                                                            " cannot be found in the LanriNor installation path.");
-                            }
                             if (!File.Exists(ServerPath)) {
                                 throw new
                                     WTDataProviderException("Database file " + ServerPath +
+                                                            " cannot be found in the LanriNor installation path.");
+                            }
+                            if (!File.Exists(SysDBPath)) {
+                                throw new
+                                    WTDataProviderException("System database file " + SysDBPath +
                                                             " cannot be found in the LanriNor installation path.");
                             }
                             throw new WTDataProviderException("Opening database connection failed.");
@@ -455,7 +455,7 @@ namespace Datos.WTNT.Util {
         /// OLE DB binds parameters by position, so fields and values must be aligned and in
         /// placeholder order. values must be at least as long as fields.
         /// </summary>
-        public int ExecuteNonQuery(string query, string[] fields, object[] values) {
+        public int ExecuteNonQuery(string query, string[] fields, params object[] values) {
             var cmd = new OleDbCommand(query, WTConnection);
             for (int i = 0; i < fields.GetLength(0); i++) {
                 cmd.Parameters.Add(new OleDbParameter(fields[i], values[i]));
@@ -527,7 +527,7 @@ namespace Datos.WTNT.Util {
 
         }
 
-        public WTDataSet OpenDataset(string queryString, QueryParametersDefinition[] queryParameters) {
+        public WTDataSet OpenDataset(string queryString, params QueryParametersDefinition[] queryParameters) {
             // deklarer command
             var command = new OleDbCommand(queryString, WTConnection);
 
