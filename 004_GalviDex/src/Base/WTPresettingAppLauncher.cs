@@ -73,7 +73,7 @@ namespace GalviDex.Base
                         break;
                 }
 
-                WTForms.ShowErrorMessageBox( szErrorCode , null );
+                WTForms.ShowErrorMessageBox( szErrorCode , (string)null );
             }
         }
     }

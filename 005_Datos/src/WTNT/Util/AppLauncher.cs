@@ -29,7 +29,7 @@ namespace Datos.WTNT.Util
         protected virtual string AppPath
         {
             get { return _AppPath;  }
-            private set { _AppPath = value; }
+            set { _AppPath = value; }
         }
         /// <summary>
         /// Launches executable given the path of working application, and given its parameters

@@ -27,6 +27,7 @@ namespace Datos.WTNT.Util
 
         protected DBField() { }
         protected DBField(string dbFieldName) { DBFieldName = dbFieldName; }
+        protected DBField(string dbFieldName, object defaultValue) : this(dbFieldName) { DefaultValue = defaultValue; }
 
         public string DBFieldName { get; set; } = "";
         public bool Selectable { get; set; } = true;
@@ -39,7 +40,13 @@ namespace Datos.WTNT.Util
             set { _DefaultValue = value; _DefaultValueSet = true; }
         }
 
-        protected abstract object GetTypeDefaultValue();
+        protected virtual object GetTypeDefaultValue() { return null; }
+
+        /// <summary>The property value of a column value (a kind that stores another type converts here).</summary>
+        public virtual object FromDBValue(object value) { return value; }
+
+        /// <summary>The column value of a property value.</summary>
+        public virtual object ToDBValue(object value) { return value; }
 
         public virtual object GetDefaultValue()
         {

@@ -48,30 +48,4 @@ namespace Datos.WTNT.Util
             return false;
         }
     }
-
-    /// <summary>
-    /// Starts WTPresettingTool.exe next to the database for a tool list.
-    /// </summary>
-    public class WTPresettingAppLauncher : WTAppLauncher
-    {
-        private int ToolListNr { get; set; }
-        private string PresetFileDef { get; set; }
-
-        public WTPresettingAppLauncher(string dbpath, int toolListNr, string presetFileDef)
-            : base(dbpath)
-        {
-            ToolListNr = toolListNr;
-            PresetFileDef = presetFileDef;
-        }
-
-        protected override string AppPath
-        {
-            get { return Path.Combine(Path.GetDirectoryName(DBPath) ?? "", "WTPresettingTool.exe"); }
-        }
-
-        public override string CmdLine
-        {
-            get { return string.Format(" -l {0} -PresetFormat \"WTPS-{1}.xml\" -LanriNorAppPath \"{2}\"", ToolListNr, PresetFileDef, Path.GetDirectoryName(DBPath)); }
-        }
-    }
 }

@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 namespace Datos.WTNT.Util
 {
-    public class NativeMethods
+    public partial class NativeMethods
     {
         //Constants
         public const int WM_USER = 0x400;

@@ -20,9 +20,10 @@ namespace Datos.WTNT.Util
 
         protected WTAppLauncher() : this("") { }
 
-        public WTAppLauncher(string dbpath)
+        public WTAppLauncher(string appPath, string dbPath = null) : base(appPath)
         {
-            DBPath = dbpath;
+            // Only a null dbPath falls back to WTIO.LanriNorMDEPath; an empty string is kept.
+            DBPath = dbPath ?? WTIO.LanriNorMDEPath;
         }
         protected virtual string GetCmdLine(string cmdLineBase, string userId, string culture)
         {
@@ -75,7 +76,7 @@ namespace Datos.WTNT.Util
 
     public class DBManagerAppLauncher : AppLauncher
     {
-        public DBManagerAppLauncher(string dbManagerPath)
+        public DBManagerAppLauncher(string dbManagerPath = "")
             : base(dbManagerPath)
         {
         }
@@ -84,7 +85,7 @@ namespace Datos.WTNT.Util
     public class WTExpertsAppLauncher : WTAppLauncher
     {
         public WTExpertsAppLauncher(string dbpath)
-            : base(dbpath)
+            : base("", dbpath)
         {
 
         }

@@ -365,7 +365,7 @@ namespace Datos.WTNT.Util
                     // The column is the property name when DBFieldName is empty, otherwise the
                     // unwrapped configured name. Values are copied as they are, so DBNull into a
                     // non-nullable property raises an ArgumentException.
-                    p.SetValue(this, dr[dbf.DBFieldName == "" ? p.Name : DBMetaConfigReader.UnwrapFName(dbf.DBFieldName)], null);
+                    p.SetValue(this, dbf.FromDBValue(dr[dbf.DBFieldName == "" ? p.Name : DBMetaConfigReader.UnwrapFName(dbf.DBFieldName)]), null);
                 }
                 }catch(ArgumentException)
                 {
@@ -716,7 +716,7 @@ namespace Datos.WTNT.Util
                     // loop serves insert, update and select.
                     if (cmd.Parameters.Contains(fName))
                     {
-                            Object oo = p.GetValue(this, null);
+                            Object oo = dbf.ToDBValue(p.GetValue(this, null));
                             // Null and empty byte arrays are both written as DBNull.
                             cmd.Parameters[fName].Value = (oo == null || (oo is byte[] && (oo as byte[]).Length == 0)) ? System.DBNull.Value : oo;
                     }

@@ -10,6 +10,11 @@ namespace Datos.WTNT.Util
         /// </summary>
         public static bool Is_alk_local { get; set; }
 
+        /// <summary>
+        /// Set on the developers' own workstations only (debug hooks of the base windows); false here.
+        /// </summary>
+        public static bool Is_alk_ws { get; set; }
+
         public static void Exception2Console(Exception e)
         {
             Console.WriteLine(e);

@@ -75,6 +75,19 @@ namespace Datos.WTNT.Util
         /// </summary>
         public virtual void Translate() { }
 
+        /// <summary>
+        /// Enables or disables the data controls; derived forms say which they are.
+        /// </summary>
+        protected virtual void EnableControls(bool enabled) { }
+
+        /// <summary>
+        /// Shows the help of the form: raises HelpRequested, as F1 does.
+        /// </summary>
+        public void ShowHelp()
+        {
+            OnHelpRequested(new HelpEventArgs(MousePosition));
+        }
+
         protected override void OnLoad(System.EventArgs e)
         {
             if (!IsDesignMode && StorablePosAndSizeID != "")

@@ -15,7 +15,7 @@ namespace Datos.WTNT.Util
 	/// <summary>
 	/// General-purpose UI utilities class.
 	/// </summary>
-	public static class WTForms
+	public static partial class WTForms
 	{
 		/// <summary>
 		/// Main app form (MDI parent), used to implement suspendDrawing / resumeDrawing using WM_SETREDRAW
@@ -692,7 +692,7 @@ namespace Datos.WTNT.Util
 		public static bool AdjustPresettingControls(string wtdbpath, Control[] presettingControls)
 		{
 			//Evaluate presetting conditions
-			WTPresettingAppLauncher pre = new WTPresettingAppLauncher(wtdbpath, 0, "");
+			WTPresettingAppLauncher pre = new WTPresettingAppLauncher(0, "");
 			PresettingIniProtection preIniProtection = new PresettingIniProtection(wtdbpath);
 			bool presettingOK = (pre.AppFileExists &&
 								 WTRegistryProtection.GetInstance().GetLicense() == WTKeyLicense.Professional &&

@@ -17,7 +17,7 @@ namespace Datos.WTNT.Util
           }
         }
     }
-    public static class WTIO
+    public static partial class WTIO
     {
         public static List<string> FindWTInstallations(string filename, string initialPath)
         {

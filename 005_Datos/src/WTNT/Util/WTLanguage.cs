@@ -30,9 +30,32 @@ namespace Datos.WTNT.Util
 
         public WTLanguage(WTDataProvider wtdp, string appId)
         {
+            Initialize(wtdp, appId);
+        }
+
+        protected WTLanguage() { }
+
+        /// <summary>
+        /// (Re)binds the texts to a database and an application.
+        /// </summary>
+        public void Initialize(WTDataProvider wtdp, string appId)
+        {
             WTDP = wtdp;
             AppId = appId;
+            entries.Clear();
+            loadedApps.Clear();
             Load(appId);
+        }
+
+        /// <summary>
+        /// As GetInstance(appId); reload drops the kept texts first.
+        /// </summary>
+        public static WTLanguage GetInstance(string appId, bool reload)
+        {
+            if (reload)
+                lock (instances)
+                    instances.Remove(appId);
+            return GetInstance(appId);
         }
 
         /// <summary>
@@ -123,6 +146,11 @@ namespace Datos.WTNT.Util
         public WTLanguageEntry GetEntry(string obj, string name)
         {
             return GetEntry(AppId, obj, name, true);
+        }
+
+        public string GetCaptionSafe(string application, string obj, string name, string defaultText)
+        {
+            return GetText(application, obj, name, defaultText);
         }
 
         public string GetMsg(int msgNo)

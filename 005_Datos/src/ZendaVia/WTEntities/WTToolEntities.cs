@@ -122,7 +122,7 @@ namespace Datos.ZendaVia.WTEntities
 			// Run does nothing unless FindFile has located a helper.
 			if (FullFilePath != "")
 			{
-				WTExpertAppLauncher wtal = new WTExpertAppLauncher(DBPath, FullFilePath);
+				WTExpertAppLauncher wtal = new WTExpertAppLauncher(FullFilePath, null, DBPath);
 				wtal.LaunchWTApp(string.Format("/entity:{0}", ToolOrPartEntityName), "", "");
 			}
 		}

@@ -152,22 +152,26 @@ namespace Datos.ZendaVia.WTEntities
             if (h != null) h(entity, id);
         }
     }
+}
 
+namespace Datos.WTNT.Util
+{
     /// <summary>
-    /// Starts an expert program (WTE&lt;Nr&gt;.exe/.mde/.mdb) found next to the database.
+    /// Starts an expert program (WTE&lt;Nr&gt;.exe/.mde/.mdb, an export or shape expert) with the suite's
+    /// arguments; a given type name is passed as /Instance:.
     /// </summary>
     public class WTExpertAppLauncher : WTAppLauncher
     {
-        private readonly string filePath;
+        private readonly string typeName;
 
-        public WTExpertAppLauncher(string dbpath, string filePath) : base(dbpath)
+        public WTExpertAppLauncher(string appPath, string typeName = null, string dbPath = null) : base(appPath, dbPath)
         {
-            this.filePath = filePath;
+            this.typeName = typeName;
         }
 
-        protected override string AppPath
+        public override string CmdLine
         {
-            get { return filePath; }
+            get { return base.CmdLine + (string.IsNullOrEmpty(typeName) ? "" : " /Instance:" + typeName); }
         }
     }
 }

@@ -146,7 +146,8 @@ namespace GalviDex.Base.UI.Controls
                     // as one on a native caption and run its own window-move loop. Only a single
                     // left click starts the drag, so double clicks are not turned into moves, and
                     // a maximized form is never dragged.
-                    ReleaseCapture();
+                    // Mono's user32 has no ReleaseCapture; the drag message works without it.
+                    try { ReleaseCapture(); } catch (EntryPointNotFoundException) { }
                     SendMessage(this.ParentForm.Handle, Titlebar.WM_NCLBUTTONDOWN, Titlebar.HT_CAPTION, 0);
                 }
             }
@@ -160,7 +161,8 @@ namespace GalviDex.Base.UI.Controls
                 {
                     // Same drag rule as Caption_MouseDown: release capture, then hand the press to
                     // Windows as a caption hit.
-                    ReleaseCapture();
+                    // Mono's user32 has no ReleaseCapture; the drag message works without it.
+                    try { ReleaseCapture(); } catch (EntryPointNotFoundException) { }
                     SendMessage(this.ParentForm.Handle, Titlebar.WM_NCLBUTTONDOWN, Titlebar.HT_CAPTION, 0);
                 }
             }

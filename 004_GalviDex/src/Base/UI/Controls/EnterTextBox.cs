@@ -86,7 +86,9 @@ namespace GalviDex.Base.UI.Controls
                     // The window DC covers the non-client area too, so coordinates start at the
                     // outer edge of the control. Every DC taken here must reach ReleaseDC, or GDI
                     // handles leak.
-                    IntPtr hdc = GetWindowDC(this.Handle);
+                    IntPtr hdc;
+                    // Mono's user32 has no GetWindowDC: there the border is not drawn.
+                    try { hdc = GetWindowDC(this.Handle); } catch (EntryPointNotFoundException) { return; }
                     using (Graphics g = Graphics.FromHdc(hdc))
                     {
                         using (Pen border_pen = new Pen(GalviDex.Shared.UIConstants.Colors.Borders.DefaultBorderColor))
