@@ -6,3 +6,4 @@ global using Colors = GalviDex.Shared.UIConstants.Colors;
 global using Fonts = GalviDex.Shared.UIConstants.Fonts;
 global using WTPresettingAppLauncher = GalviDex.Base.WTPresettingAppLauncher;
 global using IComInteropWTLanguage = Datos.WTNT.Util.COMInterop.IComInteropWTLanguage;
+global using Datos.ZendaVia.WTEntities;

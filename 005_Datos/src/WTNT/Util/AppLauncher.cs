@@ -66,6 +66,9 @@ namespace Datos.WTNT.Util
             }
             // When not waiting, the process is usually still running and 0 is returned instead of
             // an exit code.
+            // Unix keeps only the low byte of an exit code: 254 there is the -2 a program returned.
+            if (appProc.HasExited && Environment.OSVersion.Platform == PlatformID.Unix && appProc.ExitCode > 127)
+                return appProc.ExitCode - 256;
             return (appProc.HasExited) ? appProc.ExitCode : 0;
         }
         public virtual int LaunchApp(string cmdLineBase)

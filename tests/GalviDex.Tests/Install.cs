@@ -1,0 +1,87 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Datos.WTNT.Util;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace GalviDex.Tests
+{
+    /// <summary>
+    /// A test installation: a folder with the database WTData.mdb made by the README's command from the
+    /// shipped scripts, the front-end path in the registry (WTAppPath) and the stand-in programs.
+    /// </summary>
+    public class Install
+    {
+        public static readonly string Root = Path.Combine(Path.GetTempPath(), "GalviDex.Tests");
+        public static string Db => Path.Combine(Root, "WTData.mdb");
+        static readonly string Stubs = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "stubs"));
+
+        public Install()
+        {
+            if (Directory.Exists(Root))
+                Directory.Delete(Root, true);
+            Directory.CreateDirectory(Root);
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            Run("sqlite3", "-bail \"" + Db + "\" \".read '" + Path.Combine(dir, "schema.sql") + "'\" \".read '" + Path.Combine(dir, "data.sql") + "'\"");
+            WTDataExchange.SetRegistry(WTConst.LanriNor_RegistryRoot, WTConst.LanriNorApp_RegistryKey, Path.Combine(Root, "LanriNor.mde"));
+        }
+
+        /// <summary>Copies the suite-program stand-in as the given program (path below the root).</summary>
+        public string Program(string relativePath, string stub = "SuiteApp")
+        {
+            string path = Path.Combine(Root, relativePath);
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.Copy(Path.Combine(Stubs, stub, "bin", "Debug", stub + ".exe"), path, true);
+            return path;
+        }
+
+        /// <summary>The command lines the stand-in was started with, waiting up to 10 s for the first.</summary>
+        public static List<string> Calls(string program)
+        {
+            for (int i = 0; i < 100 && !File.Exists(program + ".args"); i++)
+                Thread.Sleep(100);
+            Thread.Sleep(200);
+            return File.ReadAllLines(program + ".args").ToList();
+        }
+
+        static void Run(string file, string args)
+        {
+            var psi = new ProcessStartInfo(file, args) { UseShellExecute = false, RedirectStandardError = true };
+            using (var p = System.Diagnostics.Process.Start(psi))
+            {
+                string err = p.StandardError.ReadToEnd();
+                p.WaitForExit();
+                Assert.True(p.ExitCode == 0, err);
+            }
+        }
+
+        /// <summary>Runs the action while a timer closes every window it opens; returns their captions and texts.</summary>
+        public static List<string> CloseWindows(Action action)
+        {
+            var seen = new List<string>();
+            using (var timer = new System.Windows.Forms.Timer { Interval = 150 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    {
+                        // Mono's message box paints its text: it is read from the form's string fields.
+                        var texts = f.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                            .Where(fi => fi.FieldType == typeof(string)).Select(fi => (string)fi.GetValue(f));
+                        seen.Add(f.Text + ": " + string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text).Concat(texts)));
+                        f.Close();
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            return seen;
+        }
+    }
+}
