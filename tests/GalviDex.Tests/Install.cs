@@ -61,8 +61,8 @@ namespace GalviDex.Tests
             }
         }
 
-        /// <summary>Runs the action while a timer closes every window it opens; returns their captions and texts.</summary>
-        public static List<string> CloseWindows(Action action)
+        /// <summary>Runs the action while a timer closes (or answers) every dialog it opens; returns their captions and texts.</summary>
+        public static List<string> CloseWindows(Action action, Action<Form> answer = null)
         {
             var seen = new List<string>();
             using (var timer = new System.Windows.Forms.Timer { Interval = 150 })
@@ -75,7 +75,7 @@ namespace GalviDex.Tests
                         var texts = f.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                             .Where(fi => fi.FieldType == typeof(string)).Select(fi => (string)fi.GetValue(f));
                         seen.Add(f.Text + ": " + string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text).Concat(texts)));
-                        f.Close();
+                        if (answer != null) answer(f); else f.Close();
                     }
                 };
                 timer.Start();
