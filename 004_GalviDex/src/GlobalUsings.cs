@@ -7,3 +7,4 @@ global using Fonts = GalviDex.Shared.UIConstants.Fonts;
 global using WTPresettingAppLauncher = GalviDex.Base.WTPresettingAppLauncher;
 global using IComInteropWTLanguage = Datos.WTNT.Util.COMInterop.IComInteropWTLanguage;
 global using Datos.ZendaVia.WTEntities;
+global using SimplestJobStepsList = GalviDex.Platform.WTEntities.SimplestJobStepsList;

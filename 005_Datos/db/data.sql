@@ -95,3 +95,13 @@ INSERT INTO NCRoleMachines (UserRoleId, NCMachineNr) VALUES (1, 1);
 INSERT INTO NCRoleObjectTypes (UserRoleId, NCObjectTypeNr) VALUES (1, 1);
 INSERT INTO NCRoleObjectTypeVerbs (UserRoleId, NCObjectTypeVerbNr) VALUES (1, 1);
 INSERT INTO NCRoleFolderStati (UserRoleId, NCFolderStatusNr) VALUES (1, 1), (1, 2);
+
+-- 004
+INSERT INTO Sites (Nr, [Name]) VALUES (1, 'Main plant'), (2, 'North plant');
+INSERT INTO SiteUserRoleLinks (UserRoleId, SiteNr) VALUES (1, 1);
+INSERT INTO SiteParts (SiteNr, PartId, Price, Place, PSUsed, Stock, Available) VALUES
+  (1, 65537, 120.5, 'A-01', 1, 4, 3), (2, 65537, 99, 'N-07', 1, 1, 1), (1, 2, 35, 'B-02', 0, 0, 0);
+INSERT INTO CAMs (ID, [Name], Tag, Visible) VALUES (1, 'Alphacam', 'AC', 1);
+INSERT INTO CAMTools (ID, CamID, ToolNr, Transferred, UserModel) VALUES (1, 1, 1, 1, 0), (2, 1, 3, 1, 0);
+INSERT INTO JobSteps (ID, JobMasterId, JobStep, AutoNext, PreHalt, PreHidden, PostErr, PostHidden) VALUES
+  (1, 1, 0, 0, 1, 0, 1, 0), (2, 1, 10, 0, 1, 0, 1, 0), (3, 1, 50, 1, 1, 0, 1, 0);

@@ -368,3 +368,13 @@ CREATE VIEW qryMaterials4User AS SELECT Nr, MatClassNr, Description, Quality, 'S
   'DIN' AS MF2Name, [DIN] AS MaterialField2, 'AFNOR' AS MF3Name, [AFNOR] AS MaterialField3 FROM Materials;
 CREATE VIEW qryNCFFieldNames AS SELECT 'Name' AS NCFNameH, 'Descript1' AS NCFDescript1H, 'Descript2' AS NCFDescript2H,
   'Descript3' AS NCFDescript3H, 'Info1' AS NCFInfo1H, 'Info2' AS NCFInfo2H, 'Info3' AS NCFInfo3H, 'Info4' AS NCFInfo4H FROM WTData;
+
+-- 004: sites with their parts' prices and the sites' user roles.
+CREATE TABLE Sites (
+  Nr INT PRIMARY KEY, [Name] VARCHAR(255) COLLATE NOCASE);
+CREATE TRIGGER Sites_AutoNr AFTER INSERT ON Sites WHEN NEW.Nr IS NULL BEGIN UPDATE Sites SET Nr=(SELECT IFNULL(MAX(Nr),0)+1 FROM Sites) WHERE rowid=NEW.rowid; END;
+CREATE TABLE SiteParts (
+  SiteNr INT, PartId INT, Price REAL, Place VARCHAR(255) COLLATE NOCASE, PSUsed BIT, Stock REAL, Available REAL,
+  PRIMARY KEY (SiteNr, PartId));
+CREATE TABLE SiteUserRoleLinks (
+  UserRoleId INT, SiteNr INT, PRIMARY KEY (UserRoleId, SiteNr));

@@ -22,14 +22,30 @@ namespace GalviDex.Tests
         public static string Db => Path.Combine(Root, "WTData.mdb");
         static readonly string Stubs = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "stubs"));
 
+        static WTDataProvider shared;
+
+        /// <summary>The application's data provider on the test database (entity commands stay bound to it).</summary>
+        public WTDataProvider WTDP => shared;
+
         public Install()
         {
+            shared?.CloseConnection();
             if (Directory.Exists(Root))
                 Directory.Delete(Root, true);
             Directory.CreateDirectory(Root);
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             Run("sqlite3", "-bail \"" + Db + "\" \".read '" + Path.Combine(dir, "schema.sql") + "'\" \".read '" + Path.Combine(dir, "data.sql") + "'\"");
             WTDataExchange.SetRegistry(WTConst.LanriNor_RegistryRoot, WTConst.LanriNorApp_RegistryKey, Path.Combine(Root, "LanriNor.mde"));
+            if (shared == null)
+            {
+                Datos.ZendaVia.ZendaViaApplication.Initialize("Admin", Db, "en-US", "ZV", "WTT");
+                shared = Datos.WTNT.Forms.WTApplication.WTDP;
+            }
+            else
+            {
+                Datos.WTNT.Forms.WTApplication.WTDP = shared;
+                shared.OpenConnection();
+            }
         }
 
         /// <summary>Copies the suite-program stand-in as the given program (path below the root).</summary>

@@ -18,15 +18,15 @@ namespace GalviDex.Platform.WTEntities
         {
             public JobStepTypeMetaDescriptor(WTDataProvider wtdp) : base(wtdp) { }
 
-            protected override string GetSelectQuery()
+            public override string GetSelectQuery()
             {
                 return string.Format("SELECT {0} FROM {1} WHERE ((JobMasterId=@JobMasterId) AND (JobStep=@JobStep)) ORDER BY {2};", GetFieldsAsString(), TableName, KeyName);
             }
-            protected override string[] GetSelectParamNames()
+            protected internal override string[] GetSelectParamNames()
             {
                 return GetFieldsAsArray("JobMasterId, JobStep");
             }
-            protected override string[] GetDeleteParamNames()
+            protected internal override string[] GetDeleteParamNames()
             {
                 return GetFieldsAsArray("Id");
             }
@@ -253,7 +253,7 @@ namespace GalviDex.Platform.WTEntities
         public override void DBRemoveAll()
         {
             Clear();
-            WTDP.ExecuteNonQuery("DELETE FROM JobSteps WHERE " + ItemKeyName + "=@" + ItemKeyName + ";", new string[] { ItemKeyName }, new object[] { ParentId }); //delete entries in Jobsteps table
+            WTDP.ExecuteNonQuery("DELETE FROM JobSteps WHERE JobMasterId=@JobMasterId;", new string[] { "JobMasterId" }, new object[] { ParentId }); //delete entries in Jobsteps table
         }
 
         /// <summary>

@@ -28,14 +28,12 @@ namespace GalviDex.Platform.WTEntities
         /// <summary>
         /// Same order as the other link lists: the list first, then the insert, and 0 is returned.
         /// </summary>
-        public override long DBAdd(Site site)
+        public override void DBAdd(Site site)
         {
             Add(site);
             WTDP.ExecuteNonQuery("INSERT INTO SiteUserRoleLinks (UserRoleId, SiteNr) VALUES (@UserRoleId, @SiteNr);",
                                              new string[] { "@UserRoleId", "@SiteNr" },
                                              new object[] { RoleID, site.Nr });
-
-            return 0;
         }
 
         public override void DBRemove(Site site)
@@ -80,13 +78,12 @@ namespace GalviDex.Platform.WTEntities
         {
             // The SiteNr filter has to stay inside the joined subquery. In the outer WHERE, the
             // LEFT JOIN would act as an inner join and the IS NULL test would find nothing.
-            return "SELECT R.UserRoleId, R.UserRole FROM AppUserRoles AS R LEFT JOIN (SELECT * FROM SiteUserRoleLinks WHERE SiteNr=" + SiteNr + ") AS L ON R.UserRoleId=L.UserRoleId WHERE SiteNr IS NULL";
+            return "SELECT R.UserRoleId, R.UserRole, R.DisplayName, R.Description FROM AppUserRoles AS R LEFT JOIN (SELECT * FROM SiteUserRoleLinks WHERE SiteNr=" + SiteNr + ") AS L ON R.UserRoleId=L.UserRoleId WHERE SiteNr IS NULL";
         }
 
-        public override long DBAdd(AppUserRole role)
+        public override void DBAdd(AppUserRole role)
         {
             Add(role);
-            return 1;
 
         }
 
@@ -115,19 +112,19 @@ namespace GalviDex.Platform.WTEntities
 
         protected override string GetQuery()
         {
-            return "SELECT R.UserRoleId, R.UserRole FROM AppUserRoles AS R INNER JOIN SiteUserRoleLinks AS L ON R.UserRoleId = L.UserRoleId WHERE SiteNr=" + SiteNr + ";";
+            return "SELECT R.UserRoleId, R.UserRole, R.DisplayName, R.Description FROM AppUserRoles AS R INNER JOIN SiteUserRoleLinks AS L ON R.UserRoleId = L.UserRoleId WHERE SiteNr=" + SiteNr + ";";
         }
 
         /// <summary>
         /// The link row is inserted before base.DBAdd adds the role to the list, so the list
         /// changes only after a successful insert. It returns 1 from the base.
         /// </summary>
-        public override long DBAdd(AppUserRole role)
+        public override void DBAdd(AppUserRole role)
         {
             WTDP.ExecuteNonQuery("INSERT INTO SiteUserRoleLinks (UserRoleId, SiteNr) VALUES (@UserRoleId, @SiteNr);",
                                              new string[] { "@UserRoleId", "@SiteNr" },
                                              new object[] { role.UserRoleId, SiteNr });
-            return base.DBAdd(role);
+            base.DBAdd(role);
         }
 
         public override void DBRemove(AppUserRole role)

@@ -10,6 +10,7 @@ namespace Datos.WTNT.Util
     {
         public DBTable() { }
         public DBTable(string tableName) { TableName = tableName; }
+        public DBTable(string tableName, string keyName) { TableName = tableName; KeyName = keyName; }
 
         public string TableName { get; set; }
         public string KeyName { get; set; }
@@ -86,6 +87,13 @@ namespace Datos.WTNT.Util
     {
         public DBFieldNullableLong() { }
         public DBFieldNullableLong(string dbFieldName) : base(dbFieldName) { }
+        protected override object GetTypeDefaultValue() { return null; }
+    }
+
+    public class DBFieldNullableShort : DBField
+    {
+        public DBFieldNullableShort() { }
+        public DBFieldNullableShort(string dbFieldName) : base(dbFieldName) { }
         protected override object GetTypeDefaultValue() { return null; }
     }
 

@@ -20,7 +20,7 @@ namespace Datos.WTNT.Util
 	///  
 	///  By overriding certain protected properties and methods inheriting classes can customize their behavior.
 	/// </summary>
-	public class WTDataBound : IWTDataBound
+	public partial class WTDataBound : IWTDataBound
 	{
         /// <summary>
         /// These counters are static, so they count across every instance and every type.
@@ -233,6 +233,10 @@ namespace Datos.WTNT.Util
         }
         protected virtual WTDataBoundMetaDescriptor GetDBMetaInstance(WTDataProvider wtdp)
         {
+            // An entity may name its own descriptor class: [DBMetaDescriptor(typeof(...))].
+            var own = (GalviDex.Base.DBMetaDescriptor)Attribute.GetCustomAttribute(GetType(), typeof(GalviDex.Base.DBMetaDescriptor));
+            if (own != null)
+                return (WTDataBoundMetaDescriptor)Activator.CreateInstance(own.DBMetaType, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { wtdp }, null);
             return new WTDataBoundMetaDescriptor(wtdp);
         }
         protected virtual WTDataBoundMetaDescriptor InitializeDBMetaDescriptor()

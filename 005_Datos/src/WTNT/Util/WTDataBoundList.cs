@@ -21,6 +21,11 @@ namespace Datos.WTNT.Util
             get { return GetItemKeyName(); }
         }
 
+        public string ItemTableName
+        {
+            get { return new T().GetTableName(); }
+        }
+
         public virtual string GetItemKeyName()
         {
             return new T().GetKeyName();

@@ -16,7 +16,7 @@ namespace Datos.WTNT.Util {
     /// <summary>
     ///     Provide means for managing WT! data being in databases and vice-versa.
     /// </summary>
-    public class WTDataProvider : ConnectionData,
+    public partial class WTDataProvider : ConnectionData,
                                   IDisposable {
         /// <summary>
         /// Name of the registry value under the current user's key that holds a remembered

@@ -95,39 +95,6 @@ namespace Datos.ZendaVia.WTEntities
     }
 
     /// <summary>
-    /// One step of a presetting job type (JobSteps row).
-    /// </summary>
-    [DBTable("JobSteps", KeyName = "ID")]
-    public class SimplestJobStepType : WTEntity
-    {
-        [DBFieldInt]
-        public int JobMasterId { get; set; }
-        [DBFieldInt]
-        public int JobStep { get; set; }
-
-        public SimplestJobStepType() { }
-    }
-
-    /// <summary>
-    /// The steps of one job master (JobSteps WHERE JobMasterId = ParentId).
-    /// </summary>
-    public class SimplestJobStepsList : ForeignEntitiesList<SimplestJobStepType>
-    {
-        public SimplestJobStepsList(WTDataProvider wtdp, long jobMasterId) : base(wtdp, (int)jobMasterId) { }
-
-        protected override string GetQuery()
-        {
-            return string.Format("SELECT * FROM JobSteps WHERE (JobMasterId={0}) ORDER BY JobStep;", ParentId);
-        }
-
-        public override void DBRemoveAll()
-        {
-            Clear();
-            WTDP.ExecuteNonQuery("DELETE FROM JobSteps WHERE JobMasterId=?;", new string[] { "JobMasterId" }, ParentId);
-        }
-    }
-
-    /// <summary>
     /// Tells the host windows that an entity changed.
     /// </summary>
     public class WTEntityChangeObserver
