@@ -378,3 +378,13 @@ CREATE TABLE SiteParts (
   PRIMARY KEY (SiteNr, PartId));
 CREATE TABLE SiteUserRoleLinks (
   UserRoleId INT, SiteNr INT, PRIMARY KEY (UserRoleId, SiteNr));
+-- 004: tool-list entries' custom data and job references, part weights and tool prices.
+CREATE TABLE CustomData (
+  ID INT PRIMARY KEY, ToolListNr INT, [Name] VARCHAR(255) COLLATE NOCASE, [Value] VARCHAR(255) COLLATE NOCASE);
+CREATE TABLE JobDuplos (
+  ID INT PRIMARY KEY, JobId INT, ToolListTool INT, DuploID INT);
+ALTER TABLE Parts ADD COLUMN Weight REAL;
+ALTER TABLE Parts ADD COLUMN Following SMALLINT;
+ALTER TABLE Parts ADD COLUMN Coolent BIT;
+ALTER TABLE Tools ADD COLUMN Weight REAL;
+ALTER TABLE Tools ADD COLUMN Price REAL;

@@ -3,6 +3,7 @@ using Datos.ZendaVia.WTEntities;
 using GalviDex.Platform.WTEntities;
 using Xunit;
 using SimplestJobStepsList = GalviDex.Platform.WTEntities.SimplestJobStepsList;
+using ToolPartBase = GalviDex.Platform.WTEntities.ToolPartBase;
 
 namespace GalviDex.Tests
 {
@@ -76,5 +77,76 @@ namespace GalviDex.Tests
             steps.DBRemoveAll();
             Assert.Equal(0L, Count("SELECT COUNT(*) FROM JobSteps WHERE JobMasterId=1"));
         }
+    }
+}
+
+namespace GalviDex.Tests
+{
+    public class ToolEntityTests : Install
+    {
+        long Count(string sql) => System.Convert.ToInt64(WTDP.OpenDataTable(sql).Rows[0][0]);
+
+        [Fact]
+        public void ToolParts_ArePricedAndPlacedByTheCurrentSite()
+        {
+            Site.CurrentNr = 1;
+            var parts = new BindingToolPartList(WTDP, 1);
+            parts.Load();
+            Assert.Equal(new short[] { 1, 2 }, parts.Select(p => p.Pos));
+            ToolPart holder = parts[0];
+            Assert.Equal("A-01", holder.Place);
+            Assert.Equal(120.5f, holder.Price);
+            Assert.Equal(0f, parts[1].Price);  // the site does not keep it (PSUsed off)
+            Site.CurrentNr = 2;
+            Assert.Equal("N-07", new BindingToolPartList(WTDP, 1).Let(l => l.Load())[0].Place);
+            Site.CurrentNr = 1;
+
+            var inserted = new ToolPartList(WTDP, 3);
+            inserted.Load();
+            Assert.Equal(new[] { "HSK63-ER32", "DR8" }, inserted.Select(p => p.MID));
+        }
+
+        [Fact]
+        public void ToolParts_AreStoredUnderToolAndPosition()
+        {
+            new ToolPartBase(WTDP, 2, 1) { PartID = 2, Nbr = 2 }.DBInsert();
+            var part = new ToolPartBase(WTDP, 2, 1);
+            part.FillData(false);
+            Assert.Equal(2, part.Nbr);
+            part.DBDelete();
+            Assert.Equal(0L, Count("SELECT COUNT(*) FROM ToolParts WHERE ToolNr=2"));
+        }
+
+        [Fact]
+        public void ToolListTools_JoinTheirToolAndGoWithTheirCustomData()
+        {
+            var entry = new ToolListToolExt(WTDP, 1);
+            entry.FillData(false);
+            Assert.Equal("End mill D10", entry.Descript);
+            Assert.Equal(System.TimeSpan.FromMinutes(10), entry.Time);
+            Assert.Equal(3f, entry.RequiredToolLife);
+            entry.TimeString = "0:20:00";
+            Assert.Equal("1200", entry.TimeString);
+            entry.TimeString = "soon";
+            Assert.Equal(System.TimeSpan.FromMinutes(20), entry.Time);
+            entry.DBUpdate();
+            Assert.Equal(1200L, Count("SELECT [Time] FROM ToolList WHERE Nr=1"));
+
+            var list = new ToolListToolExtList(WTDP, 1);
+            list.Load();
+            Assert.Equal(new[] { 1, 3 }, list.Select(t => t.ToolNr));
+            Assert.Equal(30f, list[1].RequiredToolLife);  // no time of its own: the tool's life
+            Assert.True(list[1].IsReferencedInJobs);
+            Assert.False(list[0].IsReferencedInJobs);
+
+            new ToolListTool(WTDP, 2).DBDelete();
+            Assert.Equal(0L, Count("SELECT COUNT(*) FROM CustomData WHERE ToolListNr=2"));
+            Assert.Equal(1L, Count("SELECT COUNT(*) FROM CustomData"));
+        }
+    }
+
+    static class Fluent
+    {
+        public static T Let<T>(this T value, System.Action<T> action) { action(value); return value; }
     }
 }

@@ -28,7 +28,7 @@ namespace GalviDex.Base
 
 		public static TimeSpan GetFromDBValue(object value)
 		{
-			if (value != null) { return TimeSpan.FromSeconds(Convert.ToDouble(value)); }
+			if (value != null && value != DBNull.Value) { return TimeSpan.FromSeconds(Convert.ToDouble(value)); }
 			return TimeSpan.Zero;
 		}
 

@@ -91,6 +91,14 @@ namespace Datos.WTNT.Util
             OnPropertyChanged(propertyName);
             return true;
         }
+
+        /// <summary>The descriptor of an entity type (made by its first instance).</summary>
+        public static WTDataBoundMetaDescriptor GetDBMeta(Type entityType)
+        {
+            if (!wtDataBoundMetaCache.ContainsKey(entityType))
+                Activator.CreateInstance(entityType);
+            return wtDataBoundMetaCache[entityType];
+        }
     }
 
     public partial class WTDataProvider
@@ -99,6 +107,14 @@ namespace Datos.WTNT.Util
         public static WTDataProvider WTDP
         {
             get { return GetInstance(); }
+        }
+
+        /// <summary>The first column of the first row, null when there is no row.</summary>
+        public object ExecuteScalar(string query)
+        {
+            if (WTConnection.State != System.Data.ConnectionState.Open)
+                WTConnection.Open();
+            return new System.Data.OleDb.OleDbCommand(query, WTConnection).ExecuteScalar();
         }
 
         /// <summary>

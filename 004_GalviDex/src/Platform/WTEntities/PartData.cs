@@ -112,7 +112,7 @@ namespace GalviDex.Platform.WTEntities
                 // The list is created on first access, using this part's data provider.
                 if (this._CutDataList == null)
                 {
-                    this._CutDataList = new PartCutDataList(this.WTDP);
+                    this._CutDataList = new PartCutDataList(this.WTDP, 0);
                 }
 
                 // Reloads when ID differs from the loaded parent, and then stamps the part's
@@ -139,7 +139,7 @@ namespace GalviDex.Platform.WTEntities
             {
                 if (this._CutDataList10 == null)
                 {
-                    this._CutDataList10 = new PartCutDataList10(this.WTDP);
+                    this._CutDataList10 = new PartCutDataList10(this.WTDP, 0);
                 }
 
                 // Same reload rule as CutDataList, applied to the second cut-data list.

@@ -486,9 +486,9 @@ namespace GalviDex.Platform.WTEntities
                 {
                     toollife = this.TimeSeconds;
                 }
-                else if (this.Tool != null && this.Tool.ToolLife != TimeSpan.Zero)
+                else if (this.Tool != null && (this.Tool.ToolLife ?? 0) != 0)
                 {
-                    toollife = (float)this.Tool.ToolLife.TotalSeconds;
+                    toollife = this.Tool.ToolLife.Value;
                 }
                 else
                 {
@@ -603,7 +603,7 @@ namespace GalviDex.Platform.WTEntities
             {
             }
 
-            protected override string GetSelectQuery()
+            public override string GetSelectQuery()
             {
                 // The inner join drops entries whose ToolNr has no Tools row, so an entry with
                 // ToolNr 0 cannot be loaded this way.

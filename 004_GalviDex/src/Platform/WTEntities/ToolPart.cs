@@ -22,7 +22,7 @@ namespace GalviDex.Platform.WTEntities
         private PartData _Part;
         
         // attantion: Don't use AppUserSelections in heritance in this class! 
-        GalviDex.Base.AppUserSelections AUS = GalviDex.Base.AppUserSelections.GetInstance();
+        AppUserSelections AUS = AppUserSelections.GetInstance();
 
         public ToolPart()
             : base()
@@ -262,14 +262,14 @@ namespace GalviDex.Platform.WTEntities
 
             // Hack: "PartID" key-field gets first in list and form update
 
-            protected override string GetUpdateFieldsList()
+            protected internal override string GetUpdateFieldsList()
             {
                 // The insert list is this list plus Pos and ToolNr. Any column added here is
                 // therefore also inserted.
                 return "PartID, Nbr, How, AdjDMVal, AdjZVal, AdjArcVal, AdjXVal";
             }
 
-            protected override string GetInsertFieldsAsString()
+            protected internal override string GetInsertFieldsAsString()
             {
                 return this.GetUpdateFieldsList() + ", Pos, ToolNr";
             }

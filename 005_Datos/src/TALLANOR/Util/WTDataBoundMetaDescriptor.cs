@@ -234,7 +234,8 @@ namespace Datos.TALLANOR.Util
                     {
                         return fieldName;
                     }
-                    else if (dbField.Selectable && !((dbField.Autonumber && skipAutonumbered) || (prop.Name == KeyName && skipKeyField)))
+                    else if (dbField.Selectable && !((dbField.Autonumber && skipAutonumbered) || (prop.Name == KeyName && skipKeyField))
+                        && !(dbField.ReadOnly && (skipAutonumbered || skipKeyField)))
                     {
                         if (realList.Length > 0)
                         {

@@ -34,6 +34,8 @@ namespace Datos.WTNT.Util
         public bool Selectable { get; set; } = true;
         public bool Copyable { get; set; } = true;
         public bool Autonumber { get; set; }
+        /// <summary>Read with the entity (e.g. a joined column) but never written back.</summary>
+        public bool ReadOnly { get; set; }
 
         public object DefaultValue
         {

@@ -206,6 +206,7 @@ namespace Datos.WTNT.Util
         public virtual WTDataBoundMetaDescriptor DBMeta
         {
             get { return _DBMeta; }
+            set { _DBMeta = value; }
         }
         private void Initialize_DBMetaIfNull()
         {
@@ -628,6 +629,10 @@ namespace Datos.WTNT.Util
 		{
 			// fills the parameters
 			AssignValuesToDeleteParameters();
+            // Child rows declared with [ChildRelation(..., DeleteChild = true)] go with the entity.
+            foreach (GalviDex.Base.ChildRelation child in GetType().GetCustomAttributes(typeof(GalviDex.Base.ChildRelation), true))
+                if (child.DeleteChild)
+                    WTDP.ExecuteNonQuery("DELETE FROM " + child.ChildTable + " WHERE " + child.ForeignKey + "=?;", new[] { child.ForeignKey }, GetKeyValue());
             return WTDP.ExecuteNonQuery(DeleteCommand);
 		}
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
+using GalviDex.Base;
 using GalviDex.Base.UI;
 
 namespace GalviDex.Shared.Entities.Validation
@@ -114,28 +115,12 @@ namespace GalviDex.Shared.Entities.Validation
             return value;
         }
     }
-
-    /// <summary>
-    /// Percentages shown with the "P0" format and read back from the same text.
-    /// </summary>
-    public static class WTPercentValueFormatter
-    {
-        public static bool TryParse(string text, out float value)
-        {
-            value = 0f;
-            if (text == null)
-                return false;
-            string number = text.Replace(CultureInfo.CurrentCulture.NumberFormat.PercentSymbol, "").Trim();
-            if (!float.TryParse(number, NumberStyles.Float, CultureInfo.CurrentCulture, out float percent))
-                return false;
-            value = percent / 100f;
-            return true;
-        }
-    }
 }
 
 namespace GalviDex.Shared.Entities.Validation.TimeSpanVariants
 {
+    using GalviDex.Base;
+
     /// <summary>
     /// A duration: "h:mm:ss", "m:ss" or a number of seconds.
     /// </summary>

@@ -1,7 +1,7 @@
 using System;
 using System.Globalization;
 
-namespace GalviDex.Shared
+namespace GalviDex.Base
 {
     /// <summary>
     /// Durations as text in a unit ("s" seconds, "min" minutes, "h" hours): shown as a number of
@@ -51,6 +51,24 @@ namespace GalviDex.Shared
                 case "min": return 60;
                 default: return 1;
             }
+        }
+    }
+
+    /// <summary>
+    /// Percentages shown with the "P0" format and read back from the same text.
+    /// </summary>
+    public static class WTPercentValueFormatter
+    {
+        public static bool TryParse(string text, out float value)
+        {
+            value = 0f;
+            if (text == null)
+                return false;
+            string number = text.Replace(CultureInfo.CurrentCulture.NumberFormat.PercentSymbol, "").Trim();
+            if (!float.TryParse(number, NumberStyles.Float, CultureInfo.CurrentCulture, out float percent))
+                return false;
+            value = percent / 100f;
+            return true;
         }
     }
 }
