@@ -8,3 +8,4 @@ global using WTPresettingAppLauncher = GalviDex.Base.WTPresettingAppLauncher;
 global using IComInteropWTLanguage = Datos.WTNT.Util.COMInterop.IComInteropWTLanguage;
 global using Datos.ZendaVia.WTEntities;
 global using SimplestJobStepsList = GalviDex.Platform.WTEntities.SimplestJobStepsList;
+global using ZendaViaApplication = Datos.ZendaVia.ZendaViaApplication;

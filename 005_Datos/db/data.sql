@@ -107,6 +107,7 @@ INSERT INTO JobSteps (ID, JobMasterId, JobStep, AutoNext, PreHalt, PreHidden, Po
   (1, 1, 0, 0, 1, 0, 1, 0), (2, 1, 10, 0, 1, 0, 1, 0), (3, 1, 50, 1, 1, 0, 1, 0);
 UPDATE ToolList SET [Time]=600, OperatingTime=1800 WHERE Nr=1;
 UPDATE ToolList SET OperatingTime=900 WHERE Nr=2;
+UPDATE ToolList SET S=1, IsJobToolList=1 WHERE Nr=1;
 UPDATE Tools SET Price=80, Weight=0.4 WHERE Nr=1;
 INSERT INTO CustomData (ID, ToolListNr, [Name], [Value]) VALUES (1, 1, 'Coolant', 'Oil'), (2, 2, 'Coolant', 'Air');
 INSERT INTO JobDuplos (ID, JobId, ToolListTool, DuploID) VALUES (1, 1, 2, 1);

@@ -150,3 +150,30 @@ namespace GalviDex.Tests
         public static T Let<T>(this T value, System.Action<T> action) { action(value); return value; }
     }
 }
+
+namespace GalviDex.Tests
+{
+    public class DuploTests : Install
+    {
+        [Fact]
+        public void NewDuplos_TakeTheNextNumberOfTheirToolAndRenumberingMovesTheToolListEntries()
+        {
+            ToolDuplo duplo = ToolDuplo.GetNewInstance(WTDP, 1);
+            Assert.Equal(2, duplo.DuploNr);
+            Assert.Equal(1, duplo.T);
+            Assert.Equal(2L, duplo.CurLoc);  // the tool crib
+            Assert.Equal("Admin", duplo.GUser);
+            duplo.DBInsert();
+            Assert.Equal(3, ToolDuplo.GetNewInstance(WTDP, 1).DuploNr);
+            Assert.Equal(1, ToolDuplo.GetNewInstance(WTDP, 3).DuploNr);
+
+            var first = new ToolDuplo(WTDP, 1);
+            first.FillData();
+            first.DuploNr = 5;
+            first.DBUpdate();
+            var entry = new ToolListToolExt(WTDP, 1);
+            entry.FillData();
+            Assert.Equal(5, entry.S);
+        }
+    }
+}

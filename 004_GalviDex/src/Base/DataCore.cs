@@ -92,6 +92,12 @@ namespace Datos.WTNT.Util
             return true;
         }
 
+        /// <summary>Fills the entity from its row; a missing row is reported.</summary>
+        public void FillData()
+        {
+            FillData(false);
+        }
+
         /// <summary>The descriptor of an entity type (made by its first instance).</summary>
         public static WTDataBoundMetaDescriptor GetDBMeta(Type entityType)
         {
@@ -115,6 +121,24 @@ namespace Datos.WTNT.Util
             if (WTConnection.State != System.Data.ConnectionState.Open)
                 WTConnection.Open();
             return new System.Data.OleDb.OleDbCommand(query, WTConnection).ExecuteScalar();
+        }
+
+        /// <summary>The first column of the first row of a query with parameters, null when there is no row.</summary>
+        public object ExecuteScalar(string query, string[] names, object[] values)
+        {
+            if (WTConnection.State != System.Data.ConnectionState.Open)
+                WTConnection.Open();
+            var cmd = new System.Data.OleDb.OleDbCommand(query, WTConnection);
+            for (int i = 0; i < names.Length; i++)
+                cmd.Parameters.Add(new System.Data.OleDb.OleDbParameter(names[i], values[i]));
+            return cmd.ExecuteScalar();
+        }
+
+        /// <summary>The first column of the first row as T; defaultValue when there is no row or it is NULL.</summary>
+        public T GetScalar<T>(string query, T defaultValue = default(T))
+        {
+            object value = ExecuteScalar(query);
+            return value == null || value == DBNull.Value ? defaultValue : (T)Convert.ChangeType(value, typeof(T));
         }
 
         /// <summary>

@@ -880,7 +880,7 @@ namespace GalviDex.Platform.WTEntities
             DuploNr = GetMaxDuploNr(toolNr)+1;
             T = tool.TNumber;
             // New duplos start in the tool crib location with the lowest Id.
-            CurLoc = LocationBase.GetMinLocationIdOfLocationType(null, LocationType.ToolCrib);
+            CurLoc = LocationBase.GetMinLocationIdOfLocationType(WTDP, LocationType.ToolCrib);
         }
 
         public void UpdateToolAndDate()

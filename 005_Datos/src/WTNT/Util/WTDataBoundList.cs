@@ -11,7 +11,8 @@ namespace Datos.WTNT.Util
     {
         public WTDataBoundList(WTDataProvider wtdp)
         {
-            WTDP = wtdp;
+            // No provider given: the application's.
+            WTDP = wtdp ?? WTDataProvider.GetInstance();
         }
 
         public virtual WTDataProvider WTDP { get; set; }

@@ -10,7 +10,7 @@ namespace Datos.ZendaVia.WTEntities
     /// Job template with its steps and the report and printer settings used for tool lists and
     /// unloading; deleting it also deletes its steps.
     /// </summary>
-    [DBTable("JobMaster")]
+    [DBTable("JobMaster", KeyName = "ID")]
     public class JobMaster : WTEntity
     {
         #region Fields

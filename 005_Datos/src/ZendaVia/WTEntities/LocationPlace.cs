@@ -8,7 +8,7 @@ namespace Datos.ZendaVia.WTEntities
 	/// A slot in a storage location, addressed by three dimensions. DefTool and DefDuploNr name the
 	/// copy that belongs in it by default.
 	/// </summary>
-	[DBTable("LocationPlaces")]
+	[DBTable("LocationPlaces", KeyName = "ID")]
 	public class LocationPlace : WTEntity
 	{
 		[DBFieldLong(Autonumber = true)]
