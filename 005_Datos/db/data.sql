@@ -111,3 +111,4 @@ UPDATE ToolList SET S=1, IsJobToolList=1 WHERE Nr=1;
 UPDATE Tools SET Price=80, Weight=0.4 WHERE Nr=1;
 INSERT INTO CustomData (ID, ToolListNr, [Name], [Value]) VALUES (1, 1, 'Coolant', 'Oil'), (2, 2, 'Coolant', 'Air');
 INSERT INTO JobDuplos (ID, JobId, ToolListTool, DuploID) VALUES (1, 1, 2, 1);
+UPDATE Parts SET UActiv=1;

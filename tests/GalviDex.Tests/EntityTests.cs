@@ -177,3 +177,58 @@ namespace GalviDex.Tests
         }
     }
 }
+
+namespace GalviDex.Tests
+{
+    public class NettoCalculationTests : Install
+    {
+        [Fact]
+        public void NettoDuplo_GathersToolJobAndRequiredParts()
+        {
+            Site.CurrentNr = 1;
+            var duplo = new NettoCalcDuplo(WTDP, 1) { ToolListToolNr = 1, JobId = 1 };
+            duplo.FillData();
+            Assert.Equal("End mill D10", duplo.Descript);
+            Assert.Equal("Mill 1 magazine", duplo.CurLocationName);
+            Assert.Equal(System.TimeSpan.FromSeconds(60), duplo.OrgToolLife);
+            Assert.Equal(30f, duplo.RequiredToolLife);  // 1800 s of 600 s per piece, 10 pieces
+            var holder = duplo.RequiredParts.Single(p => p.PartId == 65537);
+            Assert.Equal((4, 3, 1), (holder.Stock, holder.Available, holder.Required));
+            Assert.Empty(duplo.RequiredInserts);
+        }
+
+        static NettoCalcDuplo Duplo(int toolListToolNr, int? sibling, float toolLife, float required = 0) =>
+            new NettoCalcDuplo { ToolListToolNr = toolListToolNr, SiblingToolListToolNr = sibling, ToolLife = toolLife, RequiredToolLife = required };
+
+        [Fact]
+        public void NettoRules_SiblingsShareTheRequiredToolLife()
+        {
+            NettoCalcDuplo main = Duplo(1, null, 1f, 2.5f), second = Duplo(0, 1, 1f), third = Duplo(0, 1, 0.8f), spare = Duplo(0, null, 0.6f);
+            var list = new NettoCalcDuploList { main, second, third, spare };
+            Assert.Equal(0.5f, list.GetCalculatedRequiredToolLife(main), 3);
+            Assert.Equal(0.5f, list.GetCalculatedRemainingToolLife(main), 3);
+            Assert.Equal(0f, list.GetCalculatedRequiredToolLife(second));
+            Assert.Equal("-", list.GetCalculatedRequiredToolLifeString(second));
+            Assert.Equal(2.5f, new NettoCalcDuploList { main }.GetCalculatedRequiredToolLife(main));
+            Assert.Equal(0f, new NettoCalcDuploList { Duplo(0, 1, 1f) }.GetCalculatedRequiredToolLife(Duplo(1, null, 1f, 0.5f)));  // never below none
+
+            Assert.Equal(-1.5f, list.GetCommitedRemainingToolLife(main), 3);
+            Assert.Equal(-0.5f, list.GetCommitedRemainingToolLife(second), 3);
+            Assert.Equal(0.3f, list.GetCommitedRemainingToolLife(third), 3);
+            Assert.Equal(0.6f, list.GetCommitedRemainingToolLife(spare), 3);
+        }
+
+        [Fact]
+        public void DuploToolLife_IsAPercentKeptBetweenNoneAndFull()
+        {
+            var duplo = new ToolDuplo { ToolLifeString = "75" };
+            Assert.Equal(0.75f, duplo.ToolLife, 3);
+            duplo.ToolLifeString = "150 %";
+            Assert.Equal(1f, duplo.ToolLife);
+            duplo.ToolLifeString = "-5";
+            Assert.Equal(0f, duplo.ToolLife);
+            duplo.ToolLifeString = "much";
+            Assert.Equal(0f, duplo.ToolLife);
+        }
+    }
+}

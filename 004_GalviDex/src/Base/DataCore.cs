@@ -92,12 +92,6 @@ namespace Datos.WTNT.Util
             return true;
         }
 
-        /// <summary>Fills the entity from its row; a missing row is reported.</summary>
-        public void FillData()
-        {
-            FillData(false);
-        }
-
         /// <summary>The descriptor of an entity type (made by its first instance).</summary>
         public static WTDataBoundMetaDescriptor GetDBMeta(Type entityType)
         {
@@ -109,6 +103,12 @@ namespace Datos.WTNT.Util
 
     public partial class WTDataProvider
     {
+        /// <summary>The application's data provider.</summary>
+        public static WTDataProvider GetDefaultInstance()
+        {
+            return GetInstance();
+        }
+
         /// <summary>The application's data provider.</summary>
         public static WTDataProvider WTDP
         {

@@ -390,7 +390,7 @@ namespace Datos.WTNT.Util
         /// I-1: Initializes entity from DB
         /// </summary>
         /// <param name="beQuiet"> Execute select command and fill fields without throwing exceptions</param>
-        public virtual void FillData(bool beQuiet)
+        public virtual void FillData(bool beQuiet = false)
         {
             try
             {

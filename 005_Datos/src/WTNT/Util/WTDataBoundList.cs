@@ -9,6 +9,8 @@ namespace Datos.WTNT.Util
     /// </summary>
     public class WTDataBoundList<T> : List<T> where T : WTDataBound, new()
     {
+        public WTDataBoundList() : this(null) { }
+
         public WTDataBoundList(WTDataProvider wtdp)
         {
             // No provider given: the application's.
@@ -25,6 +27,11 @@ namespace Datos.WTNT.Util
         public string ItemTableName
         {
             get { return new T().GetTableName(); }
+        }
+
+        public WTDataBoundMetaDescriptor ItemDBMeta
+        {
+            get { return new T().DBMeta; }
         }
 
         public virtual string GetItemKeyName()
