@@ -9,3 +9,4 @@ global using IComInteropWTLanguage = Datos.WTNT.Util.COMInterop.IComInteropWTLan
 global using Datos.ZendaVia.WTEntities;
 global using SimplestJobStepsList = GalviDex.Platform.WTEntities.SimplestJobStepsList;
 global using ZendaViaApplication = Datos.ZendaVia.ZendaViaApplication;
+global using NCMachinePath = GalviDex.Platform.WTEntities.NCMachinePath;

@@ -4,6 +4,7 @@ using GalviDex.Platform.WTEntities;
 using Xunit;
 using SimplestJobStepsList = GalviDex.Platform.WTEntities.SimplestJobStepsList;
 using ToolPartBase = GalviDex.Platform.WTEntities.ToolPartBase;
+using NCMachinePath = GalviDex.Platform.WTEntities.NCMachinePath;
 
 namespace GalviDex.Tests
 {
@@ -41,6 +42,17 @@ namespace GalviDex.Tests
             again.FillData(false);
             Assert.Equal(new byte[] { 7 }, again.EditorSettings);
             Assert.Equal(1L, Count("SELECT COUNT(*) FROM NCMachineEditors"));
+        }
+
+        [Fact]
+        public void NCMachinePaths_AreFoundByMachineAndObjectType()
+        {
+            Assert.Equal("nc", NCMachinePath.GetMachinePathByMachineAndObjectType(WTDP, 1, 1).FilePath);
+            Assert.Null(NCMachinePath.GetMachinePathByMachineAndObjectType(WTDP, 1, 2));
+            new NCMachinePath(WTDP, 0) { NCMachineNr = 1, NCObjectTypeNr = 2, FilePath = "dnc" }.DBInsert();
+            var all = new NCMachinePathsAll(WTDP);
+            all.Load();
+            Assert.Equal(new[] { "nc", "dnc" }, all.Select(p => p.FilePath));
         }
 
         [Fact]

@@ -101,6 +101,18 @@ namespace Datos.WTNT.Util
         }
     }
 
+    public partial class WTDataSet
+    {
+        /// <summary>A field of the first row as T (NULL gives default(T)).</summary>
+        public T GetFieldValue<T>(string fieldName)
+        {
+            object value = GetFieldValue(fieldName);
+            if (value == null || value == DBNull.Value)
+                return default(T);
+            return (T)Convert.ChangeType(value, Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T));
+        }
+    }
+
     public partial class WTDataProvider
     {
         /// <summary>The application's data provider.</summary>

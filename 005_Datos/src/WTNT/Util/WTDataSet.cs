@@ -4,7 +4,7 @@ using System.Data.OleDb;
 
 namespace Datos.WTNT.Util
 {
-	public class WTDataSet : IDisposable
+	public partial class WTDataSet : IDisposable
 	{
         public DataSet        DataSet;
 		public OleDbDataAdapter  DataAdapter;

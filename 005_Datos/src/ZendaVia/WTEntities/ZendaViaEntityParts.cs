@@ -57,44 +57,6 @@ namespace Datos.ZendaVia.WTEntities
     }
 
     /// <summary>
-    /// The path and template of an NC object type on an NC machine.
-    /// </summary>
-    [DBTable("NCMachinePath", KeyName = "Nr")]
-    public class NCMachinePath : WTEntity
-    {
-        [DBFieldInt]
-        public int NCMachineNr { get; set; }
-        [DBFieldInt]
-        public int NCObjectTypeNr { get; set; }
-        [DBFieldString(DefaultValue = null)]
-        public string FilePath { get; set; }
-        [DBFieldString(DefaultValue = null)]
-        public string FilePathGroup { get; set; }
-        [DBFieldString(DefaultValue = null)]
-        public string TemplateName { get; set; }
-
-        public NCMachinePath() { }
-
-        public NCMachinePath(WTDataProvider wtdp, int nr) : base(wtdp, nr) { }
-
-        /// <summary>
-        /// The path row of the machine and object type, null when there is none.
-        /// </summary>
-        public static NCMachinePath GetMachinePathByMachineAndObjectType(WTDataProvider wtdp, object ncMachineNr, object ncObjectTypeNr)
-        {
-            using (WTDataSet wtds = wtdp.OpenDataset("SELECT Nr FROM NCMachinePath WHERE NCMachineNr={0} AND NCObjectTypeNr={1}",
-                Convert.ToInt64(ncMachineNr), Convert.ToInt64(ncObjectTypeNr)))
-            {
-                if (wtds.IsEmpty())
-                    return null;
-                var result = new NCMachinePath(wtdp, wtds.GetFieldValueAsInt("Nr"));
-                result.FillData(true);
-                return result;
-            }
-        }
-    }
-
-    /// <summary>
     /// Tells the host windows that an entity changed.
     /// </summary>
     public class WTEntityChangeObserver
