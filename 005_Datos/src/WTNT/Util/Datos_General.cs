@@ -60,7 +60,7 @@ namespace Datos.WTNT.Util
         /// </summary>
         void Init(int minValue, int maxValue, int step, int initValue);
         void Init(int maxValue);
-        void PerformStep();
+        void PerformStep(int stepSize = 1);
         void SetText(string text);
     }
 
