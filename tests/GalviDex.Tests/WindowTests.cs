@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using Datos.WTNT.Controls;
 using Datos.WTNT.Util;
 using GalviDex.Base;
 using GalviDex.Base.COMInterop;
