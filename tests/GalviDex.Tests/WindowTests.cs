@@ -52,6 +52,25 @@ namespace GalviDex.Tests
         }
 
         [Fact]
+        public void ChildForm_OpensInTheWindows7StyleToo()
+        {
+            WTChildForm.Style = false;
+            try
+            {
+                using (var form = new DataForm())
+                {
+                    form.Show();
+                    Application.DoEvents();
+                    Assert.Empty(form.Controls.OfType<Titlebar>());
+                }
+            }
+            finally
+            {
+                WTChildForm.Style = true;
+            }
+        }
+
+        [Fact]
         public void MenuForm_ShowsTheWindowsUser()
         {
             using (var form = new MenuForm())
