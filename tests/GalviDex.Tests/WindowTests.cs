@@ -111,6 +111,62 @@ namespace GalviDex.Tests
         }
 
         [Fact]
+        public void RibbonMenuDividerAndTabs_LayOutPaintAndReport()
+        {
+            Exception thrown = null;
+            ThreadExceptionEventHandler handler = (s, e) => thrown = e.Exception;
+            Application.ThreadException += handler;
+            try
+            {
+                using (var form = new DataForm())
+                {
+                    var ribbon = new RibbonPanel { Text = "Data", Dock = DockStyle.Left };
+                    ribbon.ControlsContainer.AutoSize = true;
+                    int clicks = 0;
+                    var save = new IconButton { Text = "Save", Image = new Bitmap(24, 24) };
+                    save.Click += (s, e) => clicks++;
+                    ribbon.ControlsContainer.Controls.Add(save);
+                    int oneButton = ribbon.ControlsContainer.Width;
+                    ribbon.ControlsContainer.Controls.Add(new IconButton { Text = "Print", Image = new Bitmap(24, 24) });
+                    Assert.True(ribbon.ControlsContainer.Width > oneButton);
+                    ribbon.ControlsContainer.NumberOfAllowedRows = 2;
+
+                    string opened = null;
+                    var menu = new SettingsMenu { Text = "Settings", Dock = DockStyle.Right };
+                    Label paths = menu.AddLabel("Paths", "lblPaths", (s, e) => opened = ((Label)s).Name);
+
+                    var divider = new ColoredDivider { Dock = DockStyle.Bottom };
+                    int changes = 0;
+                    divider.ColorChanged += (s, e) => changes++;
+                    divider.Color = Color.Orange;
+
+                    var tabs = new FlatTabControl { Dock = DockStyle.Fill };
+                    tabs.TabPages.Add("Tool");
+                    tabs.TabPages.Add("Parts");
+                    tabs.SetTabHeaderColor(1, Color.Orange);
+
+                    form.WTViewContainer.Controls.AddRange(new Control[] { tabs, ribbon, menu, divider });
+                    form.Show();
+                    form.Refresh();
+                    Application.DoEvents();
+
+                    save.Controls[0].GetType().GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(save.Controls[0], new object[] { EventArgs.Empty });
+                    paths.GetType().GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(paths, new object[] { EventArgs.Empty });
+                    Assert.Equal(1, clicks);
+                    Assert.Equal("lblPaths", opened);
+                    Assert.Equal(1, changes);
+                }
+            }
+            finally
+            {
+                Application.ThreadException -= handler;
+            }
+            Assert.Null(thrown);
+        }
+
+        [Fact]
         public void ValidatingBoxes_ReadTheirValueAndColourAnError()
         {
             var box = new BGIntTextBox { Text = "12" };
