@@ -85,6 +85,9 @@ namespace GalviDex.Tests
             steps.Load();
             Assert.Equal(new[] { 0, 10, 50 }, steps.Select(s => s.JobStep).OrderBy(s => s));
             Assert.Equal(3, steps.GetJobStepByJSId(50).ID);
+            var master = new JobMaster(WTDP, 1);
+            master.FillData(false);
+            Assert.Equal(3, master.JobSteps.Count);
 
             steps.DBRemoveAll();
             Assert.Equal(0L, Count("SELECT COUNT(*) FROM JobSteps WHERE JobMasterId=1"));

@@ -51,6 +51,15 @@ namespace GalviDex.Tests
         }
 
         [Fact]
+        public void PresettingControls_StayOffWhileTheLicenceRefuses()
+        {
+            Program("WTPresettingTool.exe", "WTPresettingTool");
+            var button = new System.Windows.Forms.Button();
+            Assert.False(WTForms.AdjustPresettingControls(Db, new System.Windows.Forms.Control[] { button }));
+            Assert.False(button.Enabled);
+        }
+
+        [Fact]
         public void ExportShapeAndCustomerTools_GetTheirArguments()
         {
             string export = Program("WTX1.exe");
