@@ -36,6 +36,10 @@ namespace GalviDex.Tests
             {
                 form.Show(Color.SteelBlue);
                 Application.DoEvents();
+                int saved = 0;
+                form.wtMasterDataHeader.SaveButtonClick += (s, e) => saved++;
+                form.wtMasterDataHeader.btnSave.PerformClick();
+                Assert.Equal(1, saved);
                 form.Enable(false);
                 Assert.False(form.wtMasterDataHeader.btnSave.Enabled);
                 Assert.False(form.wtMasterDataHeader.btnDelete.Enabled);
@@ -204,6 +208,9 @@ namespace GalviDex.Tests
                 Assert.True(cancelled);
                 progress.Hide();
             }
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            new TimerProgressIndicator(400).Show();  // a modal wait that ends by itself
+            Assert.InRange(watch.ElapsedMilliseconds, 300, 5000);
         }
 
         [Fact]
