@@ -17,15 +17,9 @@ namespace Datos.TALLANOR.Util
             return new WTDataBoundWithCompoundKeyMetaDescriptor(wtdp);
         }
 
-        public override string GetSelectQuery() { return DBMeta.GetSelectQuery(); }
-        protected override string[] GetSelectParamNames() { return DBMeta.GetSelectParamNames(); }
+        // The commands come from the descriptor; the key values are all key columns.
         protected override void AssignValuesToSelectParameters() { AssignKeys(SelectCommand); }
-        protected override string GetUpdateQuery() { return DBMeta.GetUpdateQuery(); }
-        protected override string[] GetUpdateParamNames() { return DBMeta.GetUpdateParamNames(); }
-        protected override string GetDeleteQuery() { return DBMeta.GetDeleteQuery(); }
-        protected override string[] GetDeleteParamNames() { return DBMeta.GetDeleteParamNames(); }
         protected override void AssignValuesToDeleteParameters() { AssignKeys(DeleteCommand); }
-        protected override string GetInsertFieldsAsString() { return DBMeta.GetInsertFieldsAsString(); }
         protected override void AssignValuesToInsertParameters() { AssignValuesToCommandParameters(InsertCommand); }
         protected override void AssignValuesToUpdateParameters() { AssignValuesToCommandParameters(UpdateCommand); }
 
