@@ -8,12 +8,17 @@ namespace GalviDex.Tests
     public class LauncherTests : Install
     {
         [Fact]
-        public void ExpertLauncher_StartsTheProgramWithTheSuiteArgumentsAndWaits()
+        public void Experts_StartWithTheSuiteArgumentsAndAreWaitedFor()
         {
-            string app = Program("WTE1.exe");
-            int exitCode = new WTExpertAppLauncher(app, "WTExperts.NET").LaunchWTApp("/entity:Tool", "Admin", null);
+            string app = Program("WTE3.exe");
+            var expert = new Datos.ZendaVia.WTEntities.Expert(null, 3, "Tool");
+            Assert.True(expert.FindFile(Db));
+            expert.Run();
+            Assert.Equal("/entity:Tool /dbpath:" + Db + " /culture: /user:", Calls(app)[0]);
+
+            int exitCode = new WTExpertAppLauncher(app, "WTExperts.NET").LaunchWTApp("/entity:Part", "Admin", null);
             Assert.Equal(0, exitCode);
-            Assert.Equal("/entity:Tool /dbpath:" + Path.Combine(Root, "LanriNor.mde") + " /culture:en-US /user:Admin /Instance:WTExperts.NET", Calls(app)[0]);
+            Assert.Equal("/entity:Part /dbpath:" + Path.Combine(Root, "LanriNor.mde") + " /culture:en-US /user:Admin /Instance:WTExperts.NET", Calls(app)[1]);
         }
 
         [Fact]
