@@ -44,9 +44,7 @@ namespace GalviDex.Shared.Entities.Validation
             foreach (IValidator validator in this)
             {
                 object r = validator.Validate(value);
-                if (r is Exception && !(result is Exception))
-                    result = r;
-                else if (!(result is Exception))
+                if (!(result is Exception))
                     result = r;
             }
             return result;
