@@ -57,7 +57,12 @@ namespace GalviDex.Platform.WTEntities
 
         protected override string GetQuery()
         {
-            return "SELECT ToolParts.* FROM ToolParts INNER JOIN Parts ON Parts.ID = ToolParts.PartID WHERE Parts.AddOn <> 0 AND ToolParts.ToolNr = " + ToolNr + " ORDER BY Pos;";
+            return "SELECT ToolParts.* FROM ToolParts INNER JOIN Parts ON Parts.ID = ToolParts.PartID WHERE Parts.AddOn <> 0 AND ToolParts.ToolNr = @ToolNr ORDER BY Pos;";
+        }
+
+        protected override QueryParametersDefinition[] GetQueryParameters()
+        {
+            return new[] { new QueryParametersDefinition("@ToolNr", System.Data.OleDb.OleDbType.Integer, 0, ToolNr) };
         }
 
         protected override void LoadDataRow(DataRow dr, WTDataBound entity)

@@ -75,7 +75,12 @@ namespace GalviDex.Platform.WTEntities
 
         protected override string GetQuery()
         {
-            return "SELECT * FROM SiteParts WHERE PartId=" + PartID + " ORDER BY SiteNr;";
+            return "SELECT * FROM SiteParts WHERE PartId=@PartId ORDER BY SiteNr;";
+        }
+
+        protected override QueryParametersDefinition[] GetQueryParameters()
+        {
+            return new[] { new QueryParametersDefinition("@PartId", System.Data.OleDb.OleDbType.Integer, 0, PartID) };
         }
 
         public void Load(int partId)

@@ -1,3 +1,4 @@
+using System.Data;
 using System.Runtime.InteropServices;
 using GalviDex.Base;
 
@@ -78,7 +79,18 @@ namespace GalviDex.Platform.WTEntities
         {
             // The SiteNr filter has to stay inside the joined subquery. In the outer WHERE, the
             // LEFT JOIN would act as an inner join and the IS NULL test would find nothing.
-            return "SELECT R.UserRoleId, R.UserRole, R.DisplayName, R.Description FROM AppUserRoles AS R LEFT JOIN (SELECT * FROM SiteUserRoleLinks WHERE SiteNr=" + SiteNr + ") AS L ON R.UserRoleId=L.UserRoleId WHERE SiteNr IS NULL";
+            return "SELECT R.UserRoleId, R.UserRole FROM AppUserRoles AS R LEFT JOIN (SELECT * FROM SiteUserRoleLinks WHERE SiteNr=" + SiteNr + ") AS L ON R.UserRoleId=L.UserRoleId WHERE SiteNr IS NULL";
+        }
+
+        /// <summary>
+        /// The query names the role's key and name only; its other fields keep their defaults.
+        /// </summary>
+        protected override void LoadDataRow(DataRow dr, WTDataBound entity)
+        {
+            var role = (AppUserRole)entity;
+            role.Nr = WTDataProvider.GetFieldValueAsInt(dr, "UserRoleId");
+            role.UserRole = WTDataProvider.GetFieldValueAsString(dr, "UserRole");
+            role.Changed = false;
         }
 
         public override void DBAdd(AppUserRole role)
@@ -112,7 +124,7 @@ namespace GalviDex.Platform.WTEntities
 
         protected override string GetQuery()
         {
-            return "SELECT R.UserRoleId, R.UserRole, R.DisplayName, R.Description FROM AppUserRoles AS R INNER JOIN SiteUserRoleLinks AS L ON R.UserRoleId = L.UserRoleId WHERE SiteNr=" + SiteNr + ";";
+            return "SELECT R.UserRoleId, R.UserRole FROM AppUserRoles AS R INNER JOIN SiteUserRoleLinks AS L ON R.UserRoleId = L.UserRoleId WHERE SiteNr=" + SiteNr + ";";
         }
 
         /// <summary>

@@ -51,10 +51,16 @@ namespace Datos.WTNT.Util
             return GetItemInstance().GetSelectAllQuery();
         }
 
+        /// <summary>The values of GetQuery's placeholders, in their order.</summary>
+        protected virtual QueryParametersDefinition[] GetQueryParameters()
+        {
+            return new QueryParametersDefinition[0];
+        }
+
         public virtual void Load()
         {
             Clear();
-            using (WTDataSet wtds = WTDP.OpenDataset(GetQuery()))
+            using (WTDataSet wtds = WTDP.OpenDataset(GetQuery(), GetQueryParameters()))
             {
                 foreach (DataRow dr in wtds.GetDefaultTable().Rows)
                 {
