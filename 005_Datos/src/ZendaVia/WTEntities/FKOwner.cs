@@ -82,8 +82,9 @@ namespace Datos.ZendaVia.WTEntities
         public static int GetNewKey(WTDataProvider wtdp, string tableName, short ownerNr)
         {
             int centre = ownerNr * 65536;
-            using (WTDataSet wtds = wtdp.OpenDataset(string.Format(
-                "SELECT MAX(ID) AS MaxID FROM {0} WHERE ID>={1} AND ID<={2};", tableName, centre - 32768, centre + 32767)))
+            using (WTDataSet wtds = wtdp.OpenDataset("SELECT MAX(ID) AS MaxID FROM " + tableName + " WHERE ID>=@Low AND ID<=@High;",
+                new QueryParametersDefinition("@Low", System.Data.OleDb.OleDbType.Integer, 0, centre - 32768),
+                new QueryParametersDefinition("@High", System.Data.OleDb.OleDbType.Integer, 0, centre + 32767)))
             {
                 object max = wtds.GetDefaultTable().Rows[0]["MaxID"];
                 return (max == System.DBNull.Value ? centre : System.Convert.ToInt32(max)) + 1;
