@@ -132,31 +132,43 @@ namespace Datos.Tests
             string mode = sel.SelMatFormMode, dmc = sel.SelMatFormDMC;
             sel.SelMatFormFilter1 = sel.SelMatFormFilter2 = sel.SelMatFormFilter3 = "";
             sel.SelMatFormMyMatOnly = false;
-            MaterialForm picker = MaterialForm.GetInstance(wtdp, WTApplication.WTLang);
-            picker.RequestedMode = SelectMaterialFormMode.SelectMaterial;
+            sel.SelMatFormDMC = "N1";
+            // as the tool picker opens it
+            MaterialForm picker = MaterialForm.GetInstance(new DummyCaller(), wtdp, SelectMaterialFormMode.SelectClassification, MaterialFormPreviewMode.SelectOnly);
+            MaterialFormResult result = null;
+            picker.DataCommitted += (s, e) => result = e;
             picker.Show();
             Application.DoEvents();
-            var grid = Field<WTDataGridView>(picker, "dgvMaterials");
-            var counter = Field<Label>(picker, "lblCounter");
-            var filter1 = Field<CriterionTextBox>(picker, "txtFilter1");
-            Assert.Equal("3", counter.Text);
-            filter1.Text = "1.0*";   // StNr
-            Assert.Equal(2, grid.Rows.Count);
-            filter1.Text = "9*";
-            Assert.Equal(0, grid.Rows.Count);
-            Assert.Equal("0", counter.Text);
-            filter1.Text = "";
-            Field<CheckBox>(picker, "chkMineOnly").Checked = true;
-            Assert.Equal("1", counter.Text);
-            Field<CheckBox>(picker, "chkMineOnly").Checked = false;
-
-            grid.SetCurrentCellBySelection(grid.Rows[0]);
-            Field<Button>(picker, "btnOK").PerformClick();
-            Application.DoEvents();
-            EditMaterialForm editor = Application.OpenForms.OfType<EditMaterialForm>().Single();
+            EditMaterialForm editor = null;
             try
             {
-                Assert.False(picker.Visible);
+                var classes = Field<WTDataGridView>(picker, "dgvMatClasses");
+                var classMaterials = Field<WTDataGridView>(picker, "dgvMCMaterials");
+                var counter = Field<Label>(picker, "lblCounter");
+                Assert.Equal("N1", classes.CurrentRow.Cells["DMC"].Value);   // the saved class
+                Assert.Equal("1", counter.Text);
+                Field<WTDataGridView>(picker, "dgvMatGroups").SetCurrentCellBySelection(Field<WTDataGridView>(picker, "dgvMatGroups").Rows[0]);
+                Assert.Equal("P1", classes.CurrentRow.Cells["DMC"].Value);
+                Assert.Equal(2, classMaterials.Rows.Count);
+
+                // all materials, filtered by the first material field (StNr) and "mine only"
+                Field<TabControl>(picker, "tabs").SelectedIndex = 1;
+                var all = Field<WTDataGridView>(picker, "dgvMaterials");
+                var filter1 = Field<CriterionTextBox>(picker, "txtFilter1");
+                Assert.Equal("3", counter.Text);
+                filter1.Text = "1.0*";
+                Assert.Equal(2, all.Rows.Count);
+                filter1.Text = "9*";
+                Assert.Equal(0, all.Rows.Count);
+                Assert.Equal("0", counter.Text);
+                filter1.Text = "";
+                Field<CheckBox>(picker, "chkMineOnly").Checked = true;
+                Assert.Equal("1", counter.Text);
+                Field<CheckBox>(picker, "chkMineOnly").Checked = false;
+
+                all.SetCurrentCellBySelection(all.Rows[0]);
+                Field<Button>(picker, "btnEdit").PerformClick();
+                editor = Application.OpenForms.OfType<EditMaterialForm>().Single();
                 var nr = Field<TextBox>(editor, "txt_Nr");
                 var description = Field<TextBox>(editor, "txt_Description");
                 var header = Field<WTMasterDataHeader>(editor, "wtMasterDataHeader");
@@ -165,7 +177,7 @@ namespace Datos.Tests
                 description.Text = "Carbon steel C45";
                 header.btnSave.PerformClick();
                 Assert.Equal("Carbon steel C45", wtdp.OpenDataset("SELECT Description FROM Materials WHERE Nr=1").GetFieldValueAsString("Description"));
-                Assert.Equal("Carbon steel C45", grid.Rows[0].Cells["Description"].Value);
+                Assert.Equal("Carbon steel C45", all.Rows[0].Cells["Description"].Value);
 
                 header.btnNext.PerformClick();
                 Assert.Equal("2", nr.Text);
@@ -174,18 +186,24 @@ namespace Datos.Tests
 
                 header.btnNew.PerformClick();
                 Assert.Equal("4", nr.Text);
-                Assert.Equal(4, grid.Rows.Count);
+                Assert.Equal(4, all.Rows.Count);
                 description.Text = "Brass";
                 header.btnSave.PerformClick();
                 Assert.Equal("Brass", wtdp.OpenDataset("SELECT Description FROM Materials WHERE Nr=4").GetFieldValueAsString("Description"));
 
                 header.btnDelete.PerformClick();
                 Assert.True(wtdp.OpenDataset("SELECT Nr FROM Materials WHERE Nr=4").IsEmpty());
-                Assert.Equal(3, grid.Rows.Count);
+                Assert.Equal(3, all.Rows.Count);
+
+                all.SetCurrentCellBySelection(all.Rows[2]);
+                Field<Button>(picker, "btnOK").PerformClick();
+                Assert.Equal(3, result.MatNr);
+                Assert.Equal(2, result.ClassNr);
             }
             finally
             {
-                editor.Close();
+                editor?.Close();
+                picker.Close();
                 sel.SelMatFormMode = mode;
                 sel.SelMatFormDMC = dmc;
             }

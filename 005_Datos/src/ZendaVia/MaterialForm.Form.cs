@@ -14,7 +14,8 @@ namespace Datos.ZendaVia
     /// materials with three column filters (the columns of AppUserSettings.MaterialField1..3) and
     /// "mine only". Select reports MaterialFormResult(MatNr, ClassNr) through DataCommitted and
     /// the caller object. In preview mode the picker then hides and the caller opens the material
-    /// editor, which steps through the picker's list with ShowNextSearchEntry/ShowPrevSearchEntry.
+    /// editor; Edit opens it in either mode. The editor steps through the picker's list with
+    /// ShowNextSearchEntry/ShowPrevSearchEntry.
     /// </summary>
     public class MaterialForm : WTForm
     {
@@ -145,7 +146,6 @@ namespace Datos.ZendaVia
             if (Visible && !IsDesignMode)
             {
                 tabs.SelectedTab = RequestedMode == SelectMaterialFormMode.SelectClassification ? tabClassification : tabMaterials;
-                btnEdit.Visible = PreviewFormMode == MaterialFormPreviewMode.SelectAndPreview;
                 SelectClassByDMC(AppUserSel.SelMatFormDMC);
                 UpdateCounter();
             }
@@ -282,7 +282,11 @@ namespace Datos.ZendaVia
         private void ShowCurrentEntry()
         {
             MaterialFormResult result = new MaterialFormResult(MaterialsGrid.MatNr, MaterialsGrid.MatClassNr);
-            if (result.MatNr != null && CallerObject != null)
+            if (result.MatNr == null)
+                return;
+            if (editForm != null && !editForm.IsDisposed)
+                editForm.refreshContent(result.MatNr.Value);
+            else if (CallerObject != null)
                 CallerObject.Update(result);
         }
 
