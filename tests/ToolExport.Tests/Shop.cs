@@ -14,7 +14,7 @@ namespace ToolExport.Tests
 {
     public static class Shop
     {
-        public static readonly string Root = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "ToolExport.Tests")).FullName;
+        public static readonly string Root = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "ToolExport.Tests-" + Process.GetCurrentProcess().Id)).FullName;
         public static readonly string Db = Path.Combine(Root, "WTData.mdb");
         public static string UserData => Path.Combine(Root, "OBRETIX", "WTAlphacamInterface");
         public static string ExchangeFile => Path.Combine(UserData, "Exchange", "OBRETIX-Alphacam-Interface.xml");
@@ -22,9 +22,17 @@ namespace ToolExport.Tests
 
         static Shop()
         {
+            string cwd = Environment.CurrentDirectory, registry = Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH"),
+                config = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            AppDomain.CurrentDomain.DomainUnload += (s, e) =>
+            {
+                // the process goes on with the other test assemblies
+                Environment.CurrentDirectory = cwd;
+                Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registry);
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", config);
+                try { Directory.Delete(Root, true); } catch (IOException) { }
+            };
             // settings and selections go to the registry, which Mono keeps in files: a fresh one per run
-            Directory.Delete(Root, true);
-            Directory.CreateDirectory(Root);
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Root, "registry"));
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Root);
             Environment.CurrentDirectory = Root;

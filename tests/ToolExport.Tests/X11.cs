@@ -59,12 +59,32 @@ namespace ToolExport.Tests
             }
         }
 
+        /// <summary>Whether the shown button with the text is gone within the timeout.</summary>
+        public static bool Gone(string text, int timeoutMs = 10000)
+        {
+            IntPtr display = XOpenDisplay(IntPtr.Zero);
+            try
+            {
+                for (int waited = 0; waited < timeoutMs; waited += 200)
+                {
+                    if (Find(display, XDefaultRootWindow(display), text) == IntPtr.Zero)
+                        return true;
+                    Thread.Sleep(200);
+                }
+                return false;
+            }
+            finally
+            {
+                XCloseDisplay(display);
+            }
+        }
+
         static IntPtr Find(IntPtr display, IntPtr w, string text)
         {
             if (XFetchName(display, w, out IntPtr name) != 0 && name != IntPtr.Zero && Marshal.PtrToStringAnsi(name) == text && Viewable(display, w))
                 return w;
             XQueryTree(display, w, out _, out _, out IntPtr children, out int count);
-            for (int i = 0; i < count; i++)
+            for (int i = count - 1; i >= 0; i--)  // top-most first: the newest program's window
             {
                 IntPtr found = Find(display, Marshal.ReadIntPtr(children, i * IntPtr.Size), text);
                 if (found != IntPtr.Zero)
