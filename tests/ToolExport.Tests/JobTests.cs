@@ -88,6 +88,35 @@ namespace ToolExport.Tests
             });
         }
 
+        static void Pick(DataGridView grid, string column, string value)
+        {
+            DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().First(r => r.Visible && Convert.ToString(r.Cells[column].Value) == value);
+            grid.CurrentCell = row.Cells[grid.Columns.Cast<DataGridViewColumn>().First(c => c.Visible).Index];
+        }
+
+        [Fact]
+        public void TheMaterialPicker_OpensTheEditor_AndFiltersTheToolsByTheMaterialClassPicked()
+        {
+            Run(Args, f => { ShowAll(f); Click(f, "btnSearchMaterial"); }, picker =>
+            {
+                Assert.IsType<MaterialForm>(picker);
+                Pick(Get<DataGridView>(picker, "dgvMatGroups"), "Description", "Aluminium");
+                Pick(Get<DataGridView>(picker, "dgvMatGroups2"), "Description", "Wrought aluminium");
+                Pick(Get<DataGridView>(picker, "dgvMatClasses"), "DMC", "N1");
+                Click(picker, "btnEdit");
+            }, editor =>
+            {
+                Assert.IsType<EditMaterialForm>(editor);
+                Assert.Equal("Aluminium", Get<TextBox>(editor, "txt_Description").Text);
+                editor.Close();
+            }, picker => Click(picker, "btnOK"), f =>
+            {
+                Assert.Equal("N1", Get<TextBox>(f, "txtMatClassDMC").Text);
+                Assert.Equal(new[] { "1" }, Tools(f));  // the one tool with cut data for aluminium
+                Click(f, "btnEsc");
+            });
+        }
+
         [Fact]
         public void Cancel_ExitsUserCancel_AndExportsNothing()
         {
