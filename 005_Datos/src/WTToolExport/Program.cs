@@ -22,9 +22,6 @@ namespace Datos.WTToolExport
     {
         private static readonly Logger log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
-        /// <summary>The picker Main opens; tests drive it through this.</summary>
-        public static SelectionForm Picker { get; private set; }
-
         [STAThread]
         public static int Main(string[] args)
         {
@@ -41,10 +38,19 @@ namespace Datos.WTToolExport
                 if (appArgs.dbpath.Length == 0)
                     appArgs.dbpath = Path.GetFullPath("WTData.mdb");
                 ZendaViaApplication.Initialize(appArgs, "WTT", "WTT");
-                Picker = OpenPicker(args);
-                Picker.DataChanged += (s, e) => choice = e.Value;
-                if (Picker.ShowDialog() != DialogResult.OK || choice == null)
-                    return ApplicationExitCodes.UserCancel;
+                // the pickers are single instances: the handler goes again with the dialog
+                SelectionForm picker = OpenPicker(args);
+                EventHandler<SearchValueEventArgs<object>> take = (s, e) => choice = e.Value;
+                picker.DataChanged += take;
+                try
+                {
+                    if (picker.ShowDialog() != DialogResult.OK || choice == null)
+                        return ApplicationExitCodes.UserCancel;
+                }
+                finally
+                {
+                    picker.DataChanged -= take;
+                }
             }
             catch (Exception e)
             {
