@@ -208,5 +208,29 @@ namespace Datos.Tests
                 sel.SelMatFormDMC = dmc;
             }
         }
+
+        [Fact]
+        public void OwnerPickerReportsTheChosenOwner()
+        {
+            var form = new SelectOwnerForm(new DummyCaller(), wtdp, WTApplication.WTLang);
+            object chosen = null;
+            form.DataChanged += (s, e) => chosen = e.Value;
+            form.Show();
+            try
+            {
+                Application.DoEvents();
+                var grid = (WTDataGridView)form.dgv_Entities;
+                Assert.Equal(2, grid.Rows.Count);
+                Assert.Equal("2", Field<Label>(form, "lbl_Counter").Text);
+                grid.SetCurrentCellBySelection(grid.Rows[1]);
+                Field<Button>(form, "btnOK").PerformClick();
+                Assert.Equal(((OwnersDataGridView)grid).SelectedOwner.Nr, chosen);
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+            }
+            finally
+            {
+                form.Close();
+            }
+        }
     }
 }

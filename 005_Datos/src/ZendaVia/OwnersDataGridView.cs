@@ -1,0 +1,25 @@
+using Datos.WTNT.Controls;
+using Datos.WTNT.Util;
+using Datos.ZendaVia.WTEntities;
+
+namespace Datos.ZendaVia
+{
+    /// <summary>
+    /// The owners (catalogs) as a list of entities; SelectedOwner is the one in the selected row.
+    /// </summary>
+    public class OwnersDataGridView : WTDataBoundDataGridView
+    {
+        public OwnerBase SelectedOwner
+        {
+            get { return SelectedWTDataBoundEntity as OwnerBase; }
+        }
+
+        public override void LoadData(WTDataProvider wtdp)
+        {
+            var owners = new AllOwners(wtdp);
+            owners.Load();
+            DataSource = owners;
+            Counter = owners.Count;
+        }
+    }
+}
