@@ -9,6 +9,7 @@ using Datos.WTNT.Forms;
 using Datos.WTNT.Util;
 using Datos.ZendaVia;
 using Datos.ZendaVia.Controls;
+using Datos.ZendaVia.WTEntities;
 using Xunit;
 
 namespace Datos.Tests
@@ -231,6 +232,57 @@ namespace Datos.Tests
             {
                 form.Close();
             }
+        }
+
+        [Fact]
+        public void NewUserAndTheRightsOfARole()
+        {
+            var add = new frmAddUser(wtdp);
+            add.Show();
+            try
+            {
+                Field<TextBox>(add, "txtName").Text = "Operator";
+                Field<TextBox>(add, "txtPassword").Text = "op";
+                Field<TextBox>(add, "txtConfirm").Text = "po";
+                Field<Button>(add, "btnOK").PerformClick();
+                Assert.Null(AppUser.GetUserByName(wtdp, "Operator"));   // the passwords differ
+                Field<TextBox>(add, "txtConfirm").Text = "op";
+                Field<Button>(add, "btnOK").PerformClick();
+                Assert.Equal(DialogResult.OK, add.DialogResult);
+                Assert.True(AppUser.GetUserByName(wtdp, "Operator").IsPasswordValid("op"));
+            }
+            finally
+            {
+                add.Close();
+            }
+
+            var rights = new frmRoleRights(wtdp);
+            rights.Show();
+            try
+            {
+                Application.DoEvents();
+                var roles = Field<ListBox>(rights, "lstRoles");
+                var list = Field<CheckedListBox>(rights, "lstRights");
+                roles.SelectedIndex = Enumerable.Range(0, roles.Items.Count).First(i => RightsOf((AppUserRole)roles.Items[i]) < list.Items.Count);
+                var role = (AppUserRole)roles.SelectedItem;
+                int before = RightsOf(role);
+                int unchecked_ = Enumerable.Range(0, list.Items.Count).First(i => !list.GetItemChecked(i));
+                list.SetItemChecked(unchecked_, true);
+                Assert.Equal(before + 1, RightsOf(role));
+                list.SetItemChecked(unchecked_, false);
+                Assert.Equal(before, RightsOf(role));
+            }
+            finally
+            {
+                rights.Close();
+            }
+        }
+
+        int RightsOf(AppUserRole role)
+        {
+            var r = new AppUserRights(wtdp, role.NrAsInt);
+            r.Load();
+            return r.Count;
         }
     }
 }
