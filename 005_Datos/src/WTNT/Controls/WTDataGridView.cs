@@ -16,7 +16,7 @@ namespace Datos.WTNT.Controls
         public int Counter { get; set; }
 
         /// <summary>
-        /// Whether the owning search form filters at each criterion change (the form reads it).
+        /// Kept from the designers; the search forms' own Auto filter box decides.
         /// </summary>
         public bool AutoFilter { get; set; }
 
@@ -25,8 +25,6 @@ namespace Datos.WTNT.Controls
 
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public bool DataLoadSuspended { get; set; }
-
-        public event EventHandler Filtering;
 
         public event EventHandler FilteringCompleted;
 
@@ -69,9 +67,11 @@ namespace Datos.WTNT.Controls
             return count;
         }
 
+        /// <summary>
+        /// Called before the rows are filtered again.
+        /// </summary>
         protected virtual void OnFiltering()
         {
-            Filtering?.Invoke(this, EventArgs.Empty);
         }
 
         /// <summary>
