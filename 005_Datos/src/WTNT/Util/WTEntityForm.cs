@@ -206,7 +206,8 @@ namespace Datos.WTNT.Util
 namespace Datos.WTNT.Controls
 {
     /// <summary>
-    /// The button bar above a master-data editor; each button raises its event.
+    /// The button bar above a master-data editor; each button raises its event (Copy has none: the
+    /// editors here hide it).
     /// </summary>
     public class WTMasterDataHeader : Panel
     {
@@ -221,7 +222,6 @@ namespace Datos.WTNT.Controls
         public event EventHandler NewButtonClick;
         public event EventHandler SaveButtonClick;
         public event EventHandler DeleteButtonClick;
-        public event EventHandler CopyButtonClick;
         public event EventHandler PrevButtonClick;
         public event EventHandler NextButtonClick;
 
@@ -233,7 +233,7 @@ namespace Datos.WTNT.Controls
                 (btnNew, "New", (Action<EventArgs>)(e => NewButtonClick?.Invoke(this, e))),
                 (btnSave, "Save", e => SaveButtonClick?.Invoke(this, e)),
                 (btnDelete, "Delete", e => DeleteButtonClick?.Invoke(this, e)),
-                (btnCopy, "Copy", e => CopyButtonClick?.Invoke(this, e)),
+                (btnCopy, "Copy", e => { }),
                 (btnPrev, "<", e => PrevButtonClick?.Invoke(this, e)),
                 (btnNext, ">", e => NextButtonClick?.Invoke(this, e)) })
             {
