@@ -2,3 +2,4 @@
 // directives resolve.
 namespace GalviDex.Base.Helper { internal static class Empty { } }
 namespace GalviDex.Platform.NC { internal static class Empty { } }
+namespace GalviDex.Base.UI.Search { internal static class Empty { } }
