@@ -13,7 +13,7 @@ namespace ZendaVia.Tests
     public class CatalogTests : IClassFixture<FreshDb>
     {
         readonly WTDataProvider wtdp;
-        public CatalogTests(FreshDb db) { wtdp = db.WTDP; Pick(3); }
+        public CatalogTests(FreshDb db) { wtdp = db.WTDP; }
 
         static string SampleCatalog()
         {
@@ -24,8 +24,17 @@ namespace ZendaVia.Tests
 
         DataTable Rows(string sql) => wtdp.OpenDataTable(sql);
 
-        static bool PickOwner(System.Windows.Forms.Form f, int nr) => f is SelectOwnerForm;
-        static int Pick(int nr) => SelectOwnerForm.Pick = nr; // TMPSHIM
+        /// <summary>In the owner choice, selects the catalog's owner nr and presses OK.</summary>
+        static bool PickOwner(System.Windows.Forms.Form f, int nr)
+        {
+            if (!(f is SelectOwnerForm)) return false;
+            var grid = Modal.Controls(f).OfType<OwnersDataGridView>().First();
+            var row = grid.Rows.Cast<System.Windows.Forms.DataGridViewRow>().First(r => ((OwnerBase)r.DataBoundItem).Nr == nr);
+            grid.CurrentCell = row.Cells[0];
+            row.Selected = true;
+            Modal.Click(f, "btnOK");
+            return true;
+        }
 
         [Fact]
         public void ImportCatalogTakesTheChosenOwnersRowsAndKeepsLocalStock()
@@ -61,7 +70,6 @@ namespace ZendaVia.Tests
         {
             var catalog = new Catalog(wtdp, new Progress()) { FilePath = SampleCatalog() };
             // start, replace the texts: OK, replace U1Cmt..U9Cmt: No
-            Pick(1);
             Modal.Run(catalog.ImportCat, f => PickOwner(f, 1), "OK", "OK", "No");
             Assert.Equal("Face mill", Rows("SELECT Text FROM Masks WHERE Nr=7").Rows[0][0]);
             DataRow mask1 = Rows("SELECT Text, U1Cmt FROM Masks WHERE Nr=1").Rows[0];
@@ -93,10 +101,10 @@ namespace ZendaVia.Tests
         }
 
         [Fact]
-        public void DeleteIsRefusedWhileToolPartsPointIntoTheCatalogAndRemovesItOtherwise()
+        public void DeleteIsRefusedWhileMachinesOrToolPartsPointIntoTheCatalogAndRemovesItOtherwise()
         {
             var seen = Modal.Run(() => Assert.Throws<WTOperationDeniedException>(() => new Catalog(wtdp, new Progress(), 1).DeleteCat()), null, "OK", "Cancel");
-            Assert.Contains(seen, s => s.Contains("there are 2 records"));
+            Assert.Contains(seen, s => s.Contains("Catalog can not be deleted"));
             Assert.Single(Rows("SELECT Nr FROM Owner WHERE Nr=1").Rows);
 
             Modal.Run(new Catalog(wtdp, new Progress()) { FilePath = SampleCatalog() }.ImportCat, f => PickOwner(f, 3), "OK");

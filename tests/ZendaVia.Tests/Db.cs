@@ -144,7 +144,7 @@ namespace ZendaVia.Tests
         public void Hide() { }
         public void Init(int minValue, int maxValue, int step, int initValue) { }
         public void Init(int maxValue) { }
-        public void PerformStep() { }
+        public void PerformStep(int stepSize = 1) { }
         public void SetText(string text) { Texts.Add(text); }
         public void Dispose() { }
     }

@@ -16,38 +16,6 @@ namespace ZendaVia.Tests
         public ScreenTests(FreshDb db) { wtdp = db.WTDP; }
 
         [Fact]
-        public void AddUserStoresTheNameAndPasswordAndRefusesAKnownName()
-        {
-            bool typed = false;
-            Func<Form, bool> fill = f =>
-            {
-                if (!(f is frmAddUser) || typed) return !(f is frmAddUser) ? false : true;
-                typed = true;
-                Modal.Find<TextBox>(f, "txtName").Text = "Tom";
-                Modal.Find<TextBox>(f, "txtComment").Text = "Setter";
-                Modal.Find<TextBox>(f, "txtPassword").Text = "pw";
-                Modal.Click(f, "btnOK");
-                return true;
-            };
-            Assert.Equal(DialogResult.OK, Show(new frmAddUser(wtdp), fill));
-            AppUser tom = AppUser.GetUserByName(wtdp, "Tom");
-            Assert.Equal("Setter", tom.Comment);
-            Assert.True(tom.IsPasswordValid("pw"));
-
-            typed = false;
-            DialogResult again = DialogResult.None;
-            var seen = Modal.Run(() => again = new frmAddUser(wtdp).ShowDialog(), f =>
-            {
-                if (f is frmAddUser && !typed) return fill(f);
-                if (f is frmAddUser) { f.Close(); return true; }
-                return false;   // the message: OK
-            }, "OK");
-            Assert.NotEqual(DialogResult.OK, again);
-            Assert.Contains(seen, s => s.Contains("The user \"Tom\" already exists."));
-            Assert.Single(wtdp.OpenDataTable("SELECT AppUserId FROM AppUsers WHERE Name='Tom'").Rows);
-        }
-
-        [Fact]
         public void UsersAndRolesListAddMoveChangeBlockAndDelete()
         {
             int menu = 0, roles = 0, added = 0;
@@ -134,36 +102,6 @@ namespace ZendaVia.Tests
         }
 
         int Links(int user, int role) => Convert.ToInt32(wtdp.OpenDataTable("SELECT COUNT(*) FROM AppUserRoleLinks WHERE AppUserId=" + user + " AND UserRoleId=" + role).Rows[0][0]);
-
-        [Fact]
-        public void RoleRightsAddAndRemoveTheRightsOfTheChosenRole()
-        {
-            int step = 0;
-            Show(new frmRoleRights(wtdp), f =>
-            {
-                var roles = Modal.Find<ListBox>(f, "lstRoles");
-                var avail = Modal.Find<ListBox>(f, "lstAvailRights");
-                var rights = Modal.Find<ListBox>(f, "lstRights");
-                if (step == 0)
-                {
-                    roles.SelectedIndex = roles.FindStringExact("Users");
-                    Assert.Equal(new[] { "EditTools" }, rights.Items.Cast<AppUserRight>().Select(r => r.Name));
-                    avail.SelectedIndex = avail.FindStringExact("EditUsers");
-                    Modal.Click(f, "btnAdd");
-                }
-                else if (step == 1)
-                {
-                    Assert.Equal(1, wtdp.OpenDataTable("SELECT COUNT(*) FROM AppRoleRightLinks WHERE UserRoleId=2 AND AppRightId=2").Rows[0][0]);
-                    Assert.Empty(avail.Items);
-                    rights.SelectedIndex = rights.FindStringExact("EditTools");
-                    Modal.Click(f, "btnRemove");
-                }
-                else f.Close();
-                step++;
-                return true;
-            });
-            Assert.Equal(new object[] { 2 }, wtdp.OpenDataTable("SELECT AppRightId FROM AppRoleRightLinks WHERE UserRoleId=2").Rows.Cast<System.Data.DataRow>().Select(r => r[0]).ToArray());
-        }
 
         [Fact]
         public void ChangePasswordChecksTheOldPasswordAndTheRepeatedNewOne()

@@ -1,10 +1,11 @@
+using Datos.WTNT.Controls;
+using Datos.WTNT.Util;
 using Datos.ZendaVia.WTEntities;
 
 namespace Datos.ZendaVia
 {
     /// <summary>
-    /// The owner picker's grid (SelectOwnerForm): the owners of the provider's database that have
-    /// groups, that is the catalogs it holds; rows are OwnerBase entities.
+    /// The owners (catalogs) as a list of entities; SelectedOwner is the one in the selected row.
     /// </summary>
     public class OwnersDataGridView : WTDataBoundDataGridView
     {
@@ -15,7 +16,7 @@ namespace Datos.ZendaVia
 
         public override void LoadData(WTDataProvider wtdp)
         {
-            var owners = new OwnersForCatalogs(wtdp);
+            var owners = new AllOwners(wtdp);
             owners.Load();
             DataSource = owners;
             Counter = owners.Count;

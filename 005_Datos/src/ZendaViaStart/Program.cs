@@ -44,7 +44,7 @@ namespace Datos.ZendaViaStart
             }
             catch (Exception e)
             {
-                log.Error(e);
+                log.Error(e.Message, e);
                 MessageBox.Show(e.Message, "ZendaVia", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return 2;
             }
@@ -130,9 +130,9 @@ namespace Datos.ZendaViaStart
 
         public void Init(int maxValue) { Init(0, maxValue, 1, 0); }
 
-        public void PerformStep()
+        public void PerformStep(int stepSize = 1)
         {
-            if (bar.Value < bar.Maximum) bar.PerformStep();
+            bar.Value = Math.Min(bar.Maximum, bar.Value + stepSize * bar.Step);
             Application.DoEvents();
         }
 

@@ -1,3 +1,4 @@
+using System.Data;
 using System.Runtime.InteropServices;
 using GalviDex.Base;
 
@@ -28,14 +29,12 @@ namespace GalviDex.Platform.WTEntities
         /// <summary>
         /// Same order as the other link lists: the list first, then the insert, and 0 is returned.
         /// </summary>
-        public override long DBAdd(Site site)
+        public override void DBAdd(Site site)
         {
             Add(site);
             WTDP.ExecuteNonQuery("INSERT INTO SiteUserRoleLinks (UserRoleId, SiteNr) VALUES (@UserRoleId, @SiteNr);",
                                              new string[] { "@UserRoleId", "@SiteNr" },
                                              new object[] { RoleID, site.Nr });
-
-            return 0;
         }
 
         public override void DBRemove(Site site)
@@ -83,10 +82,20 @@ namespace GalviDex.Platform.WTEntities
             return "SELECT R.UserRoleId, R.UserRole FROM AppUserRoles AS R LEFT JOIN (SELECT * FROM SiteUserRoleLinks WHERE SiteNr=" + SiteNr + ") AS L ON R.UserRoleId=L.UserRoleId WHERE SiteNr IS NULL";
         }
 
-        public override long DBAdd(AppUserRole role)
+        /// <summary>
+        /// The query names the role's key and name only; its other fields keep their defaults.
+        /// </summary>
+        protected override void LoadDataRow(DataRow dr, WTDataBound entity)
+        {
+            var role = (AppUserRole)entity;
+            role.Nr = WTDataProvider.GetFieldValueAsInt(dr, "UserRoleId");
+            role.UserRole = WTDataProvider.GetFieldValueAsString(dr, "UserRole");
+            role.Changed = false;
+        }
+
+        public override void DBAdd(AppUserRole role)
         {
             Add(role);
-            return 1;
 
         }
 
@@ -122,12 +131,12 @@ namespace GalviDex.Platform.WTEntities
         /// The link row is inserted before base.DBAdd adds the role to the list, so the list
         /// changes only after a successful insert. It returns 1 from the base.
         /// </summary>
-        public override long DBAdd(AppUserRole role)
+        public override void DBAdd(AppUserRole role)
         {
             WTDP.ExecuteNonQuery("INSERT INTO SiteUserRoleLinks (UserRoleId, SiteNr) VALUES (@UserRoleId, @SiteNr);",
                                              new string[] { "@UserRoleId", "@SiteNr" },
                                              new object[] { role.UserRoleId, SiteNr });
-            return base.DBAdd(role);
+            base.DBAdd(role);
         }
 
         public override void DBRemove(AppUserRole role)

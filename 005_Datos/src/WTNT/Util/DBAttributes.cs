@@ -10,6 +10,7 @@ namespace Datos.WTNT.Util
     {
         public DBTable() { }
         public DBTable(string tableName) { TableName = tableName; }
+        public DBTable(string tableName, string keyName) { TableName = tableName; KeyName = keyName; }
 
         public string TableName { get; set; }
         public string KeyName { get; set; }
@@ -27,11 +28,14 @@ namespace Datos.WTNT.Util
 
         protected DBField() { }
         protected DBField(string dbFieldName) { DBFieldName = dbFieldName; }
+        protected DBField(string dbFieldName, object defaultValue) : this(dbFieldName) { DefaultValue = defaultValue; }
 
         public string DBFieldName { get; set; } = "";
         public bool Selectable { get; set; } = true;
         public bool Copyable { get; set; } = true;
         public bool Autonumber { get; set; }
+        /// <summary>Read with the entity (e.g. a joined column) but never written back.</summary>
+        public bool ReadOnly { get; set; }
 
         public object DefaultValue
         {
@@ -39,7 +43,13 @@ namespace Datos.WTNT.Util
             set { _DefaultValue = value; _DefaultValueSet = true; }
         }
 
-        protected abstract object GetTypeDefaultValue();
+        protected virtual object GetTypeDefaultValue() { return null; }
+
+        /// <summary>The property value of a column value (a kind that stores another type converts here).</summary>
+        public virtual object FromDBValue(object value) { return value; }
+
+        /// <summary>The column value of a property value.</summary>
+        public virtual object ToDBValue(object value) { return value; }
 
         public virtual object GetDefaultValue()
         {
@@ -79,6 +89,13 @@ namespace Datos.WTNT.Util
     {
         public DBFieldNullableLong() { }
         public DBFieldNullableLong(string dbFieldName) : base(dbFieldName) { }
+        protected override object GetTypeDefaultValue() { return null; }
+    }
+
+    public class DBFieldNullableShort : DBField
+    {
+        public DBFieldNullableShort() { }
+        public DBFieldNullableShort(string dbFieldName) : base(dbFieldName) { }
         protected override object GetTypeDefaultValue() { return null; }
     }
 

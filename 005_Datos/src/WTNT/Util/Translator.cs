@@ -3,30 +3,35 @@ using System.Windows.Forms;
 namespace Datos.WTNT.Util
 {
     /// <summary>
-    /// Sets a form's texts from its language: the form and each control tagged "/T" take the
-    /// caption stored for (form name, control name).
+    /// Puts the language texts on a form: each control tagged "/T" gets the caption stored for
+    /// (form name, control name) in the language of its WTForm.
     /// </summary>
     public static class Translator
     {
-        /// <param name="useNameAsDefault">without a stored text, show the control's name instead of keeping its text</param>
-        public static void Translate(WTForm form, bool translateChildren, bool useNameAsDefault)
+        /// <summary>
+        /// useNameAsDefault: a control without a stored text shows its name; otherwise it keeps
+        /// its text.
+        /// </summary>
+        public static void Translate(Control ctrl, bool translateChildren, bool useNameAsDefault)
         {
-            if (form.WTLang == null) return;
-            Translate(form, form, translateChildren, useNameAsDefault);
+            Form form = ctrl as Form ?? ctrl.FindForm();
+            WTLanguage wtlang = (form as WTForm)?.WTLang;
+            if (wtlang == null)
+                return;
+            Translate(wtlang, form.Name, ctrl, translateChildren, useNameAsDefault);
         }
 
-        private static void Translate(WTForm form, Control ctrl, bool translateChildren, bool useNameAsDefault)
+        private static void Translate(WTLanguage wtlang, string formName, Control ctrl, bool translateChildren, bool useNameAsDefault)
         {
-            if ("/T".Equals(ctrl.Tag))
+            if ((ctrl.Tag as string) == "/T")
             {
-                string caption = form.WTLang.GetEntry(form.WTLang.AppId, form.Name, ctrl.Name, useNameAsDefault).Caption;
-                if (!string.IsNullOrEmpty(caption)) ctrl.Text = caption;
+                string caption = wtlang.GetEntry(wtlang.AppId, formName, ctrl.Name, useNameAsDefault).Caption;
+                if (!string.IsNullOrEmpty(caption))
+                    ctrl.Text = caption;
             }
-            if (!translateChildren) return;
-            foreach (Control child in ctrl.Controls)
-            {
-                Translate(form, child, true, useNameAsDefault);
-            }
+            if (translateChildren)
+                foreach (Control child in ctrl.Controls)
+                    Translate(wtlang, formName, child, true, useNameAsDefault);
         }
     }
 }

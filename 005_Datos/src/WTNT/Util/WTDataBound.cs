@@ -20,7 +20,7 @@ namespace Datos.WTNT.Util
 	///  
 	///  By overriding certain protected properties and methods inheriting classes can customize their behavior.
 	/// </summary>
-	public class WTDataBound : IWTDataBound
+	public partial class WTDataBound : IWTDataBound
 	{
         /// <summary>
         /// These counters are static, so they count across every instance and every type.
@@ -206,6 +206,7 @@ namespace Datos.WTNT.Util
         public virtual WTDataBoundMetaDescriptor DBMeta
         {
             get { return _DBMeta; }
+            set { _DBMeta = value; }
         }
         private void Initialize_DBMetaIfNull()
         {
@@ -233,6 +234,10 @@ namespace Datos.WTNT.Util
         }
         protected virtual WTDataBoundMetaDescriptor GetDBMetaInstance(WTDataProvider wtdp)
         {
+            // An entity may name its own descriptor class: [DBMetaDescriptor(typeof(...))].
+            var own = (GalviDex.Base.DBMetaDescriptor)Attribute.GetCustomAttribute(GetType(), typeof(GalviDex.Base.DBMetaDescriptor));
+            if (own != null)
+                return (WTDataBoundMetaDescriptor)Activator.CreateInstance(own.DBMetaType, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { wtdp }, null);
             return new WTDataBoundMetaDescriptor(wtdp);
         }
         protected virtual WTDataBoundMetaDescriptor InitializeDBMetaDescriptor()
@@ -365,7 +370,7 @@ namespace Datos.WTNT.Util
                     // The column is the property name when DBFieldName is empty, otherwise the
                     // unwrapped configured name. Values are copied as they are, so DBNull into a
                     // non-nullable property raises an ArgumentException.
-                    p.SetValue(this, dr[dbf.DBFieldName == "" ? p.Name : DBMetaConfigReader.UnwrapFName(dbf.DBFieldName)], null);
+                    p.SetValue(this, dbf.FromDBValue(dr[dbf.DBFieldName == "" ? p.Name : DBMetaConfigReader.UnwrapFName(dbf.DBFieldName)]), null);
                 }
                 }catch(ArgumentException)
                 {
@@ -385,7 +390,7 @@ namespace Datos.WTNT.Util
         /// I-1: Initializes entity from DB
         /// </summary>
         /// <param name="beQuiet"> Execute select command and fill fields without throwing exceptions</param>
-        public virtual void FillData(bool beQuiet)
+        public virtual void FillData(bool beQuiet = false)
         {
             try
             {
@@ -624,6 +629,10 @@ namespace Datos.WTNT.Util
 		{
 			// fills the parameters
 			AssignValuesToDeleteParameters();
+            // Child rows declared with [ChildRelation(..., DeleteChild = true)] go with the entity.
+            foreach (GalviDex.Base.ChildRelation child in GetType().GetCustomAttributes(typeof(GalviDex.Base.ChildRelation), true))
+                if (child.DeleteChild)
+                    WTDP.ExecuteNonQuery("DELETE FROM " + child.ChildTable + " WHERE " + child.ForeignKey + "=?;", new[] { child.ForeignKey }, GetKeyValue());
             return WTDP.ExecuteNonQuery(DeleteCommand);
 		}
 
@@ -716,7 +725,7 @@ namespace Datos.WTNT.Util
                     // loop serves insert, update and select.
                     if (cmd.Parameters.Contains(fName))
                     {
-                            Object oo = p.GetValue(this, null);
+                            Object oo = dbf.ToDBValue(p.GetValue(this, null));
                             // Null and empty byte arrays are both written as DBNull.
                             cmd.Parameters[fName].Value = (oo == null || (oo is byte[] && (oo as byte[]).Length == 0)) ? System.DBNull.Value : oo;
                     }

@@ -9,9 +9,12 @@ namespace Datos.WTNT.Util
     /// </summary>
     public class WTDataBoundList<T> : List<T> where T : WTDataBound, new()
     {
+        public WTDataBoundList() : this(null) { }
+
         public WTDataBoundList(WTDataProvider wtdp)
         {
-            WTDP = wtdp;
+            // No provider given: the application's.
+            WTDP = wtdp ?? WTDataProvider.GetInstance();
         }
 
         public virtual WTDataProvider WTDP { get; set; }
@@ -19,6 +22,16 @@ namespace Datos.WTNT.Util
         public string ItemKeyName
         {
             get { return GetItemKeyName(); }
+        }
+
+        public string ItemTableName
+        {
+            get { return new T().GetTableName(); }
+        }
+
+        public WTDataBoundMetaDescriptor ItemDBMeta
+        {
+            get { return new T().DBMeta; }
         }
 
         public virtual string GetItemKeyName()
@@ -38,10 +51,16 @@ namespace Datos.WTNT.Util
             return GetItemInstance().GetSelectAllQuery();
         }
 
+        /// <summary>The values of GetQuery's placeholders, in their order.</summary>
+        protected virtual QueryParametersDefinition[] GetQueryParameters()
+        {
+            return new QueryParametersDefinition[0];
+        }
+
         public virtual void Load()
         {
             Clear();
-            using (WTDataSet wtds = WTDP.OpenDataset(GetQuery()))
+            using (WTDataSet wtds = WTDP.OpenDataset(GetQuery(), GetQueryParameters()))
             {
                 foreach (DataRow dr in wtds.GetDefaultTable().Rows)
                 {

@@ -57,77 +57,6 @@ namespace Datos.ZendaVia.WTEntities
     }
 
     /// <summary>
-    /// The path and template of an NC object type on an NC machine.
-    /// </summary>
-    [DBTable("NCMachinePath", KeyName = "Nr")]
-    public class NCMachinePath : WTEntity
-    {
-        [DBFieldInt]
-        public int NCMachineNr { get; set; }
-        [DBFieldInt]
-        public int NCObjectTypeNr { get; set; }
-        [DBFieldString(DefaultValue = null)]
-        public string FilePath { get; set; }
-        [DBFieldString(DefaultValue = null)]
-        public string FilePathGroup { get; set; }
-        [DBFieldString(DefaultValue = null)]
-        public string TemplateName { get; set; }
-
-        public NCMachinePath() { }
-
-        public NCMachinePath(WTDataProvider wtdp, int nr) : base(wtdp, nr) { }
-
-        /// <summary>
-        /// The path row of the machine and object type, null when there is none.
-        /// </summary>
-        public static NCMachinePath GetMachinePathByMachineAndObjectType(WTDataProvider wtdp, object ncMachineNr, object ncObjectTypeNr)
-        {
-            using (WTDataSet wtds = wtdp.OpenDataset("SELECT Nr FROM NCMachinePath WHERE NCMachineNr={0} AND NCObjectTypeNr={1}",
-                Convert.ToInt64(ncMachineNr), Convert.ToInt64(ncObjectTypeNr)))
-            {
-                if (wtds.IsEmpty())
-                    return null;
-                var result = new NCMachinePath(wtdp, wtds.GetFieldValueAsInt("Nr"));
-                result.FillData(true);
-                return result;
-            }
-        }
-    }
-
-    /// <summary>
-    /// One step of a presetting job type (JobSteps row).
-    /// </summary>
-    [DBTable("JobSteps", KeyName = "ID")]
-    public class SimplestJobStepType : WTEntity
-    {
-        [DBFieldInt]
-        public int JobMasterId { get; set; }
-        [DBFieldInt]
-        public int JobStep { get; set; }
-
-        public SimplestJobStepType() { }
-    }
-
-    /// <summary>
-    /// The steps of one job master (JobSteps WHERE JobMasterId = ParentId).
-    /// </summary>
-    public class SimplestJobStepsList : ForeignEntitiesList<SimplestJobStepType>
-    {
-        public SimplestJobStepsList(WTDataProvider wtdp, long jobMasterId) : base(wtdp, (int)jobMasterId) { }
-
-        protected override string GetQuery()
-        {
-            return string.Format("SELECT * FROM JobSteps WHERE (JobMasterId={0}) ORDER BY JobStep;", ParentId);
-        }
-
-        public override void DBRemoveAll()
-        {
-            Clear();
-            WTDP.ExecuteNonQuery("DELETE FROM JobSteps WHERE JobMasterId=?;", new string[] { "JobMasterId" }, ParentId);
-        }
-    }
-
-    /// <summary>
     /// Tells the host windows that an entity changed.
     /// </summary>
     public class WTEntityChangeObserver
@@ -152,22 +81,26 @@ namespace Datos.ZendaVia.WTEntities
             if (h != null) h(entity, id);
         }
     }
+}
 
+namespace Datos.WTNT.Util
+{
     /// <summary>
-    /// Starts an expert program (WTE&lt;Nr&gt;.exe/.mde/.mdb) found next to the database.
+    /// Starts an expert program (WTE&lt;Nr&gt;.exe/.mde/.mdb, an export or shape expert) with the suite's
+    /// arguments; a given type name is passed as /Instance:.
     /// </summary>
     public class WTExpertAppLauncher : WTAppLauncher
     {
-        private readonly string filePath;
+        private readonly string typeName;
 
-        public WTExpertAppLauncher(string dbpath, string filePath) : base(dbpath)
+        public WTExpertAppLauncher(string appPath, string typeName = null, string dbPath = null) : base(appPath, dbPath)
         {
-            this.filePath = filePath;
+            this.typeName = typeName;
         }
 
-        protected override string AppPath
+        public override string CmdLine
         {
-            get { return filePath; }
+            get { return base.CmdLine + (string.IsNullOrEmpty(typeName) ? "" : " /Instance:" + typeName); }
         }
     }
 }
