@@ -6,6 +6,7 @@ using System.Xml.Linq;
 using Datos.WTNT.Forms;
 using Datos.WTToolExport;
 using Datos.ZendaVia;
+using WTAlphacamInterface;
 using Xunit;
 
 namespace ToolExport.Tests

@@ -8,6 +8,7 @@ using System.Xml.Linq;
 using Datos.WTNT.Util;
 using Datos.ZendaVia;
 using Datos.ZendaVia.WTEntities;
+using WTAlphacamInterface;
 
 namespace Datos.WTToolExport
 {
@@ -160,18 +161,5 @@ namespace Datos.WTToolExport
             public float Width { get; set; }
             public float Height { get; set; }
         }
-    }
-
-    /// <summary>The tool types of the add-in's exchange file (its ToolTypeID values).</summary>
-    public enum ToolType
-    {
-        Ignore = 0,
-        UserDefined = 101,
-        Drill = 111,
-        FlatEnd = 121,
-        TaperFlatEnd = 122,
-        BallEnd = 131,
-        LollipopBallEnd = 132,
-        BullEnd = 141
     }
 }
