@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using Datos.WTNT.Util;
+using TestSupport;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -22,30 +22,17 @@ namespace GalviDex.Tests
         public static string Db => Path.Combine(Root, "WTData.mdb");
         static readonly string Stubs = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "stubs"));
 
-        static WTDataProvider shared;
-
         /// <summary>The application's data provider on the test database (entity commands stay bound to it).</summary>
-        public WTDataProvider WTDP => shared;
+        public WTDataProvider WTDP { get; }
 
         public Install()
         {
-            shared?.CloseConnection();
+            TestDb.Close();
             if (Directory.Exists(Root))
                 Directory.Delete(Root, true);
-            Directory.CreateDirectory(Root);
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            Run("sqlite3", "-bail \"" + Db + "\" \".read '" + Path.Combine(dir, "schema.sql") + "'\" \".read '" + Path.Combine(dir, "data.sql") + "'\"");
+            TestDb.Sqlite(Db, "schema.sql", "data.sql");
             WTDataExchange.SetRegistry(WTConst.LanriNor_RegistryRoot, WTConst.LanriNorApp_RegistryKey, Path.Combine(Root, "LanriNor.mde"));
-            if (shared == null)
-            {
-                Datos.ZendaVia.ZendaViaApplication.Initialize("Admin", Db, "en-US", "ZV", "WTT");
-                shared = Datos.WTNT.Forms.WTApplication.WTDP;
-            }
-            else
-            {
-                Datos.WTNT.Forms.WTApplication.WTDP = shared;
-                shared.OpenConnection();
-            }
+            WTDP = TestDb.Open(Db);
         }
 
         /// <summary>Copies the suite-program stand-in as the given program (path below the root).</summary>
@@ -64,17 +51,6 @@ namespace GalviDex.Tests
                 Thread.Sleep(100);
             Thread.Sleep(200);
             return File.ReadAllLines(program + ".args").ToList();
-        }
-
-        static void Run(string file, string args)
-        {
-            var psi = new ProcessStartInfo(file, args) { UseShellExecute = false, RedirectStandardError = true };
-            using (var p = System.Diagnostics.Process.Start(psi))
-            {
-                string err = p.StandardError.ReadToEnd();
-                p.WaitForExit();
-                Assert.True(p.ExitCode == 0, err);
-            }
         }
 
         /// <summary>Runs the action while a timer closes (or answers) every dialog it opens; returns their captions and texts.</summary>

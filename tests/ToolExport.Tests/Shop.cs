@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
+using TestSupport;
 using Xunit;
 
 // One shop for the whole run (the program's forms and the core's data provider live once per process):
@@ -36,15 +37,7 @@ namespace ToolExport.Tests
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Root, "registry"));
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Root);
             Environment.CurrentDirectory = Root;
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            File.Delete(Db);
-            var psi = new ProcessStartInfo("sqlite3", $"-bail \"{Db}\" \".read '{Path.Combine(dir, "schema.sql")}'\" \".read '{Path.Combine(dir, "data.sql")}'\"") { UseShellExecute = false, RedirectStandardError = true };
-            using (Process p = Process.Start(psi))
-            {
-                string err = p.StandardError.ReadToEnd();
-                p.WaitForExit();
-                Assert.True(p.ExitCode == 0, err);
-            }
+            TestDb.Sqlite(Db, "schema.sql", "data.sql");
         }
 
         /// <summary>Makes sure the shop is set up and no export is left from before.</summary>

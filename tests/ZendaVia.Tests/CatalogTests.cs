@@ -5,6 +5,7 @@ using System.Linq;
 using Datos.WTNT.Util;
 using Datos.ZendaVia;
 using Datos.ZendaVia.WTEntities;
+using TestSupport;
 using Xunit;
 
 namespace ZendaVia.Tests
@@ -18,7 +19,7 @@ namespace ZendaVia.Tests
         static string SampleCatalog()
         {
             string cat = Path.Combine(FreshDb.Dir, "SAMPLE.CAT");
-            FreshDb.Sqlite(cat, "schema.sql", "catalog.sql");
+            TestDb.Sqlite(cat, "schema.sql", "catalog.sql");
             return cat;
         }
 

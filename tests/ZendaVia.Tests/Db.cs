@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -9,6 +8,7 @@ using System.Windows.Forms;
 using Datos.WTNT.Forms;
 using Datos.WTNT.Util;
 using Datos.ZendaVia;
+using TestSupport;
 using Xunit;
 
 // All test classes share the one process-wide data provider (entity commands are bound to it).
@@ -21,44 +21,19 @@ namespace ZendaVia.Tests
     {
         public static readonly string Dir = Path.Combine(Path.GetTempPath(), "ZendaVia.Tests");
         public static readonly string DbPath = Path.Combine(Dir, "WTData.mdb");
-        static WTDataProvider shared;
 
         public FreshDb()
         {
-            shared?.CloseConnection();
-            Sqlite(DbPath, "schema.sql", "data.sql");
+            TestDb.Close();
+            TestDb.Sqlite(DbPath, "schema.sql", "data.sql");
             foreach (string f in new[] { "WTCFG.INI", "WTComp.xml" })
                 File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, f), Path.Combine(Dir, f), true);
-            Sqlite(Path.Combine(Dir, "Template.MDB"), "schema.sql");
-            Sqlite(Path.Combine(Dir, "PricesTemplate.MDB"), "prices.sql");
-            if (shared == null)
-            {
-                ZendaViaApplication.Initialize(new WTAppArguments("/dbpath:\"" + DbPath + "\" /culture:en-US /user:Admin"), "ZV", "WTT");
-                shared = WTApplication.WTDP;
-            }
-            else
-            {
-                WTApplication.WTDP = shared;
-                shared.OpenConnection();
-            }
+            TestDb.Sqlite(Path.Combine(Dir, "Template.MDB"), "schema.sql");
+            TestDb.Sqlite(Path.Combine(Dir, "PricesTemplate.MDB"), "prices.sql");
+            WTDP = TestDb.Open(DbPath);
         }
 
-        public WTDataProvider WTDP => shared;
-
-        /// <summary>sqlite3 runs the scripts of 005_Datos/db into a new file.</summary>
-        public static void Sqlite(string path, params string[] scripts)
-        {
-            Directory.CreateDirectory(Path.GetDirectoryName(path));
-            File.Delete(path);
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            string args = "-bail \"" + path + "\"" + string.Concat(scripts.Select(s => " \".read '" + Path.Combine(dir, s) + "'\""));
-            using (var p = Process.Start(new ProcessStartInfo("sqlite3", args) { UseShellExecute = false, RedirectStandardError = true }))
-            {
-                string err = p.StandardError.ReadToEnd();
-                p.WaitForExit();
-                Assert.True(p.ExitCode == 0, err);
-            }
-        }
+        public WTDataProvider WTDP { get; }
 
         /// <summary>Rows of a query on another database file.</summary>
         public static DataTable Query(string file, string sql)
