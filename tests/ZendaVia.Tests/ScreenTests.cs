@@ -156,6 +156,40 @@ namespace ZendaVia.Tests
             });
             Assert.Equal(new[] { "EXP2" }, installed);
             Assert.Equal(new[] { "EXP4" }, missing);
+            Assert.True(parent.IsDisposed);   // closed with the expert screen
+        }
+
+        [Fact]
+        public void LicenceServerIsStoredByTheHelperAndReadBack()
+        {
+            // the start runs as its own program (its own domain), which finds the helper beside itself
+            AppDomain start = AppDomain.CreateDomain("ZendaViaStart", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                var driver = (LicenceServerDriver)start.CreateInstanceAndUnwrap(typeof(LicenceServerDriver).Assembly.FullName, typeof(LicenceServerDriver).FullName);
+                string server = "lic" + DateTime.Now.Ticks + ".example";
+                string[] seen = driver.Run(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ZendaViaStart.exe"), FreshDb.DbPath, server);
+                Assert.Single(seen);   // the screen closed on OK: no message that the server was not stored
+                Assert.Equal(server, WTDataExchange.GetRegistry(@"HKEY_LOCAL_MACHINE\Software\DATOS\", "LicenseServer"));
+            }
+            finally { AppDomain.Unload(start); }
+        }
+
+        public class LicenceServerDriver : MarshalByRefObject
+        {
+            int shown;
+
+            public string[] Run(string exe, string dbPath, string server) => Modal.Run(
+                () => Assert.Equal(0, AppDomain.CurrentDomain.ExecuteAssembly(exe, new[] { "/dbpath:" + dbPath, "/user:Admin", "licence-server" })),
+                f =>
+                {
+                    if (!(f is SetSentinelServer)) return false;
+                    if (shown++ > 0) { f.Close(); return true; }   // still open after OK
+                    Modal.Find<RadioButton>(f, "rbtServer").Checked = true;
+                    Modal.Find<TextBox>(f, "txtServer").Text = server;
+                    Modal.Click(f, "btnOK");
+                    return true;
+                }, "OK").ToArray();
         }
 
         [Fact]

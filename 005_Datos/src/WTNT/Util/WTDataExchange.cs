@@ -4,7 +4,8 @@ namespace Datos.WTNT.Util
 {
     /// <summary>
     /// Reads and writes values in the registry; keyPath is a full key name
-    /// ("HKEY_CURRENT_USER\Software\...").
+    /// ("HKEY_CURRENT_USER\Software\..."). Each key is closed after use, so a later read sees what
+    /// another process (such as WT-SetSentinelServer.exe) has written since.
     /// </summary>
     public static class WTDataExchange
     {
@@ -15,7 +16,8 @@ namespace Datos.WTNT.Util
 
         public static object GetRegistry(string keyPath, string name, object defaultValue)
         {
-            return Registry.GetValue(keyPath.TrimEnd('\\'), name, defaultValue) ?? defaultValue;
+            using (RegistryKey key = OpenKey(keyPath, false))
+                return (key == null ? null : key.GetValue(name, defaultValue)) ?? defaultValue;
         }
 
         public static void SetRegistry(string keyPath, string name, object value)
@@ -25,14 +27,19 @@ namespace Datos.WTNT.Util
 
         public static void RemoveRegistryValue(string keyPath, string name)
         {
-            keyPath = keyPath.TrimEnd('\\');
-            int sep = keyPath.IndexOf('\\');
-            RegistryKey root = RootKey(sep < 0 ? keyPath : keyPath.Substring(0, sep));
-            using (RegistryKey key = root.OpenSubKey(sep < 0 ? "" : keyPath.Substring(sep + 1), true))
+            using (RegistryKey key = OpenKey(keyPath, true))
             {
                 if (key != null)
                     key.DeleteValue(name, false);
             }
+        }
+
+        private static RegistryKey OpenKey(string keyPath, bool writable)
+        {
+            keyPath = keyPath.TrimEnd('\\');
+            int sep = keyPath.IndexOf('\\');
+            RegistryKey root = RootKey(sep < 0 ? keyPath : keyPath.Substring(0, sep));
+            return root.OpenSubKey(sep < 0 ? "" : keyPath.Substring(sep + 1), writable);
         }
 
         private static RegistryKey RootKey(string name)
