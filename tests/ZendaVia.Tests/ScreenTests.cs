@@ -18,12 +18,23 @@ namespace ZendaVia.Tests
         [Fact]
         public void UsersAndRolesListAddMoveChangeBlockAndDelete()
         {
-            int menu = 0, roles = 0, added = 0;
+            int menu = 0, roles = 0, added = 0, rightsShown = 0;
             Func<Form, bool> handle = f =>
             {
                 if (f is frmAppUsers)
                 {
-                    Modal.Click(f, menu++ == 0 ? "btnUserRoles" : "btnClose");
+                    Modal.Click(f, new[] { "btnUserRoles", "btnRoleRights", "btnClose" }[Math.Min(menu++, 2)]);
+                    return true;
+                }
+                if (f is frmRoleRights)
+                {
+                    if (rightsShown++ > 0) return true;   // the close is on its way
+                    var lstRights = Modal.Find<CheckedListBox>(f, "lstRights");
+                    Modal.Find<ListBox>(f, "lstRoles").SelectedIndex = 1;   // Users: may edit tools
+                    Assert.Equal(new[] { true, false }, new[] { lstRights.GetItemChecked(0), lstRights.GetItemChecked(1) });
+                    lstRights.SetItemChecked(0, false);
+                    lstRights.SetItemChecked(1, true);
+                    Modal.Click(f, "btnClose");
                     return true;
                 }
                 if (f is frmRolesAdd)
@@ -99,6 +110,9 @@ namespace ZendaVia.Tests
             Assert.Equal(user.CreateNoLoginHash(), user.PHash);   // blocked: no password opens it
             Assert.False(user.IsPasswordValid("user"));
             Assert.Null(AppUser.GetUserByName(wtdp, "Ann"));
+            var rights = new AppUserRights(wtdp, 2);
+            rights.Load();
+            Assert.Equal(new[] { "EditUsers" }, rights.Select(r => r.Name));
         }
 
         int Links(int user, int role) => Convert.ToInt32(wtdp.OpenDataTable("SELECT COUNT(*) FROM AppUserRoleLinks WHERE AppUserId=" + user + " AND UserRoleId=" + role).Rows[0][0]);
