@@ -7,10 +7,6 @@ namespace WT_General_1 { internal static class Empty { } }
 namespace Datos.WTCommons { internal static class Empty { } }
 namespace Datos.WTNT.Reporting { internal static class Empty { } }
 namespace Datos.WTNT.Exceptions { internal static class Empty { } }
-namespace Datos.WTNT.Controls { internal static class Empty { } }
 namespace Datos.WTNT.Controls.Grids { internal static class Empty { } }
 namespace Datos.WTNT.Util.Design.Controls { internal static class Empty { } }
-namespace Datos.TALLANOR.Controls { internal static class Empty { } }
 namespace Datos.ZendaVia.UserRoles { internal static class Empty { } }
-namespace Datos.ZendaVia.Controls { internal static class Empty { } }
-namespace Datos.ZendaVia.Controls.Search { internal static class Empty { } }

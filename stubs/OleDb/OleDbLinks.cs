@@ -37,6 +37,16 @@ namespace System.Data.OleDb
             }
         }
 
+        /// <summary>Jet's connect string of a link (";DATABASE=" and the linked file); "" for a local table.</summary>
+        public static string Connect(string database, string linkName)
+        {
+            lock (sync) {
+                Dictionary<string, Link> db;
+                Link link;
+                return links.TryGetValue(Key(database), out db) && db.TryGetValue(linkName, out link) ? ";DATABASE=" + link.File : "";
+            }
+        }
+
         /// <summary>The link names of the database.</summary>
         internal static List<string> Names(string database)
         {

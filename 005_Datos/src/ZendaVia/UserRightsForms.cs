@@ -34,15 +34,16 @@ namespace Datos.ZendaVia
             MaximizeBox = MinimizeBox = false;
             Name = "frmAddUser";
             Text = "New user";
+            WTLangHelper.AddMsg(MsgId.ExUserAlreadyExists, "There already exists a user stored as \"<1>\"");
         }
 
         private void btnOK_Click(object sender, EventArgs e)
         {
             string name = txtName.Text.Trim();
             if (name.Length == 0 || AppUser.GetUserByName(WTDP, name) != null)
-                lblMessage.Text = name.Length == 0 ? "Enter the user's name." : "This user exists already.";
+                lblMessage.Text = name.Length == 0 ? WTLang.GetMsgSafe(454, "Enter the user's name.") : WTLangHelper.GetMsg(MsgId.ExUserAlreadyExists).Replace("<1>", name);
             else if (txtPassword.Text != txtConfirm.Text)
-                lblMessage.Text = "The passwords differ.";
+                lblMessage.Text = WTLang.GetMsgSafe(455, "The passwords differ.");
             else
             {
                 // the hash takes the user's number, which the insert gives

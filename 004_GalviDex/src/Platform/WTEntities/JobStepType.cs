@@ -247,8 +247,8 @@ namespace GalviDex.Platform.WTEntities
         protected override string GetQuery() { return String.Format("SELECT * FROM {0} WHERE (JobMasterId={1});", ItemTableName, ParentId); }
 
         /// <summary>
-        /// Clears the in-memory items first, then deletes the rows matching ParentId through the
-        /// item key column.
+        /// Clears the in-memory items first, then deletes the job steps whose JobMasterId is
+        /// ParentId.
         /// </summary>
         public override void DBRemoveAll()
         {

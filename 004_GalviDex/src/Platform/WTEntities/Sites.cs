@@ -27,7 +27,7 @@ namespace GalviDex.Platform.WTEntities
        }
 
         /// <summary>
-        /// Same order as the other link lists: the list first, then the insert, and 0 is returned.
+        /// Same order as the other link lists: the list first, then the insert.
         /// </summary>
         public override void DBAdd(Site site)
         {
@@ -129,7 +129,7 @@ namespace GalviDex.Platform.WTEntities
 
         /// <summary>
         /// The link row is inserted before base.DBAdd adds the role to the list, so the list
-        /// changes only after a successful insert. It returns 1 from the base.
+        /// changes only after a successful insert.
         /// </summary>
         public override void DBAdd(AppUserRole role)
         {

@@ -1,7 +1,7 @@
 namespace Datos.WTNT.Util
 {
     /// <summary>
-    /// Helpers over the database file. The SQLite file here has no linked tables.
+    /// Helpers over the database file; its linked tables are those of the OleDb stand-in (OleDbLinks).
     /// </summary>
     public static class WTADOExtensions
     {
@@ -10,7 +10,7 @@ namespace Datos.WTNT.Util
         /// </summary>
         public static string GetTableLink(this string mdbPath, string table)
         {
-            return "";
+            return System.Data.OleDb.OleDbLinks.Connect(mdbPath, table);
         }
 
         /// <summary>

@@ -629,11 +629,11 @@ namespace Datos.WTNT.Util
 		{
 			// fills the parameters
 			AssignValuesToDeleteParameters();
-            // Child rows declared with [ChildRelation(..., DeleteChild = true)] go with the entity.
-            foreach (GalviDex.Base.ChildRelation child in GetType().GetCustomAttributes(typeof(GalviDex.Base.ChildRelation), true))
-                if (child.DeleteChild)
-                    WTDP.ExecuteNonQuery("DELETE FROM " + child.ChildTable + " WHERE " + child.ForeignKey + "=?;", new[] { child.ForeignKey }, GetKeyValue());
-            return WTDP.ExecuteNonQuery(DeleteCommand);
+			// Child rows declared with [ChildRelation(..., DeleteChild = true)] go with the entity.
+			foreach (GalviDex.Base.ChildRelation child in GetType().GetCustomAttributes(typeof(GalviDex.Base.ChildRelation), true))
+				if (child.DeleteChild)
+					WTDP.ExecuteNonQuery("DELETE FROM " + child.ChildTable + " WHERE " + child.ForeignKey + "=?;", new[] { child.ForeignKey }, GetKeyValue());
+			return WTDP.ExecuteNonQuery(DeleteCommand);
 		}
 
 		public virtual void DBDeleteAll()

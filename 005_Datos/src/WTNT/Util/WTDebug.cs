@@ -8,12 +8,12 @@ namespace Datos.WTNT.Util
         /// <summary>
         /// Set on the developers' own machines only; false here.
         /// </summary>
-        public static bool Is_alk_local { get; set; }
+        public static bool Is_alk_local { get { return false; } }
 
         /// <summary>
         /// Set on the developers' own workstations only (debug hooks of the base windows); false here.
         /// </summary>
-        public static bool Is_alk_ws { get; set; }
+        public static bool Is_alk_ws { get { return false; } }
 
         public static void Exception2Console(Exception e)
         {
