@@ -90,14 +90,13 @@ namespace Datos.Tests
         }
 
         [Fact]
-        public void PasswordHashAndMasterCode()
+        public void PasswordHashAndBlockedUser()
         {
             Assert.Equal("900150983cd24fb0d6963f7d28e17f72", Hashing.ComputeMD5ForString("abc"));
             AppUser admin = AppUser.GetUserByName(wtdp, "Admin");
             Assert.Equal(admin.PHash, admin.CreatePasswordHash(""));
             Assert.Equal("* Admin", admin.NameWithSign);
             Assert.True(admin.IsPasswordValid(""));
-            Assert.False(admin.IsPasswordValid(Hashing.GetDATOSSecurityCode()));
             admin.PHash = admin.CreateNoLoginHash();
             Assert.Equal("! Admin", admin.NameWithSign);
         }

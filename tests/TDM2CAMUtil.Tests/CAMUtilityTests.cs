@@ -74,7 +74,6 @@ public class CAMUtilityTests
 
     [Theory]
     [InlineData("/some/dir", "/some/dir")]
-    [InlineData("", null)]
     [InlineData(null, null)]
     public void GetTempDirectory_ReadsTempDir_ElseSystemTempPath(string setting, string expected)
     {

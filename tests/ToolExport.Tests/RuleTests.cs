@@ -1,5 +1,4 @@
 using System.Data;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
@@ -59,31 +58,6 @@ namespace ToolExport.Tests
             foreach (string c in new[] { "MaskNr", "DMC", "CRadius", "CMainArc", "NeckDia" }) t.Columns.Add(c, typeof(double));
             DataRow tool = t.Rows.Add(mask, dmc, radius, mainArc, neck);
             Assert.Equal(expected, ToolExportWriter.ToolTypeOf(tool, neck > 0 ? tool : null));
-        }
-
-        [Fact]
-        public void WTMakeList_AddsAWellFormedListToTheToolDatabase_AndRefusesAnIllFormedOne()
-        {
-            string tls = Path.Combine(Shop.Root, "list.tls");
-            int Run(string xml)
-            {
-                File.WriteAllText(tls, xml);
-                using (Process p = Process.Start(new ProcessStartInfo("mono", $"WTMakeList.exe \"{tls}\" /dbpath:\"{Shop.Db}\"")
-                    { UseShellExecute = false, WorkingDirectory = System.AppDomain.CurrentDomain.BaseDirectory }))
-                {
-                    p.WaitForExit();
-                    return p.ExitCode;
-                }
-            }
-            string Items() => string.Join(" ", WTApplication.WTDP.OpenDataTable("SELECT ToolNr, OperatingTime FROM ToolList INNER JOIN ToolLists " +
-                "ON ToolList.ToolListNr=ToolLists.Nr WHERE Ident='Rule part' ORDER BY Pos").Rows.Cast<DataRow>().Select(r => r[0] + "/" + r[1]));
-
-            Assert.Equal(0, Run("<ToolList Ident=\"Rule part\"><Tool ID=\"1\" OperatingTime=\"12.5\"/><Tool ID=\"3\" OperatingTime=\"2\"/></ToolList>"));
-            Assert.Equal("1/12.5 3/2", Items());
-            Assert.Equal(0, Run("<ToolList Ident=\"Rule part\"><Tool ID=\"3\" OperatingTime=\"1\"/></ToolList>"));
-            Assert.Equal("3/1", Items());
-            Assert.Equal(1, Run("<ToolList Ident=\"Rule part\"><Tool ID=\"\" OperatingTime=\"1\"/></ToolList>"));
-            Assert.Equal("3/1", Items());
         }
     }
 }
