@@ -271,7 +271,16 @@ namespace ValriDex
          }
 
          Log("saving " + path);
-         report.Save(path);
+         try
+         {
+            report.Save(path);
+         }
+         catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
+         {
+            MessageBox.Show(this, ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            return false;
+         }
+
          designer.FileName = path;
          designer.IsDirty = false;
          UpdateTitle();
@@ -355,6 +364,12 @@ namespace ValriDex
          catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
          {
             MessageBox.Show(this, ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            return;
+         }
+         catch (System.Xml.XmlException ex)
+         {
+            Log(Resources.InvalidFileText + " " + ex.Message);
+            MessageBox.Show(this, Resources.InvalidFileText, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             return;
          }
 

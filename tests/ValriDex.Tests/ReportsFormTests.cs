@@ -212,6 +212,34 @@ public class ReportsFormTests
     }
 
     [Fact]
+    public void SaveFailure_ShowsTheMessage_AndKeepsTheWindowWithItsEdits()
+    {
+        string dir = Dir(), rdl = Path.Combine(dir, "tools.rdlx"), missing = Path.Combine(dir, "missing", "copy.rdlx");
+        using (var form = Window(rdl))
+        {
+            Layout(form).Text = Layout(form).Text.Replace("<Body />", "<Body><!--edited--></Body>");
+            Assert.Contains("missing", Assert.Single(Answer(() => Click(form, Resources.SaveAsText), missing, "OK")));
+            Assert.False(form.IsDisposed);
+            Assert.Contains("<!--edited-->", Layout(form).Text);
+            Assert.Equal("ValriDex - *tools.rdlx", form.Text);
+        }
+    }
+
+    [Fact]
+    public void ExportWithInvalidXmlData_GivesInvalidFileText_AndKeepsTheWindow()
+    {
+        string dir = Dir(), pdf = Path.Combine(dir, "x.pdf");
+        using (var form = Window(Path.Combine(dir, "tools.rdlx")))
+        {
+            All(form).OfType<TabControl>().Single().SelectedIndex = 1;
+            File.WriteAllText(Path.Combine(dir, "tools.xml"), "<ToolList>");
+            Assert.Equal(new[] { Resources.InvalidFileText }, Answer(() => Click(form, Resources.ExportText), pdf, "OK"));
+            Assert.False(form.IsDisposed);
+            Assert.False(File.Exists(pdf));
+        }
+    }
+
+    [Fact]
     public void Lang_SetsTheUiCulture()
     {
         CultureInfo ui = Thread.CurrentThread.CurrentUICulture, culture = Thread.CurrentThread.CurrentCulture;
