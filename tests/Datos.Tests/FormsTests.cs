@@ -147,6 +147,8 @@ namespace Datos.Tests
                 var classMaterials = Field<WTDataGridView>(picker, "dgvMCMaterials");
                 var counter = Field<Label>(picker, "lblCounter");
                 Assert.Equal("N1", classes.CurrentRow.Cells["DMC"].Value);   // the saved class
+                foreach (string button in new[] { "btnEdit", "btnOK", "btnCancel" })   // on screen, in the window
+                    Assert.InRange(Field<Button>(picker, button).Right, 0, picker.ClientSize.Width);
                 Assert.Equal("1", counter.Text);
                 Field<WTDataGridView>(picker, "dgvMatGroups").SetCurrentCellBySelection(Field<WTDataGridView>(picker, "dgvMatGroups").Rows[0]);
                 Assert.Equal("P1", classes.CurrentRow.Cells["DMC"].Value);
@@ -188,6 +190,7 @@ namespace Datos.Tests
                 header.btnNew.PerformClick();
                 Assert.Equal("4", nr.Text);
                 Assert.Equal(4, all.Rows.Count);
+                Assert.Equal("4", counter.Text);
                 description.Text = "Brass";
                 header.btnSave.PerformClick();
                 Assert.Equal("Brass", wtdp.OpenDataset("SELECT Description FROM Materials WHERE Nr=4").GetFieldValueAsString("Description"));

@@ -318,6 +318,7 @@ namespace Datos.ZendaVia
                 SetRowValues(row, material);
                 dgv.DT.Rows.Add(row);
                 row.AcceptChanges();
+                dgv.Counter = dgv.DT.DefaultView.Count;
             }
             UpdateCounter();
         }
@@ -408,7 +409,8 @@ namespace Datos.ZendaVia
             dgvMaterials.FilteringCompleted += (s, e) => UpdateCounter();
             dgvMaterials.CellDoubleClick += (s, e) => { if (e.RowIndex >= 0) btnOK.PerformClick(); };
 
-            Panel pnlButtons = new Panel { Dock = DockStyle.Bottom, Height = 32, Name = "pnlButtons" };
+            // as wide as the window, which it spans, so the buttons anchored on its right keep their places
+            Panel pnlButtons = new Panel { Dock = DockStyle.Bottom, Size = new Size(800, 32), Name = "pnlButtons" };
             lblCounter = new Label { Name = "lblCounter", Text = "0", Location = new Point(8, 9), AutoSize = true };
             btnEdit = new Button { Name = "btnEdit", Text = "Edit", Tag = "/T", Anchor = AnchorStyles.Top | AnchorStyles.Right, Location = new Point(556, 4) };
             btnOK = new Button { Name = "btnOK", Text = "Select", Tag = "/T", Anchor = AnchorStyles.Top | AnchorStyles.Right, Location = new Point(636, 4) };
