@@ -95,9 +95,10 @@ namespace ToolExport.Tests
         }
 
         [Fact]
-        public void TheMaterialPicker_OpensTheEditor_AndFiltersTheToolsByTheMaterialClassPicked()
+        public void TheMaterialPicker_OpensTheEditor_AndFiltersTheToolsByTheMaterialClassPicked_AlsoAtTheNextStart()
         {
-            Run(Args, f => { ShowAll(f); Click(f, "btnSearchMaterial"); }, picker =>
+            Form first = null;
+            Run(Args, f => { first = f; ShowAll(f); Click(f, "btnSearchMaterial"); }, picker =>
             {
                 Assert.IsType<MaterialForm>(picker);
                 Pick(Get<DataGridView>(picker, "dgvMatGroups"), "Description", "Aluminium");
@@ -113,6 +114,15 @@ namespace ToolExport.Tests
             {
                 Assert.Equal("N1", Get<TextBox>(f, "txtMatClassDMC").Text);
                 Assert.Equal(new[] { "1" }, Tools(f));  // the one tool with cut data for aluminium
+                Click(f, "btnEsc");
+            });
+            first.Dispose();  // the next start makes its picker anew
+            Run(Args, f =>
+            {
+                Assert.Equal("N1", Get<TextBox>(f, "txtMatClassDMC").Text);
+                Get<CheckBox>(f, "chkAllClasses").Checked = Get<CheckBox>(f, "chkAllMachineTypes").Checked = true;
+                Get<CheckBox>(f, "chkPreferredOnly").Checked = false;
+                Assert.Equal(new[] { "1" }, Tools(f));
                 Click(f, "btnEsc");
             });
         }

@@ -611,7 +611,8 @@ namespace Datos.WTToolExport
 		private void mf_DataCommitted(object sender, MaterialFormResult e)
 		{
 			// A null ClassNr from the material dialog switches the material filter back to "All".
-			if (e.ClassNr != null) { MatClassNr = e.ClassNr.Value; }
+			// The class picked is kept for the next start, as the unticked "All" already is.
+			if (e.ClassNr != null) { MatClassNr = WTSearchFormBase.AppUserSel.SelMatClassNr = e.ClassNr.Value; }
 			else { ResetActiveMatClassNr(); }
 		}
 		
