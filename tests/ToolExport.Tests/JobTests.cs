@@ -166,6 +166,23 @@ namespace ToolExport.Tests
         }
 
         [Fact]
+        public void TheStartValuesOfToolListsAndMachines_FilterTheirPickers()
+        {
+            Run(Args.Concat(new[] { "/L:XY*" }).ToArray(), f =>
+            {
+                Assert.Equal("XY*", Get<CriterionTextBox>(f, "txtIdent").Text);
+                Assert.Empty(Rows(Get<DataGridView>(f, "dgvToolLists"), "dgvEntities_Ident"));
+                Click(f, "btnEsc");
+            });
+            Run(Args.Concat(new[] { "/M:mill*" }).ToArray(), f =>
+            {
+                Assert.Equal("mill*", Get<CriterionTextBox>(f, "txtName").Text);
+                Assert.Equal(new[] { "Mill 1" }, Rows(Get<DataGridView>(f, "dgvMachines"), "dgvEntities_Name"));
+                Click(f, "btnEsc");
+            });
+        }
+
+        [Fact]
         public void PickAMachine_ExportsItsTools()
         {
             var code = Run(Args.Concat(new[] { "/M" }).ToArray(), f =>

@@ -67,7 +67,13 @@ namespace Datos.WTNT.Controls
 
         protected virtual void ProcessIntInitialValue() { }
 
-        protected virtual void ProcessStringInitialValue() { }
+        /// <summary>
+        /// A text start value; a picker that handles no text of its own puts it where it puts an ID.
+        /// </summary>
+        protected virtual void ProcessStringInitialValue()
+        {
+            ProcessIntInitialValue();
+        }
 
         protected virtual void LoadDataSources() { }
 
