@@ -251,7 +251,7 @@ namespace Datos.WTToolExport {
             wtDataGridViewCellStyle2.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
             wtDataGridViewCellStyle2.WrapMode = System.Windows.Forms.DataGridViewTriState.False;
             this.dgvMachines.RowsDefaultCellStyle = wtDataGridViewCellStyle2;
-            this.dgvMachines.RowTemplate.Height = 16;
+            this.dgvMachines.RowTemplate.Height = 18;
             this.dgvMachines.RowTemplate.Resizable = System.Windows.Forms.DataGridViewTriState.False;
             this.dgvMachines.SelectedValue = null;
             this.dgvMachines.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;

@@ -275,7 +275,7 @@ namespace Datos.WTToolExport
       wtDataGridViewCellStyle6.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
       wtDataGridViewCellStyle6.WrapMode = System.Windows.Forms.DataGridViewTriState.False;
       this.dgvToolLists.RowsDefaultCellStyle = wtDataGridViewCellStyle6;
-      this.dgvToolLists.RowTemplate.Height = 16;
+      this.dgvToolLists.RowTemplate.Height = 18;
       this.dgvToolLists.RowTemplate.Resizable = System.Windows.Forms.DataGridViewTriState.False;
       this.dgvToolLists.SelectedValue = null;
       this.dgvToolLists.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;

@@ -1202,7 +1202,7 @@ namespace Datos.WTToolExport
             wtDataGridViewCellStyle2.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
             wtDataGridViewCellStyle2.WrapMode = System.Windows.Forms.DataGridViewTriState.False;
             this.dgvTools.RowsDefaultCellStyle = wtDataGridViewCellStyle2;
-            this.dgvTools.RowTemplate.Height = 16;
+            this.dgvTools.RowTemplate.Height = 18;
             this.dgvTools.RowTemplate.Resizable = System.Windows.Forms.DataGridViewTriState.False;
             this.dgvTools.SelectedValue = null;
             this.dgvTools.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
@@ -1375,7 +1375,7 @@ namespace Datos.WTToolExport
             wtDataGridViewCellStyle4.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
             wtDataGridViewCellStyle4.WrapMode = System.Windows.Forms.DataGridViewTriState.False;
             this.dgvToolParts.RowsDefaultCellStyle = wtDataGridViewCellStyle4;
-            this.dgvToolParts.RowTemplate.Height = 16;
+            this.dgvToolParts.RowTemplate.Height = 18;
             this.dgvToolParts.RowTemplate.Resizable = System.Windows.Forms.DataGridViewTriState.False;
             this.dgvToolParts.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.dgvToolParts.ShowCellToolTips = false;
@@ -1510,7 +1510,7 @@ namespace Datos.WTToolExport
             dataGridViewCellStyle23.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
             dataGridViewCellStyle23.WrapMode = System.Windows.Forms.DataGridViewTriState.False;
             this.dgvCutData.RowsDefaultCellStyle = dataGridViewCellStyle23;
-            this.dgvCutData.RowTemplate.Height = 16;
+            this.dgvCutData.RowTemplate.Height = 18;
             this.dgvCutData.RowTemplate.Resizable = System.Windows.Forms.DataGridViewTriState.False;
             this.dgvCutData.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.dgvCutData.ShowCellToolTips = false;

@@ -89,7 +89,7 @@ namespace Datos.ZendaVia {
             dataGridViewCellStyle2.SelectionForeColor = global::System.Drawing.SystemColors.HighlightText;
             dataGridViewCellStyle2.WrapMode = global::System.Windows.Forms.DataGridViewTriState.False;
             this.dgv_Owners.RowsDefaultCellStyle = ((global::System.Windows.Forms.DataGridViewCellStyle)(dataGridViewCellStyle2));
-            this.dgv_Owners.RowTemplate.Height = 16;
+            this.dgv_Owners.RowTemplate.Height = 18;
             this.dgv_Owners.RowTemplate.Resizable = global::System.Windows.Forms.DataGridViewTriState.False;
             this.dgv_Owners.SelectedValue = null;
             this.dgv_Owners.SelectionMode = global::System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
