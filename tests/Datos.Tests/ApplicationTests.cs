@@ -53,7 +53,7 @@ namespace Datos.Tests
             var lang = new WTLanguage(wtdp, "WTT");
             Assert.Equal("Tool management", lang.AppName);
             Assert.Equal("Record not found", lang.GetMsg(90));
-            Assert.Equal("fallback", lang.GetMsgSafe(91, "fallback"));
+            Assert.Equal("fallback", lang.GetMsgSafe(99, "fallback"));
         }
 
         [Fact]

@@ -106,6 +106,7 @@ namespace ZendaVia.Tests
             };
             var seen = Modal.Run(() => new frmAppUsers(wtdp).ShowDialog(), handle, "OK", "Yes", "Yes");
             Assert.Contains(seen, s => s.Contains("already exists"));
+            Assert.Contains(seen, s => s.Contains("Do you really want to delete the user \"Ann\"?"));   // the message's text, not its key
             AppUser user = AppUser.GetUserByName(wtdp, "User");
             Assert.Equal(user.CreateNoLoginHash(), user.PHash);   // blocked: no password opens it
             Assert.False(user.IsPasswordValid("user"));
@@ -151,6 +152,20 @@ namespace ZendaVia.Tests
                 return true;
             });
             Assert.True(AppUser.GetUserByName(wtdp, "User").IsPasswordValid("user"));
+        }
+
+        [Fact]
+        public void PasswordScreenShowsItsCaptionsFromTheLanguageTable()
+        {
+            var admin = AppUser.GetUserByName(wtdp, "Admin");
+            string[] texts = null;
+            Show(new ChangePassword(wtdp, new WTLanguage(wtdp, "WTT"), admin, admin), f =>
+            {
+                texts = new[] { f.Text, Modal.Find<Label>(f, "cmtOldPwd").Text, Modal.Find<Button>(f, "btnOk").Text };
+                f.Close();
+                return true;
+            });
+            Assert.Equal(new[] { "Change Password", "Old password", "OK" }, texts);
         }
 
         [Fact]

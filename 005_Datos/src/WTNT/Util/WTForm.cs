@@ -71,9 +71,13 @@ namespace Datos.WTNT.Util
         }
 
         /// <summary>
-        /// Sets the texts of the form from the language; the base has none of its own.
+        /// Sets the texts of the form's "/T" controls from the language; a control without a
+        /// stored text keeps its own. Called when the form loads.
         /// </summary>
-        public virtual void Translate() { }
+        public virtual void Translate()
+        {
+            Translator.Translate(this, true, false);
+        }
 
         /// <summary>
         /// Enables or disables the data controls; derived forms say which they are.
@@ -104,6 +108,7 @@ namespace Datos.WTNT.Util
                     // never saved: keep the designer's place
                 }
             }
+            Translate();
             base.OnLoad(e);
         }
 
