@@ -43,6 +43,19 @@ namespace Datos.Tests
         }
 
         [Fact]
+        public void ACopyOntoATakenNumberIsInsertedUnderTheNextNumber()
+        {
+            var tool = Load(new Tool(wtdp, 2));
+            tool.PrepareThisForCopy();
+            tool.Nr = 2;   // taken
+            long next = tool.GetLastKey() + 1;
+            Assert.Equal(next, tool.DBInsert(true));
+            var copy = Load(new Tool(wtdp, next));
+            Assert.Equal(tool.Descript, copy.Descript);
+            Assert.Equal(1, copy.DBDelete());
+        }
+
+        [Fact]
         public void PartsGetKeysInTheirOwnersBand()
         {
             var part = Load(new Part(wtdp, 2));

@@ -43,7 +43,15 @@ namespace ZendaVia.Tests
             var progress = new Progress();
             var catalog = new Catalog(wtdp, progress) { FilePath = SampleCatalog() };
             wtdp.ExecuteNonQuery("UPDATE Owner SET Description='Old' WHERE Nr=1");
-            Modal.Run(catalog.ImportCat, f => PickOwner(f, 3), "OK");
+            string[] releases = null;   // the owner choice: owner 3 has three groups, owner 1 two
+            Modal.Run(catalog.ImportCat, f =>
+            {
+                if (f is SelectOwnerForm) releases = Modal.Controls(f).OfType<OwnersDataGridView>().First().Rows
+                    .Cast<System.Windows.Forms.DataGridViewRow>().Select(r => ((OwnerBase)r.DataBoundItem).ReleaseDescription).ToArray();
+                return PickOwner(f, 3);
+            }, "OK");
+            Assert.Equal("Symbol Only", releases[0]);
+            Assert.StartsWith("Release ", releases[1]);
 
             Assert.Equal("Catalog B", Rows("SELECT Description FROM Owner WHERE Nr=3").Rows[0][0]);
             Assert.Equal("Old", Rows("SELECT Description FROM Owner WHERE Nr=1").Rows[0][0]);
@@ -140,6 +148,20 @@ namespace ZendaVia.Tests
             Assert.Equal(95.0, Rows("SELECT OPrice FROM Parts WHERE ID=65537").Rows[0][0]);
             Assert.Equal("CHF", Rows("SELECT Currency FROM Owner WHERE Nr=1").Rows[0][0]);
             Assert.Equal(new DateTime(2026, 3, 1), Rows("SELECT PriceDate FROM Owner WHERE Nr=1").Rows[0][0]);
+        }
+
+        [Fact]
+        public void PriceFilesOfAnUnknownOwnerOrWithoutOwnerAreRefused()
+        {
+            string file = Path.Combine(FreshDb.Dir, "UNKNOWN.PRI");
+            new Catalog(wtdp, new Progress(), 1) { FilePath = file }.ExportPrices();
+            Func<string, string, string> import = (sql, message) =>
+            {
+                FreshDb.Query(file, sql);
+                return Modal.Run(new Catalog(wtdp, new Progress()) { FilePath = file }.ImportPrices, null, "OK", "OK").Find(s => s.Contains(message));
+            };
+            Assert.NotNull(import("UPDATE OwnerPrices SET Nr=9", "Catalog data for this price list is not available"));
+            Assert.NotNull(import("DELETE FROM OwnerPrices", "Error executing the function"));
         }
 
         [Fact]

@@ -176,35 +176,22 @@ namespace ZendaVia.Tests
         [Fact]
         public void LicenceServerIsStoredByTheHelperAndReadBack()
         {
-            // the start runs as its own program (its own domain), which finds the helper beside itself
-            AppDomain start = AppDomain.CreateDomain("ZendaViaStart", null, AppDomain.CurrentDomain.SetupInformation);
-            try
+            // the start runs as its own program, which finds the helper beside itself
+            WTDataExchange.RemoveRegistryValue(@"HKEY_LOCAL_MACHINE\Software\DATOS\", "LicenseServer");
+            Assert.Equal(0, Start.Run(out string[] seen, f =>
             {
-                var driver = (LicenceServerDriver)start.CreateInstanceAndUnwrap(typeof(LicenceServerDriver).Assembly.FullName, typeof(LicenceServerDriver).FullName);
-                string server = "lic" + DateTime.Now.Ticks + ".example";
-                string[] seen = driver.Run(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ZendaViaStart.exe"), FreshDb.DbPath, server);
-                Assert.Single(seen);   // the screen closed on OK: no message that the server was not stored
-                Assert.Equal(server, WTDataExchange.GetRegistry(@"HKEY_LOCAL_MACHINE\Software\DATOS\", "LicenseServer"));
-            }
-            finally { AppDomain.Unload(start); }
+                if (!(f is SetSentinelServer)) return false;
+                if (licenceScreenShown++ > 0) { f.Close(); return true; }   // still open after OK
+                Modal.Find<RadioButton>(f, "rbtServer").Checked = true;
+                Modal.Find<TextBox>(f, "txtServer").Text = "licence.example";
+                Modal.Click(f, "btnOK");
+                return true;
+            }, new[] { "OK" }, "/user:Admin", "licence-server"));
+            Assert.Single(seen);   // the screen closed on OK: no message that the server was not stored
+            Assert.Equal("licence.example", WTDataExchange.GetRegistry(@"HKEY_LOCAL_MACHINE\Software\DATOS\", "LicenseServer"));
         }
 
-        public class LicenceServerDriver : MarshalByRefObject
-        {
-            int shown;
-
-            public string[] Run(string exe, string dbPath, string server) => Modal.Run(
-                () => Assert.Equal(0, AppDomain.CurrentDomain.ExecuteAssembly(exe, new[] { "/dbpath:" + dbPath, "/user:Admin", "licence-server" })),
-                f =>
-                {
-                    if (!(f is SetSentinelServer)) return false;
-                    if (shown++ > 0) { f.Close(); return true; }   // still open after OK
-                    Modal.Find<RadioButton>(f, "rbtServer").Checked = true;
-                    Modal.Find<TextBox>(f, "txtServer").Text = server;
-                    Modal.Click(f, "btnOK");
-                    return true;
-                }, "OK").ToArray();
-        }
+        static int licenceScreenShown;   // in the start's domain
 
         [Fact]
         public void RevisionSettingsShowAndStoreTheModeAndWhatIsTracked()

@@ -118,7 +118,7 @@ namespace Datos.ZendaVia {
             {
                 o_pricesdef.FillData(false);
             }
-            catch (WTRecordNotFoundException)
+            catch (WTDataBoundException e) when (e.InnerException is WTRecordNotFoundException)
             {
                 WTForms.ShowErrorMessageBox(WTL.GetBoxMsgSafe(36, "Error executing the function! Reason unknown."), WTL);
                 CloseCatConnection();
@@ -152,7 +152,7 @@ namespace Datos.ZendaVia {
                     {
                         owner.FillData(false);
                     }
-                    catch (WTRecordNotFoundException)
+                    catch (WTDataBoundException e) when (e.InnerException is WTRecordNotFoundException)
                     {
                         WTForms.ShowErrorMessageBox(WTL.GetBoxMsgSafe(61, "Catalog data for this price list is not available in the database."), WTL);
                         // This return leaves through the finally block, so the cursor, the
@@ -1367,6 +1367,7 @@ namespace Datos.ZendaVia {
                         progress.Hide();
                     }
                 }
+                else throw new WTOperationDeniedException("The export was refused: no file was written.");
             }
             catch (WTUserAbortException)
             {
@@ -1462,6 +1463,7 @@ namespace Datos.ZendaVia {
                         progress.Hide();
                     }
                 }
+                else throw new WTOperationDeniedException("The export was refused: no file was written.");
             }
             catch (WTUserAbortException)
             {

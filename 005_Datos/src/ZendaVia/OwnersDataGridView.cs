@@ -5,7 +5,7 @@ using Datos.ZendaVia.WTEntities;
 namespace Datos.ZendaVia
 {
     /// <summary>
-    /// The owners (catalogs) as a list of entities; SelectedOwner is the one in the selected row.
+    /// The owners (catalogs) with groups and their group count, as a list of entities; SelectedOwner is the one in the selected row.
     /// </summary>
     public class OwnersDataGridView : WTDataBoundDataGridView
     {
@@ -16,7 +16,7 @@ namespace Datos.ZendaVia
 
         public override void LoadData(WTDataProvider wtdp)
         {
-            var owners = new AllOwners(wtdp);
+            var owners = new OwnersForCatalogs(wtdp);
             owners.Load();
             DataSource = owners;
             Counter = owners.Count;

@@ -235,6 +235,7 @@ namespace Datos.ZendaVia
             // The settings are read from the radio buttons before Close, while the controls still
             // exist.
             this.btn_Apply_Click(sender, e);
+            this.DialogResult = DialogResult.OK;
             this.Close();
         }
 

@@ -12,13 +12,15 @@ namespace Datos.ZendaViaStart
 {
     /// <summary>
     /// Does the host program's main-window part for one ZendaVia screen:
-    ///   ZendaViaStart.exe /dbpath:"path" /culture:xx-XX /user:name screen [/file:path] [/owner:nr] [/view:function:name] [/set:name=value]
+    ///   ZendaViaStart.exe /dbpath:"path" /culture:xx-XX /user:name [/password:pwd] screen [/file:path] [/owner:nr] [/view:function:name] [/set:name=value]
     /// The application starts as the tool-export program starts it (WTAppArguments, ZendaViaApplication.Initialize;
-    /// without /dbpath WTData.mdb in the current folder). Screens: catalog-import, catalog-export, catalog-delete,
+    /// without /dbpath WTData.mdb in the current folder); the user logs on with /password: (empty when not given) and
+    /// the application settings are read from the database. Screens: catalog-import, catalog-export, catalog-delete,
     /// prices-import, prices-export (/file: the .CAT or .PRI file, else a file dialog; /owner: the catalog owner),
-    /// users, password, licence-server, revision-settings, revision-settings-winnc, experts, drawing-options
+    /// users, password, licence-server, revision-settings, revision-settings-winnc (OK writes the settings to the
+    /// database), experts, drawing-options
     /// (prints the options of /view:import|export:view from WTComp.xml beside the database; /set: changes one and saves).
-    /// Exit code 0: done, 1: cancelled, 2: error.
+    /// Exit code 0: done, 1: cancelled, 2: error (the message lists the inner causes too).
     /// </summary>
     public static class Program
     {
@@ -34,6 +36,10 @@ namespace Datos.ZendaViaStart
                 if (appArgs.dbpath.Length == 0)
                     appArgs.dbpath = Path.GetFullPath("WTData.mdb");
                 ZendaViaApplication.Initialize(appArgs, "ZV", "WTT");
+                AppUser user = ZendaViaApplication.appUser;
+                if (!user.IsPasswordValid(Option(args, "password")))
+                    throw new WTException("The password of user '" + user.Name + "' is wrong, or the user may not log on.");
+                AppSettings.GetInstance().ReRead(WTApplication.WTDP, user.AppUserId);
                 string screen = args.FirstOrDefault(a => !a.StartsWith("/")) ?? "";
                 Open(screen.ToLowerInvariant(), Option(args, "file"), Option(args, "owner"), Option(args, "view"), Option(args, "set"));
                 return 0;
@@ -44,8 +50,12 @@ namespace Datos.ZendaViaStart
             }
             catch (Exception e)
             {
-                log.Error(e.Message, e);
-                MessageBox.Show(e.Message, "ZendaVia", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                string text = e.Message;
+                for (Exception inner = e.InnerException; inner != null; inner = inner.InnerException)
+                    text += "\n" + inner.Message;
+                log.Error(text, e);
+                Console.Error.WriteLine(text);
+                MessageBox.Show(text, "ZendaVia", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return 2;
             }
         }
@@ -59,8 +69,10 @@ namespace Datos.ZendaViaStart
         private static void Open(string screen, string file, string owner, string view, string set)
         {
             WTDataProvider wtdp = WTApplication.WTDP;
+            if (owner == "" && (screen == "catalog-export" || screen == "catalog-delete" || screen == "prices-export"))
+                throw new WTWrongArgumentsException("The " + screen + " needs the catalog owner: /owner:nr");
             int ownerNr = owner == "" ? -1 : int.Parse(owner);
-            using (var progress = new ProgressForm())
+            using (var progress = new GalviDex.Base.UI.Components.ProgressFormIndicator(null, false))
             {
                 switch (screen)
                 {
@@ -71,20 +83,28 @@ namespace Datos.ZendaViaStart
                     case "prices-export": new Catalog(wtdp, progress, ownerNr) { FilePath = file }.ExportPrices(); break;
                     case "users": new frmAppUsers(wtdp).ShowDialog(); break;
                     case "password":
-                        new ChangePassword(wtdp, WTApplication.WTLang, ZendaViaApplication.appUser, ZendaViaApplication.appUser).ShowDialog();
+                        ShowOrCancel(new ChangePassword(wtdp, WTApplication.WTLang, ZendaViaApplication.appUser, ZendaViaApplication.appUser));
                         break;
                     case "licence-server": new SetSentinelServer(wtdp).ShowDialog(); break;
                     case "revision-settings":
-                        RCSettingsForm.GetInstance(new DummyCaller(), wtdp, WTApplication.WTLang, new RevisionControlSettings(wtdp)).ShowDialog();
+                        ShowOrCancel(RCSettingsForm.GetInstance(new DummyCaller(), wtdp, WTApplication.WTLang, new RevisionControlSettings(wtdp)));
+                        AppSettings.GetInstance().WriteToDB(wtdp, ZendaViaApplication.appUser.AppUserId);
                         break;
                     case "revision-settings-winnc":
-                        RCWinNCSettingsForm.GetInstance(new DummyCaller(), wtdp, WTApplication.WTLang, new RevisionControlSettingsBase(wtdp)).ShowDialog();
+                        ShowOrCancel(RCWinNCSettingsForm.GetInstance(new DummyCaller(), wtdp, WTApplication.WTLang, new RevisionControlSettingsBase(wtdp)));
+                        AppSettings.GetInstance().WriteToDB(wtdp, ZendaViaApplication.appUser.AppUserId);
                         break;
                     case "experts": new ExpertHandlingForm(wtdp, WTApplication.WTLang, new Form()).ShowDialog(); break;
                     case "drawing-options": DrawingOptions(view, set); break;
                     default: throw new WTWrongArgumentsException("Unknown screen '" + screen + "'");
                 }
             }
+        }
+
+        /// <summary>Shows the screen; anything but OK cancels.</summary>
+        private static void ShowOrCancel(Form screen)
+        {
+            if (screen.ShowDialog() != DialogResult.OK) throw new WTUserAbortException();
         }
 
         private static void DrawingOptions(string view, string set)
@@ -103,46 +123,5 @@ namespace Datos.ZendaViaStart
             }
             Console.WriteLine("clength_measurement={0}{1}", config.CuttingMeasurement, options);
         }
-    }
-
-    /// <summary>The main window's progress display for the catalog jobs.</summary>
-    internal class ProgressForm : Form, IProgressIndicator
-    {
-        private readonly ProgressBar bar = new ProgressBar { Dock = DockStyle.Bottom };
-        private readonly Label text = new Label { Dock = DockStyle.Fill };
-
-        public ProgressForm()
-        {
-            Text = "ZendaVia";
-            ClientSize = new System.Drawing.Size(360, 60);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            Controls.Add(text);
-            Controls.Add(bar);
-        }
-
-        public void Init(int minValue, int maxValue, int step, int initValue)
-        {
-            bar.Minimum = minValue;
-            bar.Maximum = maxValue;
-            bar.Step = step;
-            bar.Value = initValue;
-        }
-
-        public void Init(int maxValue) { Init(0, maxValue, 1, 0); }
-
-        public void PerformStep(int stepSize = 1)
-        {
-            bar.Value = Math.Min(bar.Maximum, bar.Value + stepSize * bar.Step);
-            Application.DoEvents();
-        }
-
-        public void SetText(string value)
-        {
-            text.Text = value;
-            Application.DoEvents();
-        }
-
-        void IProgressIndicator.Show() { Show(); }
-        void IProgressIndicator.Hide() { Hide(); }
     }
 }

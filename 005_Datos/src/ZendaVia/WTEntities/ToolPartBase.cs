@@ -262,7 +262,7 @@ namespace Datos.ZendaVia.WTEntities
         base.DBInsert();
         res = Convert.ToInt64(GetFieldOrPropertyValueByName(GetKeyName()));
       }
-      catch (WTDataBoundException wex)
+      catch (WTEntityException wex)
       {
         if (insertNewIfExists)
         {
@@ -273,13 +273,13 @@ namespace Datos.ZendaVia.WTEntities
           cmd.Transaction = outer_tr;
           // The next key is one past the largest existing one, e.g. last key 41 gives 42.
           res = GetLastKey(cmd) + 1;
-          cmd = InsertCommand.Clone() as OleDbCommand;
-          cmd.Transaction = outer_tr;
-          // The new key must be set before the parameters are filled, or the insert would reuse
-          // the failing key.
+          // The new key must be set before the parameters are filled, and the command copied
+          // after, or the insert would reuse the failing key.
           SetKeyValue(res);
           
           AssignValuesToInsertParameters();
+          cmd = InsertCommand.Clone() as OleDbCommand;
+          cmd.Transaction = outer_tr;
           try
           {
             cmd.ExecuteNonQuery();
