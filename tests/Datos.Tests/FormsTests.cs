@@ -221,9 +221,9 @@ namespace Datos.Tests
             {
                 Application.DoEvents();
                 var grid = (WTDataGridView)form.dgv_Entities;
-                Assert.Equal(2, grid.Rows.Count);
-                Assert.Equal("2", Field<Label>(form, "lbl_Counter").Text);
-                grid.SetCurrentCellBySelection(grid.Rows[1]);
+                Assert.Equal(1, grid.Rows.Count);   // the owners with groups
+                Assert.Equal("1", Field<Label>(form, "lbl_Counter").Text);
+                grid.SetCurrentCellBySelection(grid.Rows[0]);
                 Field<Button>(form, "btnOK").PerformClick();
                 Assert.Equal(((OwnersDataGridView)grid).SelectedOwner.Nr, chosen);
                 Assert.Equal(DialogResult.OK, form.DialogResult);
