@@ -95,9 +95,10 @@ namespace ToolExport.Tests
         }
 
         [Fact]
-        public void TheMaterialPicker_OpensTheEditor_AndFiltersTheToolsByTheMaterialClassPicked()
+        public void TheMaterialPicker_OpensTheEditor_AndFiltersTheToolsByTheMaterialClassPicked_AlsoAtTheNextStart()
         {
-            Run(Args, f => { ShowAll(f); Click(f, "btnSearchMaterial"); }, picker =>
+            Form first = null;
+            Run(Args, f => { first = f; ShowAll(f); Click(f, "btnSearchMaterial"); }, picker =>
             {
                 Assert.IsType<MaterialForm>(picker);
                 Pick(Get<DataGridView>(picker, "dgvMatGroups"), "Description", "Aluminium");
@@ -113,6 +114,15 @@ namespace ToolExport.Tests
             {
                 Assert.Equal("N1", Get<TextBox>(f, "txtMatClassDMC").Text);
                 Assert.Equal(new[] { "1" }, Tools(f));  // the one tool with cut data for aluminium
+                Click(f, "btnEsc");
+            });
+            first.Dispose();  // the next start makes its picker anew
+            Run(Args, f =>
+            {
+                Assert.Equal("N1", Get<TextBox>(f, "txtMatClassDMC").Text);
+                Get<CheckBox>(f, "chkAllClasses").Checked = Get<CheckBox>(f, "chkAllMachineTypes").Checked = true;
+                Get<CheckBox>(f, "chkPreferredOnly").Checked = false;
+                Assert.Equal(new[] { "1" }, Tools(f));
                 Click(f, "btnEsc");
             });
         }
@@ -153,6 +163,23 @@ namespace ToolExport.Tests
             });
             Assert.Equal(ApplicationExitCodes.OK, code);
             Assert.Equal(new[] { "ID=1", "ID=3" }, Shop.Assemblies("ID"));
+        }
+
+        [Fact]
+        public void TheStartValuesOfToolListsAndMachines_FilterTheirPickers()
+        {
+            Run(Args.Concat(new[] { "/L:XY*" }).ToArray(), f =>
+            {
+                Assert.Equal("XY*", Get<CriterionTextBox>(f, "txtIdent").Text);
+                Assert.Empty(Rows(Get<DataGridView>(f, "dgvToolLists"), "dgvEntities_Ident"));
+                Click(f, "btnEsc");
+            });
+            Run(Args.Concat(new[] { "/M:mill*" }).ToArray(), f =>
+            {
+                Assert.Equal("mill*", Get<CriterionTextBox>(f, "txtName").Text);
+                Assert.Equal(new[] { "Mill 1" }, Rows(Get<DataGridView>(f, "dgvMachines"), "dgvEntities_Name"));
+                Click(f, "btnEsc");
+            });
         }
 
         [Fact]
