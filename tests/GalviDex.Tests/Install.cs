@@ -52,28 +52,5 @@ namespace GalviDex.Tests
             Thread.Sleep(200);
             return File.ReadAllLines(program + ".args").ToList();
         }
-
-        /// <summary>Runs the action while a timer closes (or answers) every dialog it opens; returns their captions and texts.</summary>
-        public static List<string> CloseWindows(Action action, Action<Form> answer = null)
-        {
-            var seen = new List<string>();
-            using (var timer = new System.Windows.Forms.Timer { Interval = 150 })
-            {
-                timer.Tick += (s, e) =>
-                {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-                    {
-                        // Mono's message box paints its text: it is read from the form's string fields.
-                        var texts = f.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                            .Where(fi => fi.FieldType == typeof(string)).Select(fi => (string)fi.GetValue(f));
-                        seen.Add(f.Text + ": " + string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text).Concat(texts)));
-                        if (answer != null) answer(f); else f.Close();
-                    }
-                };
-                timer.Start();
-                action();
-            }
-            return seen;
-        }
     }
 }

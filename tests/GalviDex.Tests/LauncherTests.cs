@@ -1,6 +1,7 @@
 using System.IO;
 using Datos.WTNT.Util;
 using GalviDex.Base;
+using TestSupport;
 using Xunit;
 
 namespace GalviDex.Tests
@@ -41,16 +42,16 @@ namespace GalviDex.Tests
         public void Presetting_ReportsTheToolsExitCodeAsItsMessage()
         {
             Program("WTPresettingTool.exe", "WTPresettingTool");
-            var boxes = CloseWindows(() => new WTPresettingAppLauncher(7, "Std").LaunchWithErrorRep());
+            var boxes = Modal.Run(() => new WTPresettingAppLauncher(7, "Std").LaunchWithErrorRep(), null);
             Assert.Contains(boxes, b => b.Contains("Preset definition\n" + WTDataPaths.PresetDefs + "WTPS-Std.xml\n not found!"));
 
             Directory.CreateDirectory(WTDataPaths.PresetDefs);
             File.WriteAllText(WTDataPaths.PresetDefs + "WTPS-Std.xml", "<Preset");
-            boxes = CloseWindows(() => new WTPresettingAppLauncher(7, "Std").LaunchWithErrorRep());
+            boxes = Modal.Run(() => new WTPresettingAppLauncher(7, "Std").LaunchWithErrorRep(), null);
             Assert.Contains(boxes, b => b.Contains("Preset definition reading error!"));
 
             File.WriteAllText(WTDataPaths.PresetDefs + "WTPS-Std.xml", "<Preset/>");
-            boxes = CloseWindows(() => new WTPresettingAppLauncher(7, "Std").LaunchWithErrorRep());
+            boxes = Modal.Run(() => new WTPresettingAppLauncher(7, "Std").LaunchWithErrorRep(), null);
             Assert.Empty(boxes);
             Assert.Equal("ToolList 7 Preset", File.ReadAllText(Path.Combine(Root, "WTPS-7.txt")).Trim());
         }

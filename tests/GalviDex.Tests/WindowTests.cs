@@ -10,6 +10,7 @@ using GalviDex.Base.COMInterop;
 using GalviDex.Base.UI.Components;
 using GalviDex.Base.UI.Controls;
 using GalviDex.Base.UI.Forms;
+using TestSupport;
 using Xunit;
 
 namespace GalviDex.Tests
@@ -45,10 +46,11 @@ namespace GalviDex.Tests
                 Assert.False(form.wtMasterDataHeader.btnDelete.Enabled);
                 Assert.True(form.wtMasterDataHeader.btnNew.Enabled);
 
-                var asked = CloseWindows(form.DoubleClickHeader, f =>
+                var asked = Modal.Run(form.DoubleClickHeader, f =>
                 {
                     f.Controls.OfType<TextBox>().First().Text = "4711";
                     Button(f, "OK").PerformClick();
+                    return true;
                 });
                 Assert.StartsWith("LanriNor: Enter ID", asked.Single());
                 Assert.Equal("4711", form.Applied);
@@ -218,8 +220,8 @@ namespace GalviDex.Tests
         {
             TempSettings.GetInstance().WTIsReady = true;
             int box = 0;
-            var seen = CloseWindows(() => new WTAppExceptionHandler("The program failed.").ProcessException(new InvalidOperationException("boom")),
-                f => { if (box++ == 0) Button(f, "Yes").PerformClick(); else Button(f, "OK").PerformClick(); });
+            var seen = Modal.Run(() => new WTAppExceptionHandler("The program failed.").ProcessException(new InvalidOperationException("boom")),
+                f => { if (box++ == 0) Button(f, "Yes").PerformClick(); else Button(f, "OK").PerformClick(); return true; });
             Assert.Equal(2, seen.Count);
             Assert.Contains("The program failed.\n\nboom\n\nDo you want to see further Information?", seen[0]);
             Assert.StartsWith("Detailed Error:", seen[1]);

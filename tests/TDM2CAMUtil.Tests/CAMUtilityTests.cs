@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using TDM2CAMDialog;
 using TDM2CAMDialogInterface;
 using TDM2CAMUtil;
+using TestSupport;
 using Xunit;
 
 public class CAMUtilityTests
@@ -20,27 +21,6 @@ public class CAMUtilityTests
         return ConfigurationManager.OpenMappedExeConfiguration(new ExeConfigurationFileMap { ExeConfigFilename = file }, ConfigurationUserLevel.None);
     }
 
-    // Runs the action while a timer closes every window it opens; returns the windows' captions.
-    static List<string> CloseWindows(Action action, Action<Form> inspect = null)
-    {
-        var captions = new List<string>();
-        using (var timer = new Timer { Interval = 100 })
-        {
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                {
-                    captions.Add(f.Text);
-                    inspect?.Invoke(f);
-                    f.Close();
-                }
-            };
-            timer.Start();
-            action();
-        }
-        return captions;
-    }
-
     static (InterfaceImplementation cam, ITDM2CAMAccess access) Host(string tempDir = "")
     {
         var cam = new InterfaceImplementation();
@@ -52,8 +32,8 @@ public class CAMUtilityTests
     {
         var cam = new InterfaceImplementation();
         ITDM2CAMAccess found = null;
-        var captions = CloseWindows(cam.ShowDialog, f => found = (f as TDM2CAMToolDialog)?.Access ?? found);
-        Assert.Contains("TDM tool dialog", captions);
+        var captions = Modal.Run(cam.ShowDialog, f => { found = (f as TDM2CAMToolDialog)?.Access ?? found; return false; });
+        Assert.Contains(captions, c => c.StartsWith("TDM tool dialog: "));
         Assert.IsType<CAMUtility>(found);
         Assert.Same(cam, found.GetCAMObject());
     }
@@ -103,12 +83,12 @@ public class CAMUtilityTests
     public void FeedsAndSpeeds_AnswersWithTheFixedValues()
     {
         string text = null;
-        var captions = CloseWindows(() => text = TDM2CAMToolDialog.FeedsAndSpeeds(Host().access));
+        var captions = Modal.Run(() => text = TDM2CAMToolDialog.FeedsAndSpeeds(Host().access), null);
         Assert.Contains("Columns: TechIndex, TechStep, Material, SpindleSpeed, FeedRate, CutDepth", text);
         Assert.Contains("Tool: CLGR-D0006-HOLECENTERDRILL", text);
         Assert.Contains("Material: Material not defined; PartMat Info 1; PartMat Info 2", text);
         Assert.Contains("Friend classes: \n", text);
-        Assert.Contains("ITDM2CAMFeedsAndSpeedsHandler::ApplyFeedsAndSpeedsToCAMOperation()", captions);
+        Assert.Contains(captions, c => c.StartsWith("ITDM2CAMFeedsAndSpeedsHandler::ApplyFeedsAndSpeedsToCAMOperation(): "));
         var friends = new List<string>();
         ((ITDM2CAMFeedsAndSpeedsHandler)new CAMUtility()).GetFriendClasses("xxxxx", ref friends);
         Assert.Equal(new[] { "yyyyy" }, friends);
@@ -118,11 +98,11 @@ public class CAMUtilityTests
     public void ToolList_AnswersWithTheFixedTools()
     {
         string text = null;
-        var captions = CloseWindows(() => text = TDM2CAMToolDialog.ToolList(Host().access));
+        var captions = Modal.Run(() => text = TDM2CAMToolDialog.ToolList(Host().access), null);
         Assert.Contains("Import columns: LISTLISTPOS, TOOLNUMBER, TechIndex", text);
         Assert.Contains("Columns: Comment, ToolNB, ToolCutTime, Diameter, xxx, FluteLength", text);
         Assert.Contains("NC program: My CAM NC Programname", text);
         Assert.Contains("CLGR-D0001-HOLEDRILL 4177 4.177\nMyToolId2 815 4.711\nMyToolId3 4711 0.815", text);
-        Assert.Contains("ITDM2CAMToolListHandler::GetToolsUsedInProgram()", captions);
+        Assert.Contains(captions, c => c.StartsWith("ITDM2CAMToolListHandler::GetToolsUsedInProgram(): "));
     }
 }

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Datos.WTNT.Util;
 using Datos.ZendaVia;
 using Datos.ZendaVia.WTEntities;
+using TestSupport;
 using Xunit;
 
 namespace ZendaVia.Tests

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Datos.WTNT.Util;
 using Datos.ZendaVia;
+using TestSupport;
 using Xunit;
 
 namespace ZendaVia.Tests
