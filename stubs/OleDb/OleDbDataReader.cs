@@ -1,8 +1,10 @@
 // Stand-in for System.Data.OleDb (Jet 4.0 OLE DB provider) over SQLite through Mono.Data.Sqlite:
 // the data reader. SQLite hands out computed columns (COUNT, MAX, IIf ...) that have no declared
-// type as Int64, where Jet gives Int32; their whole numbers are narrowed to Int32 here.
+// type as Int64, where Jet gives Int32; their whole numbers are narrowed to Int32 here. SQLite names a
+// column that a parenthesised join repeats "Nbr:1"; Jet gives the field name, and so does this reader.
 using System.Collections;
 using System.Data.Common;
+using System.Text.RegularExpressions;
 using Mono.Data.Sqlite;
 
 namespace System.Data.OleDb
@@ -12,6 +14,7 @@ namespace System.Data.OleDb
         readonly SqliteCommand command;
         readonly SqliteDataReader reader;
         readonly bool[] narrow;
+        static readonly Regex Repeated = new Regex(@":\d+$");
 
         internal OleDbDataReader(SqliteCommand command, CommandBehavior behavior)
         {
@@ -40,7 +43,7 @@ namespace System.Data.OleDb
             return n;
         }
 
-        /// <summary>The provider's schema, with narrowed columns typed Int32 and the base catalog left out (single-file database).</summary>
+        /// <summary>The provider's schema, with Jet's column names, narrowed columns typed Int32 and the base catalog left out (single-file database).</summary>
         public override DataTable GetSchemaTable()
         {
             DataTable schema = reader.GetSchemaTable();
@@ -48,6 +51,7 @@ namespace System.Data.OleDb
             foreach (DataRow row in schema.Rows) {
                 row["BaseCatalogName"] = DBNull.Value;
                 int i = (int)row["ColumnOrdinal"];
+                row["ColumnName"] = GetName(i);
                 if (i < narrow.Length && narrow[i] && Equals(row["DataType"], typeof(long))) row["DataType"] = typeof(int);
             }
             return schema;
@@ -64,8 +68,13 @@ namespace System.Data.OleDb
         public override int RecordsAffected { get { return reader.RecordsAffected; } }
         public override object this[int ordinal] { get { return GetValue(ordinal); } }
         public override object this[string name] { get { return GetValue(GetOrdinal(name)); } }
-        public override string GetName(int ordinal) { return reader.GetName(ordinal); }
-        public override int GetOrdinal(string name) { return reader.GetOrdinal(name); }
+        public override string GetName(int ordinal) { return Repeated.Replace(reader.GetName(ordinal), ""); }
+        public override int GetOrdinal(string name)
+        {
+            for (int i = 0; i < FieldCount; i++)
+                if (string.Equals(GetName(i), name, StringComparison.OrdinalIgnoreCase)) return i;
+            throw new IndexOutOfRangeException(name);
+        }
         public override string GetDataTypeName(int ordinal) { return reader.GetDataTypeName(ordinal); }
         public override bool IsDBNull(int ordinal) { return reader.IsDBNull(ordinal); }
         public override bool GetBoolean(int ordinal) { return Convert.ToBoolean(GetValue(ordinal)); }

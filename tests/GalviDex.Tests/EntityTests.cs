@@ -105,12 +105,16 @@ namespace GalviDex.Tests
         public void ToolParts_ArePricedAndPlacedByTheCurrentSite()
         {
             Site.CurrentNr = 1;
+            WTDP.ExecuteNonQuery("UPDATE ToolParts SET Nbr=4, How='shrunk' WHERE ToolNr=1 AND Pos=1");
+            WTDP.ExecuteNonQuery("UPDATE Parts SET Weight=0.5, OPrice=10 WHERE ID=65537");
             var parts = new BindingToolPartList(WTDP, 1);
             parts.Load();
             Assert.Equal(new short[] { 1, 2 }, parts.Select(p => p.Pos));
             ToolPart holder = parts[0];
             Assert.Equal("A-01", holder.Place);
             Assert.Equal(120.5f, holder.Price);
+            // the joined columns keep their field names: 4 holders of the catalog's price and weight
+            Assert.Equal(((short)4, 40f, 2f, "shrunk", "H-1"), (holder.Nbr, holder.ActualPrice, holder.Weight, holder.How, holder.Design));
             Assert.Equal(0f, parts[1].Price);  // the site does not keep it (PSUsed off)
             Site.CurrentNr = 2;
             Assert.Equal("N-07", new BindingToolPartList(WTDP, 1).Let(l => l.Load())[0].Place);

@@ -104,6 +104,8 @@ namespace Datos.WTNT.Util
         public DBFieldFloat() { }
         public DBFieldFloat(string dbFieldName) : base(dbFieldName) { }
         protected override object GetTypeDefaultValue() { return 0f; }
+        /// <summary>A Double column (e.g. Parts.OPrice) read into a float property.</summary>
+        public override object FromDBValue(object value) { return value is double ? (float)(double)value : value; }
     }
 
     public class DBFieldDouble : DBField
