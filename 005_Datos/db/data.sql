@@ -77,7 +77,7 @@ INSERT INTO RCToolLists (ID, ToolListsNr, Revision, ChangeDate, LanriNorUser, Ch
 INSERT INTO LocationTypes (LocationTypeId, Name) VALUES (1, 'Group'), (2, 'Tool crib'), (3, 'Machine'), (4, 'Stock'), (5, 'Stock section');
 INSERT INTO Locations (LocationId, Name, LocationTypeId, Dimensions, RealPlaces) VALUES (1, 'Mill 1 magazine', 3, 1, 24), (2, 'Crib', 2, 2, 100);
 INSERT INTO LocationPlaces (ID, LocationId, Dim1, Dim2, Dim3, Name) VALUES (1, 1, 1, 0, 0, 'P1');
-INSERT INTO ToolDuplos (ID, ToolNr, DuploNr, CurLoc, CurPlace, T, ToolLife) VALUES (1, 1, 1, 1, 1, 1, 60);
+INSERT INTO ToolDuplos (ID, ToolNr, DuploNr, CurLoc, CurPlace, T, ToolLife) VALUES (1, 1, 1, 1, 1, 1, 0.6);
 INSERT INTO Workstations (WorkstationId, Name, Comment, FontSize, SiteNr) VALUES (1, 'PC-007', 'Shop floor', 8, 0);
 INSERT INTO JobMaster (ID, Name, JobType) VALUES (1, 'Standard', 0);
 INSERT INTO Jobs (ID, OrderNo, Qty, Status, ToolListNr, GDate, GUser) VALUES (1, 'ORD-1', 10, 0, 1, '2026-01-12 00:00:00', 'Admin');

@@ -188,8 +188,11 @@ namespace GalviDex.Tests
 
             var first = new ToolDuplo(WTDP, 1);
             first.FillData();
+            Assert.Equal(0.6f, first.ToolLife, 3);  // 60 %
             first.DuploNr = 5;
+            first.ToolLife = 0.4f;
             first.DBUpdate();
+            Assert.Equal(0.4f, new ToolDuplo(WTDP, 1).Let(d => d.FillData()).ToolLife);
             var entry = new ToolListToolExt(WTDP, 1);
             entry.FillData();
             Assert.Equal(5, entry.S);
