@@ -72,6 +72,9 @@ namespace GalviDex.Tests
             var others = new NoSiteRoles(WTDP, 2);
             others.Load();
             Assert.DoesNotContain(others, r => r.UserRoleId == 2);
+            roleSites.Load();
+            roleSites.DBRemove(roleSites.Single());  // a loaded site carries its Nr
+            Assert.Empty(new SiteRoles(WTDP, 2).Let(l => l.Load()));
 
             siteRoles.DBRemoveAll();
             roleSites.Load();

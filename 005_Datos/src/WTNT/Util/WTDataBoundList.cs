@@ -72,9 +72,16 @@ namespace Datos.WTNT.Util
             DefaultSort();
         }
 
+        /// <summary>
+        /// An entity's key (Nr) is not selectable: it is read from the key column, as
+        /// EntitiesList does, so a loaded item can be updated and removed.
+        /// </summary>
         protected virtual void LoadDataRow(DataRow dr, WTDataBound entity)
         {
             entity.FillDataFromWTDataSet(dr);
+            var item = entity as Datos.ZendaVia.WTEntities.WTEntity;
+            if (item != null && dr.Table.Columns.Contains(item.KeyName))
+                item.Nr = WTDataProvider.GetFieldValueAsLong(dr, item.KeyName);
             entity.Changed = false;
         }
 
