@@ -1,8 +1,10 @@
 // Stand-in for System.Data.OleDb (Jet 4.0 OLE DB provider) over SQLite through Mono.Data.Sqlite:
 // connection, transaction, connection string builder, schema GUIDs and exception. Mono's own OleDb
 // classes throw, so every OleDb type the code names is replaced here (local types win, CS0436).
-// Data Source names the SQLite file (it may keep the .mdb name); User ID, Password and the
-// workgroup System Database are not used.
+// Data Source names the SQLite file (it may keep the .mdb name). Jet's workgroup: when the file that
+// "Jet OLEDB:System Database" names exists, it is an SQLite file with the accounts (table MSysAccounts:
+// Name, Password; 005_Datos/db/system.sql), and a log-on (User ID, Admin when none is given, and
+// Password) that matches none of them is refused as Jet refuses it. Without that file no log-on is checked.
 using System.Data.Common;
 using System.IO;
 using Mono.Data.Sqlite;
@@ -13,6 +15,8 @@ namespace System.Data.OleDb
     {
         /// <summary>E_FAIL, the code the Jet provider gives when the database cannot be opened.</summary>
         internal const int E_FAIL = -2147467259;
+        /// <summary>DB_SEC_E_AUTH_FAILED, the code the Jet provider gives when the workgroup refuses the log-on.</summary>
+        internal const int E_AUTH_FAILED = -2147217843;
         string connectionString = "";
         internal SqliteConnection Inner;
         internal readonly Collections.Generic.List<string> Attached = new Collections.Generic.List<string>();   // aliases of linked files (OleDbLinks)
@@ -33,6 +37,7 @@ namespace System.Data.OleDb
             if (Inner != null) throw new InvalidOperationException("The connection was not closed. The connection's current state is open.");
             string path = DataSource;
             if (!File.Exists(path)) throw new OleDbException("Could not find file '" + path + "'.", E_FAIL);
+            LogOn(new OleDbConnectionStringBuilder(connectionString));
             var conn = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = path, FailIfMissing = true }.ToString());
             try {
                 conn.Open();
@@ -42,6 +47,24 @@ namespace System.Data.OleDb
                 throw new OleDbException(e.Message, E_FAIL, e);
             }
             Inner = conn;
+        }
+
+        static void LogOn(OleDbConnectionStringBuilder b)
+        {
+            string sysDB = b.Get("Jet OLEDB:System Database"), user = b.Get("User ID");
+            if (sysDB == "" || !File.Exists(sysDB)) return;
+            using (var conn = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = sysDB, FailIfMissing = true, ReadOnly = true }.ToString()))
+            using (var cmd = new SqliteCommand("SELECT COUNT(*) FROM MSysAccounts WHERE Name = ? AND IFNULL(Password, '') = ?", conn)) {
+                cmd.Parameters.Add(new SqliteParameter { Value = user == "" ? "Admin" : user });
+                cmd.Parameters.Add(new SqliteParameter { Value = b.Get("Password") });
+                try {
+                    conn.Open();
+                    if (Convert.ToInt64(cmd.ExecuteScalar()) > 0) return;
+                } catch (SqliteException e) {
+                    throw new OleDbException(e.Message, E_FAIL, e);
+                }
+            }
+            throw new OleDbException("Not a valid account name or password.", E_AUTH_FAILED);
         }
 
         public override void Close()
@@ -118,7 +141,7 @@ namespace System.Data.OleDb
         public OleDbConnectionStringBuilder(string connectionString) { ConnectionString = connectionString; }
         public string Provider { get { return Get("Provider"); } set { this["Provider"] = value; } }
         public string DataSource { get { return Get("Data Source"); } set { this["Data Source"] = value; } }
-        string Get(string key) { object v; return TryGetValue(key, out v) ? Convert.ToString(v) : ""; }
+        internal string Get(string key) { object v; return TryGetValue(key, out v) ? Convert.ToString(v) : ""; }
     }
 
     public sealed class OleDbSchemaGuid

@@ -1,10 +1,14 @@
 using System;
 using System.Globalization;
+using System.IO;
+using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
 using Datos.WTNT.Forms;
 using Datos.WTNT.Util;
 using Datos.ZendaVia;
 using Datos.ZendaVia.WTEntities;
+using TestSupport;
 using Xunit;
 
 namespace Datos.Tests
@@ -41,6 +45,49 @@ namespace Datos.Tests
                 ZendaViaApplication.appUser = AppUser.GetUserByName(wtdp, "Admin");
                 Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture = culture;
             }
+        }
+
+        /// <summary>Runs the log-on; each log-on dialog gets the next password and OK, Cancel when none is left. Gives the dialogs shown.</summary>
+        static int LogOn(Action logOn, params string[] passwords)
+        {
+            int asked = 0;
+            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (WTLogin f in Application.OpenForms.OfType<WTLogin>().Where(f => f.Visible).ToList())
+                    {
+                        f.Controls.OfType<TextBox>().Single(t => t.UseSystemPasswordChar).Text = asked < passwords.Length ? passwords[asked] : "";
+                        (asked++ < passwords.Length ? f.AcceptButton : f.CancelButton).PerformClick();
+                    }
+                };
+                timer.Start();
+                logOn();
+            }
+            return asked;
+        }
+
+        [Fact]
+        public void AWorkgroupRefusalAsksForTheLogOnUntilTheAccountMatchesAndTheAcceptedOneIsRemembered()
+        {
+            string dir = Path.Combine(Path.GetDirectoryName(FreshDb.DbPath), "workgroup"), db = Path.Combine(dir, "WTData.mdb"), sys = Path.Combine(dir, "system.mdw");
+            if (Directory.Exists(dir)) Directory.Delete(dir, true);
+            Microsoft.Win32.Registry.SetValue(@"HKEY_CURRENT_USER\Software\Datos\WT-Technology", "OleDBConnectionString", "");
+            // Jet needs its workgroup file first, then the database
+            Assert.StartsWith("System database file", Assert.Throws<WTDataProviderException>(() => new WTDataProvider(db, sys).OpenConnection("Admin")).Message);
+            TestDb.Sqlite(sys, "system.sql");
+            Assert.StartsWith("Database file", Assert.Throws<WTDataProviderException>(() => new WTDataProvider(db, sys).OpenConnection("Admin")).Message);
+            File.Copy(FreshDb.DbPath, db);
+
+            Assert.Throws<WTUserAbortException>(() => LogOn(() => new WTDataProvider(db, sys).OpenConnection("Admin")));
+            var wtdp = new WTDataProvider(db, sys);
+            Assert.Equal(2, LogOn(() => wtdp.OpenConnection("Admin"), "wrong", "wtadmin"));
+            Assert.True(wtdp.IsConnectionActive());
+            wtdp.CloseConnection();
+            var again = new WTDataProvider(db, sys);
+            Assert.Equal(0, LogOn(() => again.OpenConnection("Admin")));
+            Assert.True(again.IsConnectionActive());
+            again.CloseConnection();
         }
 
         [Fact]

@@ -248,6 +248,10 @@ namespace GalviDex.Tests
             Assert.True(com.Initialize(Db, "", "WTT"));
             Assert.Equal("Record not found", com.GetMsg(90));
             Assert.Equal(new[] { "Tool management", "", "0" }, com.GetEntry("WTT", "App", "Name"));
+            // it fails to start on no database or on another file
+            Assert.False(new WTLanguageDotNet().Initialize(System.IO.Path.Combine(Root, "none.mdb"), "", "WTT"));
+            System.IO.File.WriteAllText(System.IO.Path.Combine(Root, "notes.mdb"), "not a database");
+            Assert.False(new WTLanguageDotNet().Initialize(System.IO.Path.Combine(Root, "notes.mdb"), "", "WTT"));
         }
     }
 }

@@ -27,7 +27,7 @@ namespace GalviDex.Base.COMInterop
                 var db = dbpath;
                 // Expects the workgroup file system.mdw in the same folder as the database.
                 var dbsys = Path.GetDirectoryName(dbpath) + Path.DirectorySeparatorChar.ToString() + "system.mdw";
-                WTDataProvider dbdata = new WTDataProvider(db, dbsys, "", "");
+                WTDataProvider dbdata = WTDataProvider.GetInstance(db, dbsys,"","",false);
 
                 base.Initialize(dbdata, appName);
 

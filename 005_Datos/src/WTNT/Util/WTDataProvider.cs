@@ -268,7 +268,7 @@ namespace Datos.WTNT.Util {
                     }
                     // If the passwordless string already failed with this code, there is no
                     // further fallback. The file checks only make the error message more specific,
-                    // with the database checked first. Otherwise the next attempt uses the
+                    // with the system database checked first. Otherwise the next attempt uses the
                     // passwordless string, which is remembered on success.
                     if (ode.ErrorCode == -2147467259) {
                         // Om der er kaldt med adgangskode og forkert adgangskode
@@ -279,14 +279,14 @@ namespace Datos.WTNT.Util {
                         // tvunget til at taste adgangskoden i login formen.
                         if (WTConnection.ConnectionString == GetPasswordlessConnString()) {
                             // check file existence
-                            if (!File.Exists(ServerPath)) {
-                                throw new
-                                    WTDataProviderException("Database file " + ServerPath +
-                                                            " cannot be found in the LanriNor installation path.");
-                            }
                             if (!File.Exists(SysDBPath)) {
                                 throw new
                                     WTDataProviderException("System database file " + SysDBPath +
+                                                            " cannot be found in the LanriNor installation path.");
+                            }
+                            if (!File.Exists(ServerPath)) {
+                                throw new
+                                    WTDataProviderException("Database file " + ServerPath +
                                                             " cannot be found in the LanriNor installation path.");
                             }
                             throw new WTDataProviderException("Opening database connection failed.");
@@ -944,6 +944,17 @@ namespace Datos.WTNT.Util {
         /// </summary>
         public static WTDataProvider GetInstance() {
             return WTApplication.WTDP;
+        }
+
+        /// <summary>
+        /// A provider of its own on the database, opened: through OpenConnection(user) and its log-on
+        /// dialog when withLogOnDialog, else with the user and password alone (a refusal throws).
+        /// </summary>
+        public static WTDataProvider GetInstance(string serverPath, string sysDBPath, string user, string password, bool withLogOnDialog) {
+            var wtdp = new WTDataProvider(serverPath, sysDBPath, user, password);
+            if (withLogOnDialog) wtdp.OpenConnection(user);
+            else wtdp.OpenConnection(user, password);
+            return wtdp;
         }
 
         #endregion WTData provider cache
