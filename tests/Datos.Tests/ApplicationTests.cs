@@ -62,7 +62,16 @@ namespace Datos.Tests
                     }
                 };
                 timer.Start();
-                logOn();
+                try
+                {
+                    logOn();
+                }
+                finally
+                {
+                    // the provider keeps its dialog: its windows go, or other tests find its OK button on the screen
+                    foreach (WTLogin f in Application.OpenForms.OfType<WTLogin>().ToList()) f.Dispose();
+                    Application.DoEvents();
+                }
             }
             return asked;
         }
