@@ -72,6 +72,9 @@ namespace GalviDex.Tests
             var others = new NoSiteRoles(WTDP, 2);
             others.Load();
             Assert.DoesNotContain(others, r => r.UserRoleId == 2);
+            roleSites.Load();
+            roleSites.DBRemove(roleSites.Single());  // a loaded site carries its Nr
+            Assert.Empty(new SiteRoles(WTDP, 2).Let(l => l.Load()));
 
             siteRoles.DBRemoveAll();
             roleSites.Load();
@@ -105,12 +108,16 @@ namespace GalviDex.Tests
         public void ToolParts_ArePricedAndPlacedByTheCurrentSite()
         {
             Site.CurrentNr = 1;
+            WTDP.ExecuteNonQuery("UPDATE ToolParts SET Nbr=4, How='shrunk' WHERE ToolNr=1 AND Pos=1");
+            WTDP.ExecuteNonQuery("UPDATE Parts SET Weight=0.5, OPrice=10 WHERE ID=65537");
             var parts = new BindingToolPartList(WTDP, 1);
             parts.Load();
             Assert.Equal(new short[] { 1, 2 }, parts.Select(p => p.Pos));
             ToolPart holder = parts[0];
             Assert.Equal("A-01", holder.Place);
             Assert.Equal(120.5f, holder.Price);
+            // the joined columns keep their field names: 4 holders of the catalog's price and weight
+            Assert.Equal(((short)4, 40f, 2f, "shrunk", "H-1"), (holder.Nbr, holder.ActualPrice, holder.Weight, holder.How, holder.Design));
             Assert.Equal(0f, parts[1].Price);  // the site does not keep it (PSUsed off)
             Site.CurrentNr = 2;
             Assert.Equal("N-07", new BindingToolPartList(WTDP, 1).Let(l => l.Load())[0].Place);
@@ -184,8 +191,11 @@ namespace GalviDex.Tests
 
             var first = new ToolDuplo(WTDP, 1);
             first.FillData();
+            Assert.Equal(0.6f, first.ToolLife, 3);  // 60 %
             first.DuploNr = 5;
+            first.ToolLife = 0.4f;
             first.DBUpdate();
+            Assert.Equal(0.4f, new ToolDuplo(WTDP, 1).Let(d => d.FillData()).ToolLife);
             var entry = new ToolListToolExt(WTDP, 1);
             entry.FillData();
             Assert.Equal(5, entry.S);
