@@ -51,27 +51,20 @@ namespace Datos.Tests
         static int LogOn(Action logOn, params string[] passwords)
         {
             int asked = 0;
-            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+            try
             {
-                timer.Tick += (s, e) =>
+                Modal.Run(logOn, f =>
                 {
-                    foreach (WTLogin f in Application.OpenForms.OfType<WTLogin>().Where(f => f.Visible).ToList())
-                    {
-                        f.Controls.OfType<TextBox>().Single(t => t.UseSystemPasswordChar).Text = asked < passwords.Length ? passwords[asked] : "";
-                        (asked++ < passwords.Length ? f.AcceptButton : f.CancelButton).PerformClick();
-                    }
-                };
-                timer.Start();
-                try
-                {
-                    logOn();
-                }
-                finally
-                {
-                    // the provider keeps its dialog: its windows go, or other tests find its OK button on the screen
-                    foreach (WTLogin f in Application.OpenForms.OfType<WTLogin>().ToList()) f.Dispose();
-                    Application.DoEvents();
-                }
+                    f.Controls.OfType<TextBox>().Single(t => t.UseSystemPasswordChar).Text = asked < passwords.Length ? passwords[asked] : "";
+                    (asked++ < passwords.Length ? f.AcceptButton : f.CancelButton).PerformClick();
+                    return true;
+                });
+            }
+            finally
+            {
+                // the provider keeps its dialog: its windows go, or other tests find its OK button on the screen
+                foreach (WTLogin f in Application.OpenForms.OfType<WTLogin>().ToList()) f.Dispose();
+                Application.DoEvents();
             }
             return asked;
         }
