@@ -158,11 +158,19 @@ public class AddInTests : IDisposable
     {
         Config("Alternative");
         Export(Assembly(7, ToolType.FlatEnd, Cut(1, 100.12345, 0.1, 9000, 600), Cut(2, 80, 0.05, 7000, 400)),
-            Assembly(8, ToolType.Drill, Cut(1, 50, 0.1, 3000, 300)), Assembly(9, ToolType.BallEnd));
+            Assembly(8, ToolType.Drill, Cut(1, 50, 0.1, 3000, 300)), Assembly(9, ToolType.BallEnd),
+            Assembly(10, ToolType.TaperFlatEnd, Cut(1, 90, 0.1, 9000, 600), Cut(2, 60, 0.05, 7000, 400)));
         Command<GetToolsCommand>().GetTools();
 
         Assert.Equal(new[] { "Class BallEnd/T9 - BallEnd.amt", "Class Drill/Vc=50/T8 - Drill.amt",
-            "Class FlatEnd/Vc=100.123/T7 - FlatEnd.amt", "Class FlatEnd/Vc=80/T7 - FlatEnd.amt" }, SavedTools());
+            "Class FlatEnd/Vc=100.123/T7 - FlatEnd.amt", "Class FlatEnd/Vc=80/T7 - FlatEnd.amt",
+            "Class TaperFlatEnd/Vc=60/T10 - TaperFlatEnd.amt", "Class TaperFlatEnd/Vc=90/T10 - TaperFlatEnd.amt" }, SavedTools());
+        // every cut data set gives the taper tool the same diameters: Da main, DMC taper end
+        foreach (string vc in new[] { "90", "60" })
+        {
+            MillTool taper = Saved($"Class TaperFlatEnd/Vc={vc}/T10 - TaperFlatEnd.amt");
+            Assert.Equal((12f, 10.5f), (taper.Diameter, taper.TaperEndDia));
+        }
         MillTool flat = Saved("Class FlatEnd/Vc=80/T7 - FlatEnd.amt");
         Assert.Equal((true, 400f, 100f, 7000f), (flat.FixedFeedAndSpeed, flat.FixedFeed, flat.FixedDownFeed, flat.FixedSpeed));
         MillTool drill = Saved("Class Drill/Vc=50/T8 - Drill.amt");
@@ -193,6 +201,11 @@ public class AddInTests : IDisposable
         File.Delete(Path.Combine(Utils.GetUserModelsDirectory(), "5.dxf")); // no profile: nothing imported
         Command<GetToolsCommand>().GetTools();
         Assert.Equal(Text(20, 4), messages.Single().text);
+
+        Config("Standard", selectCutData: true);
+        Export(Assembly(4, ToolType.FlatEnd)); // no cut data: the tool comes without them
+        Command<GetToolsCommand>().GetTools();
+        Assert.Equal("4", Saved(Path.Combine("Class FlatEnd", "FlatEnd D1050.amt")).get_Attribute("LanriNorID"));
     }
 
     [Fact]

@@ -306,11 +306,14 @@ namespace WTAlphacamInterface.Commands
                             {
                                 if (configFile.ImportMode == ImportMode.Standard)
                                 {
-                                    // With SelectCutData on, the first cut data set is used, so an
-                                    // empty set would throw here.
+                                    // With SelectCutData on, the first cut data set is used when
+                                    // there is one.
                                     if (configFile.SelectCutData)
                                     {
-                                        SetToolCuttingCondition(newTool, cutDataSet[0]);
+                                        if (cutDataSet.Count > 0)
+                                        {
+                                            SetToolCuttingCondition(newTool, cutDataSet[0]);
+                                        }
                                     }
                                     else
                                     {
@@ -399,10 +402,10 @@ namespace WTAlphacamInterface.Commands
                                 // For a taper tool the DMC diameter becomes the taper end diameter
                                 // and Da becomes the main diameter.
                                 double dia = diameter;
-                                diameter = fields.GetDoubleValue("Da", 0);
+                                double mainDia = fields.GetDoubleValue("Da", 0);
                                 double taper = fields.GetDoubleValue("CMainArc", 0);
                                 newTool.Type = AcamToolType.acamToolFlat;
-                                newTool.Diameter = (float)diameter;
+                                newTool.Diameter = (float)mainDia;
                                 newTool.Length = (float)len;
                                 newTool.MaximumDepth = (float)overallLen;
                                 newTool.Taper = true;
