@@ -261,7 +261,10 @@ namespace GalviDex.Base.UI.Controls
             set
             {
                 if (value == null)
+                {
                     Image = null;
+                    return;
+                }
 
                 wtc.set_bin_data(value);
 
@@ -276,7 +279,10 @@ namespace GalviDex.Base.UI.Controls
                     = new System.IO.MemoryStream(wtc.get_png((int)(Width * StretchFactor) - border,
                                                             (int)(Height * StretchFactor) - border, 100)))
                 {
-                    Image = System.Drawing.Image.FromStream(ms);
+                    using (System.Drawing.Image img = System.Drawing.Image.FromStream(ms))
+                    {
+                        Image = new System.Drawing.Bitmap(img);
+                    }
                 }
             }
 
