@@ -114,6 +114,7 @@ namespace GalviDex.Base.UI.Controls
                 int x = clientArea.Width - this.Image.Width;
                 x = x / 2;
                 pe.Graphics.DrawImage(inputBitmap, new Rectangle(x, 0, inputBitmap.Width, inputBitmap.Height), 0, 0, inputBitmap.Width, inputBitmap.Height, GraphicsUnit.Pixel, imageAttributes);
+                inputBitmap.Dispose();
                 return;             
             }
             base.OnPaint(pe);
