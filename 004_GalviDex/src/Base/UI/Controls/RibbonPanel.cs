@@ -140,19 +140,25 @@ namespace GalviDex.Base.UI.Controls
             this.FlowPanel.SetWidth();
 
             var txtSize = g.MeasureString(this.DescriptionLabel.Text, this.DescriptionLabel.Font);
+            var width = this.Width;
             if (!this.FlowPanel.AutoSize)
             {
                 this.FlowPanel.Width = this.Width - (this.PanelSpacing * 2);
             }
             else
             {
-                this.Width = this.FlowPanel.Width + (2 * this.PanelSpacing);
+                width = this.FlowPanel.Width + (2 * this.PanelSpacing);
             }
 
-            if (txtSize.Width > this.Width)
+            if (txtSize.Width > width)
             {
-                this.Width = (int)txtSize.Width + 30;
-                this.FlowPanel.Left = (this.Width - this.FlowPanel.Width) / 2;
+                width = (int)txtSize.Width + 30;
+                this.FlowPanel.Left = (width - this.FlowPanel.Width) / 2;
+            }
+
+            if (this.Width != width)
+            {
+                this.Width = width;
             }
 
             this.DescriptionLabel.Width = this.Width;
