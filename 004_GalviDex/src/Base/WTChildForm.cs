@@ -307,7 +307,7 @@ namespace GalviDex.Base
         {
             BorderColor = InactiveColor;
            titlebar.Active = false;
-            base.OnLostFocus(e);
+            base.OnDeactivate(e);
         }
 
         protected override void OnActivated(EventArgs e)
