@@ -21,8 +21,8 @@ namespace GalviDex.Base
             get
             {
                 // This replaces the base arguments entirely, so no /dbpath, /culture or /user is
-                // passed. Both values are unquoted.
-                return $" /Instance:{TypeName} /Path:{ShapePath}";
+                // passed. The path is quoted; the type name is not.
+                return $" /Instance:{TypeName} /Path:\"{ShapePath}\"";
             }
         }
 
