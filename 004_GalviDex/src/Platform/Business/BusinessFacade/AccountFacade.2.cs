@@ -29,13 +29,15 @@ namespace GalviDex.Platform.Business.BusinessFacade
         }
 
         /// <summary>
-        /// LoadData expects GetRoleActionAccounts to return non-null; when nothing matches, it
-        /// returns null and wtRAA.SQL() throws.
+        /// When nothing matches, GetRoleActionAccounts returns null and LoadData leaves the
+        /// list empty.
         /// </summary>
         public void LoadData(RoleActionAccountSelectModel model)
         {
             model.TableItems.Clear();
             var wtRAA = GetRoleActionAccounts(model);
+            if (wtRAA == null)
+                return;
             var dtDataFound =
                 WTApplication.WTDP.OpenDataTable(
                     RoleActionAccountList.GetRoleActionAccountsSelect(
