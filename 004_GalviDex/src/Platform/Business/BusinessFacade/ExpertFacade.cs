@@ -40,10 +40,11 @@ namespace GalviDex.Platform.Business.BusinessFacade
             // Pads the list with empty slots up to nine entries, where only the slot at index
             // Count+1 is visible. Example: 3 experts give slots 3..8, and only the slot at index 4
             // is visible.
-            for (int i = model.ExpertItems.Count; i <= 8; i++)
+            int loadedCount = model.ExpertItems.Count;
+            for (int i = loadedCount; i <= 8; i++)
             {
                 var item = new ExpertItemModel(0, "");
-                if (model.ExpertItems.Count + 1 == i)
+                if (loadedCount + 1 == i)
                 {
                     item.IsVisible = true;
                 }
@@ -104,7 +105,8 @@ namespace GalviDex.Platform.Business.BusinessFacade
                     try
                     {
                         img.WTE0.Save(ms, ImageFormat.Bmp);
-                        return new Bitmap(ms);
+                        using (var streamBitmap = new Bitmap(ms))
+                            return new Bitmap(streamBitmap);
                     }
                     catch (Exception)
                     {
