@@ -287,7 +287,7 @@ namespace GalviDex.Platform.WTEntities
         {
             // The key value is taken as the mask Nr, following the constructor's contract: 0 gives
             // a new mask and a value above 0 gives a mask to read.
-            return new Mask(WTDP, keyvalue);
+            return new Mask(wtdp, keyvalue);
         }
 
         /// <inheritdoc/>
