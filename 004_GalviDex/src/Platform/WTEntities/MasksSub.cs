@@ -72,7 +72,7 @@ namespace GalviDex.Platform.WTEntities
         {
             // The key value is cast to short by the constructor, so it must lie in the short
             // range.
-            return new MasksSub(WTDP, keyvalue);
+            return new MasksSub(wtdp, keyvalue);
         }
 
         /// <inheritdoc/>
