@@ -240,7 +240,7 @@ namespace GalviDex.Platform.WTEntities
             if (res > 0)
             {
                 // The entity is passed as null because the row no longer exists.
-                WTEntityChangeObserver.GetInstance().NotifyNCMachineChanged(null, mNr, UpdateMode.ById, EntityState.Modified);
+                WTEntityChangeObserver.GetInstance().NotifyNCMachineChanged(null, mNr, UpdateMode.ById, EntityState.Deleted);
             }
             return res;
         }
