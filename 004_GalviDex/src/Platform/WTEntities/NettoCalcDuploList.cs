@@ -137,7 +137,7 @@ namespace GalviDex.Platform.WTEntities
             // Only siblings that were already processed, meaning their OriginalToolLife is set,
             // reduce the running total.
             foreach (var nextDuplos in this
-                .Where(dup => dup.SiblingToolListToolNr == toolListToolNr && dup.OriginalToolLife != null)
+                .Where(dup => dup.SiblingToolListToolNr == toolListToolNr && dup.OriginalToolLife != null && !ReferenceEquals(dup, duplo))
                 )
             {
                 overallRequiredTool -= nextDuplos.OriginalToolLife.Value;
