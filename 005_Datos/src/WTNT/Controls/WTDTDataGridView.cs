@@ -20,6 +20,7 @@ namespace Datos.WTNT.Controls
             {
                     // Any table that is not a WTDataTableBase is stored as null.
                     WTDT = value as WTDataTableBase;
+                    base.DT = WTDT;
             }
         }
 
