@@ -24,8 +24,12 @@ namespace Datos.WTNT.Util
             _cmd.CommandText = "SELECT " + FieldName + " FROM " + TableName;
             // KeyInfo makes the schema table carry column sizes and key details. Row 0 is the
             // first selected column, so FieldName should name exactly one field. The reader is
-            // never closed here, so the shared connection stays busy with it.
-            _fieldSchema = _cmd.ExecuteReader(CommandBehavior.KeyInfo).GetSchemaTable().Rows[0];
+            // closed and the command released once the schema row is read, so the shared connection is free again.
+            using (_cmd)
+            using (OleDbDataReader reader = _cmd.ExecuteReader(CommandBehavior.KeyInfo))
+            {
+                _fieldSchema = reader.GetSchemaTable().Rows[0];
+            }
         } //ctor
 
 
