@@ -69,8 +69,10 @@ namespace Datos.WTNT.Util
         public static string HumanReadableQuery(string query)
         {
             int i = query.IndexOf("FROM"); //Hope no one breaks this
-            // The result is at most 30 characters taken from the first "FROM"; the match is
-            // case-sensitive.
+            if (i < 0)
+                i = 0;
+            // The result is at most 30 characters taken from the first "FROM", or from the start
+            // when there is none; the match is case-sensitive.
             if (i + 30 <= query.Length)
                 return query.Substring(i, 30);
             else
