@@ -68,7 +68,7 @@ namespace Datos.WTNT.Util
         /// The non-short-circuit | still performs the stored read.
         /// </summary>
         public bool SelRCStatesAll { get { return (!WTApplication.IsWTRCEnabled | GetBooleanSetting("SelRCStatesAll", true)); } set { SetSetting("SelRCStatesAll", value); } }
-        public bool SelRCStatesFreeOnly { get { return (!WTApplication.IsWTRCEnabled & GetBooleanSetting("SelRCStatesFreeOnly", false)); } set { SetSetting("SelRCStatesFreeOnly", value); } }
+        public bool SelRCStatesFreeOnly { get { return (WTApplication.IsWTRCEnabled & GetBooleanSetting("SelRCStatesFreeOnly", false)); } set { SetSetting("SelRCStatesFreeOnly", value); } }
         public bool SelClassesAll { get { return GetBooleanSetting("SelClassesAll", false); } set { SetSetting("SelClassesAll", value); } }
         public bool SelMachinesAll { get { return GetBooleanSetting("SelMachinesAll", false); } set { SetSetting("SelMachinesAll", value); } }
         /// <summary>
