@@ -18,7 +18,7 @@ namespace Datos.WTNT.Util
         int Is64BitProcess = 0;
         // IsWow64Process reports nonzero only for a 32-bit process running under WOW64.
         NativeMethods.IsWow64Process(NativeMethods.GetCurrentProcess(), out Is64BitProcess);
-        return Is64BitProcess!=0;
+        return IntPtr.Size == 8 || Is64BitProcess!=0;
         }
 
        
