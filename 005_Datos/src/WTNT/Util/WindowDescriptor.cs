@@ -23,9 +23,9 @@ namespace Datos.WTNT.Util
         {
             Process curProcess = Process.GetCurrentProcess();
 
-            // The handle is the process's main window, not the form's own. Every form in the
-            // process gets the same hwnd, so registering one replaces the previous entry.
-            return new WindowDescriptor(curProcess.MainWindowHandle, form.GetType(), form.Text);
+            // The handle is the form's own window handle, so each form is registered under its
+            // own hwnd.
+            return new WindowDescriptor(form.Handle, form.GetType(), form.Text);
         }
     }
 
