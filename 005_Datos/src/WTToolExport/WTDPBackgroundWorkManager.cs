@@ -50,10 +50,18 @@ namespace Datos.WTToolExport
 
         /// <summary>
         /// When started from the UI thread this runs back on that thread, so handlers may touch
-        /// controls. If DoWork threw, e.Result rethrows here, and a null table fails at res.DT.
+        /// controls. If DoWork threw, subscribers receive a result with a null table; otherwise a
+        /// null table fails at res.DT.
         /// </summary>
         private void bwLoader_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                log.Debug("bwLoader: async execution failed: {0}", e.Error.Message);
+                OnDataRequestCompleted(new DataRequestEventArgs(new DataRequestResult(null, null)));
+                return;
+            }
+
             DataRequestResult res = e.Result as DataRequestResult;
             log.Debug("bwLoader: async execution finished, {0} records loaded, raising DataRequestCompleted event", res.DT.Rows.Count);
 
