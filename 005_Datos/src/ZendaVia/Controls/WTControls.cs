@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.OleDb;
 using System.Drawing.Design;
+using System.Globalization;
 using Datos.WTNT.Controls;
 using Datos.WTNT.Util;
 using Datos.ZendaVia.WTEntities;
@@ -333,7 +334,7 @@ namespace Datos.ZendaVia.Controls
 
     /// <summary>
     /// Per set code: mode 1 accepts any size, mode 2 an exact MatchSize1 equal to CMin, mode 3 a
-    /// size between CMin and CMax inclusive. Any other mode leaves a dangling "AND".
+    /// size between CMin and CMax inclusive. Any other mode matches nothing.
     /// </summary>
     private string MatchCodesCFilter(
       Int32? C1, Int16 CMode1, Single CMin1, Single CMax1,
@@ -354,10 +355,13 @@ namespace Datos.ZendaVia.Controls
             part += "(true)";
             break;
           case 2:
-            part += "(" + CMin1 + " = MatchSize1)";
+            part += "(" + CMin1.ToString(CultureInfo.InvariantCulture) + " = MatchSize1)";
             break;
           case 3:
-            part += "((" + CMax1 + ">=MatchSize1) AND (" + CMin1 + "<=MatchSize1))";
+            part += "((" + CMax1.ToString(CultureInfo.InvariantCulture) + ">=MatchSize1) AND (" + CMin1.ToString(CultureInfo.InvariantCulture) + "<=MatchSize1))";
+            break;
+          default:
+            part += "(false)";
             break;
         }
         componentParts.Add("(" + part + ")");
@@ -372,10 +376,13 @@ namespace Datos.ZendaVia.Controls
             part += "(true)";
             break;
           case 2:
-            part += "(" + CMin2 + " = MatchSize1)";
+            part += "(" + CMin2.ToString(CultureInfo.InvariantCulture) + " = MatchSize1)";
             break;
           case 3:
-            part += "((" + CMax2 + ">=MatchSize1) AND (" + CMin2 + "<=MatchSize1))";
+            part += "((" + CMax2.ToString(CultureInfo.InvariantCulture) + ">=MatchSize1) AND (" + CMin2.ToString(CultureInfo.InvariantCulture) + "<=MatchSize1))";
+            break;
+          default:
+            part += "(false)";
             break;
         }
         componentParts.Add("(" + part + ")");
@@ -390,10 +397,13 @@ namespace Datos.ZendaVia.Controls
             part += "(true)";
             break;
           case 2:
-            part += "(" + CMin3 + " = MatchSize1)";
+            part += "(" + CMin3.ToString(CultureInfo.InvariantCulture) + " = MatchSize1)";
             break;
           case 3:
-            part += "((" + CMax3 + ">=MatchSize1) AND (" + CMin3 + "<=MatchSize1))";
+            part += "((" + CMax3.ToString(CultureInfo.InvariantCulture) + ">=MatchSize1) AND (" + CMin3.ToString(CultureInfo.InvariantCulture) + "<=MatchSize1))";
+            break;
+          default:
+            part += "(false)";
             break;
         }
         componentParts.Add("(" + part + ")");
@@ -419,9 +429,9 @@ namespace Datos.ZendaVia.Controls
 
       // The {0} in the template is filled with the slot number 1 to 3 by the loop below.
       string part = "((CStr(IIF(MatchC{0} IS NULL, 'NULL', MatchC{0})) <> 'NULL') AND (MatchC{0} = " + M1.Value + ") AND " +
-                    "(((MatchCMode{0} = 1) AND (true)) OR ((MatchCMode{0} = 2) AND (MatchCMin{0} = " + Size1 +
-                    ")) OR ((MatchCMode{0} = 3) AND ((" + Size1 + "<=MatchCMax{0}) " +
-                    "AND (" + Size1 + ">=MatchCMin{0})))))";
+                    "(((MatchCMode{0} = 1) AND (true)) OR ((MatchCMode{0} = 2) AND (MatchCMin{0} = " + Size1.ToString(CultureInfo.InvariantCulture) +
+                    ")) OR ((MatchCMode{0} = 3) AND ((" + Size1.ToString(CultureInfo.InvariantCulture) + "<=MatchCMax{0}) " +
+                    "AND (" + Size1.ToString(CultureInfo.InvariantCulture) + ">=MatchCMin{0})))))";
 
       for (int i = 1; i <= 3; ++i)
         componentParts.Add(String.Format(part, i));
