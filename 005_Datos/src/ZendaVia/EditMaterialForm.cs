@@ -501,7 +501,7 @@ namespace Datos.ZendaVia
         #region Instantiation
         public static EditMaterialForm GetInstance(WTDataProvider wtdp)
         {
-            return GetInstance(wtdp, 0);
+            return GetInstance(wtdp, (instance != null && !instance.IsDisposed && instance.CurrentMaterial != null) ? instance.CurrentMaterial.NrAsInt : 0);
         }
         /// <summary>
         /// Returns the one shared editor, creating it again once disposed. The material is reloaded
