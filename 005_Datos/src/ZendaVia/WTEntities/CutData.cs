@@ -211,7 +211,7 @@ namespace Datos.ZendaVia.WTEntities
             {
                 if (Material != null)
                 {
-                    WTDataBound.GetFieldOrPropertyValueByName((object)value, GetMatNorm1Name());
+                    WTDataBound.SetFieldOrPropertyValueByName(Material, GetMatNorm1Name(), value);
                 }
             }
         }
@@ -714,7 +714,7 @@ namespace Datos.ZendaVia.WTEntities
                     F = F * 25.4f;
                     fz = fz * 25.4f;
                     Vc = Vc / 3.28084f;
-                    L = L * 3.28084f;
+                    L = L * 25.4f;
                 }
                 else
                 {
@@ -724,7 +724,7 @@ namespace Datos.ZendaVia.WTEntities
                     F = F / 25.4f;
                     fz = fz / 25.4f;
                     Vc = Vc * 3.28084f;
-                    L = L / 3.28084f;
+                    L = L / 25.4f;
                 }
             }
             catch (Exception exception)
