@@ -290,7 +290,7 @@ namespace Datos.ZendaVia.WTEntities
 
         public WTDataBound GetWTDataBoundInstance(WTDataProvider wtdp, int keyvalue)
         {
-            return new Group(WTDP, keyvalue);
+            return new Group(wtdp, keyvalue);
         }
 
         /// <summary>
@@ -319,13 +319,13 @@ namespace Datos.ZendaVia.WTEntities
             Active = WTDataProvider.GetFieldValueAsBool(dr, "Active");
             Pic = WTDataProvider.GetFieldValueAsByteArray(dr, "Pic");
             UpperGroup = WTDataProvider.GetFieldValueAsBool(dr, "UpperGroup");
-            // A null catalogue Pos keeps 0 when Pos is 0. Otherwise Pos becomes the highest Pos
-            // among the new parent's children, for example 5 for siblings at 2 and 5.
+            // A null catalogue Pos keeps 0 when Pos is 0. Otherwise Pos becomes one above the highest
+            // Pos among the new parent's children, for example 6 for siblings at 2 and 5.
             if (dr["Pos"] == DBNull.Value)
             {
                 if (Pos != 0)
                 {
-                    Pos = Group.GetMaxPosForSubtree(base.WTDP, GroupID);
+                    Pos = Group.GetMaxPosForSubtree(base.WTDP, GroupID) + 1;
                 }
             }
             else
