@@ -316,18 +316,18 @@ namespace Datos.ZendaVia.WTEntities
         public String NCFolderName
         {
             // ncFolder is only created by the id constructor or the NCFolderNr setter; on other
-            // instances it stays null and these getters throw.
-            get { return ncFolder.Name; }
+            // instances it stays null and these getters return empty values.
+            get { return ((ncFolder == null) ? String.Empty : ncFolder.Name); }
         }
 
         public String NCFolderDescript1
         {
-            get { return ncFolder.Descript1; }
+            get { return ((ncFolder == null) ? String.Empty : ncFolder.Descript1); }
         }
 
         public Int32 NCFolderNCMachineNr
         {
-            get { return ncFolder.NCMachineNr; }
+            get { return ((ncFolder == null) ? 0 : ncFolder.NCMachineNr); }
         }
 
         [DBFieldLong]
