@@ -298,9 +298,9 @@ namespace Datos.ZendaVia.WTEntities
         /// </returns>
         public WTDataBound GetWTDataBoundInstance(WTDataProvider wtdp, int keyvalue)
         {
-            // Returns a new, separate Mask for keyvalue on this instance's data provider; the
+            // Returns a new, separate Mask for keyvalue on the given data provider; the
             // current object is left as it is.
-            return new Mask(this.WTDP, keyvalue);
+            return new Mask(wtdp, keyvalue);
         }
 
         /// <summary>
