@@ -50,8 +50,8 @@ namespace Datos.ZendaVia.WTEntities
 
         public WTDataBound GetWTDataBoundInstance(WTDataProvider wtdp, int keyvalue)
         {
-            // Uses this instance's provider, not the wtdp argument, for the new record.
-            return new MasksSub(WTDP,keyvalue);
+            // Uses the wtdp argument as the provider for the new record.
+            return new MasksSub(wtdp,keyvalue);
         }
 
         public void FillDataFromCatalog(DataRow dr)
