@@ -279,7 +279,7 @@ namespace Datos.ZendaVia.WTEntities
 		{
 			// For revision-controlled types, both the file and its folder must be in the Edit
 			// state. Write permission and the Pro license are required in every case.
-			bool RevisionedOrNotWritable = _ncObjectType.EnableRCTool ? (RCState == RevisionStates.Edit && ncFolder.RCState == RevisionStates.Edit) : true;
+			bool RevisionedOrNotWritable = ncObjectType.EnableRCTool ? (RCState == RevisionStates.Edit && ncFolder.RCState == RevisionStates.Edit) : true;
 			
 			if (RevisionedOrNotWritable)
 				if (UserHasWriteVerb)
