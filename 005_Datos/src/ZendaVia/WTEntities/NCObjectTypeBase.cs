@@ -193,9 +193,11 @@ namespace Datos.ZendaVia.WTEntities
 				var stream = new System.IO.MemoryStream(comp.get_png(16, 16, 100));
 				using (MemoryStream ms = stream)
 				{
-					var img = Image.FromStream(ms);
+					Image img;
 					// Image.FromStream expects the stream to remain open for the image's lifetime,
-					// yet it is disposed here once the block ends.
+					// so the decoded image is copied into a Bitmap before the stream is disposed.
+					using (var src = Image.FromStream(ms))
+						img = new Bitmap(src);
 					NCOTIcons.Images.Add("NCOT"+WTDataProvider.GetFieldValueAsInt(r, "Nr").ToString(), img);
 				}
 			}
