@@ -432,8 +432,8 @@ namespace Datos.ZendaVia.WTEntities
 			// may not be exactly that decimal.
 			Ref1X = Convert.ToSingle(Math.Round((double)WTDataProvider.GetFieldValueAsFloat(dr, "Ref1X"), 5));
 			Ref1Z = Convert.ToSingle(Math.Round((double)WTDataProvider.GetFieldValueAsFloat(dr, "Ref1Z"), 5));
-			RefLength1 = Convert.ToSingle(Math.Round((double)WTDataProvider.GetFieldValueAsFloat(dr, "Ref1X"), 5));
-			RefLength2 = Convert.ToSingle(Math.Round((double)WTDataProvider.GetFieldValueAsFloat(dr, "Ref1Z"), 5));
+			RefLength1 = Convert.ToSingle(Math.Round((double)WTDataProvider.GetFieldValueAsFloat(dr, "RefLength1"), 5));
+			RefLength2 = Convert.ToSingle(Math.Round((double)WTDataProvider.GetFieldValueAsFloat(dr, "RefLength2"), 5));
 			Size1X = Convert.ToSingle(Math.Round((double)WTDataProvider.GetFieldValueAsFloat(dr, "Size1X"), 5));
 			Size1Z = Convert.ToSingle(Math.Round((double)WTDataProvider.GetFieldValueAsFloat(dr, "Size1Z"), 5));
 
@@ -449,7 +449,7 @@ namespace Datos.ZendaVia.WTEntities
 
 		public WTDataBound GetWTDataBoundInstance(WTDataProvider wtdp, int keyvalue)
 		{
-			return new PartPic(WTDP, keyvalue);
+			return new PartPic(wtdp, keyvalue);
 		}
 
 		public void FillDataFromCatalog(DataRow dr)
@@ -473,8 +473,8 @@ namespace Datos.ZendaVia.WTEntities
 
 			Ref1X = Convert.ToSingle(Math.Round((double)WTDataProvider.GetFieldValueAsFloat(dr, "Ref1X"), 5));
 			Ref1Z = Convert.ToSingle(Math.Round((double)WTDataProvider.GetFieldValueAsFloat(dr, "Ref1Z"), 5));
-            RefLength1 = Convert.ToSingle(Math.Round((double)WTDataProvider.GetFieldValueAsFloat(dr, "Ref1X"), 5));
-            RefLength2 = Convert.ToSingle(Math.Round((double)WTDataProvider.GetFieldValueAsFloat(dr, "Ref1Z"), 5));
+            RefLength1 = Convert.ToSingle(Math.Round((double)WTDataProvider.GetFieldValueAsFloat(dr, "RefLength1"), 5));
+            RefLength2 = Convert.ToSingle(Math.Round((double)WTDataProvider.GetFieldValueAsFloat(dr, "RefLength2"), 5));
 			Size1X = Convert.ToSingle(Math.Round((double)WTDataProvider.GetFieldValueAsFloat(dr, "Size1X"), 5));
 			Size1Z = Convert.ToSingle(Math.Round((double)WTDataProvider.GetFieldValueAsFloat(dr, "Size1Z"), 5));
 
@@ -496,7 +496,7 @@ namespace Datos.ZendaVia.WTEntities
 			// their placeholders appear in the SQL.
 			const string SQL = "UPDATE PartPics SET MDate=@MDate WHERE OwnerNr=@OwnerNr;";
 			OleDbCommand cm = new OleDbCommand(SQL, WTDataBound.GetWTDataProvider().WTConnection);
-			cm.Parameters.AddWithValue("@MDate", mDate);
+			cm.Parameters.AddWithValue("@MDate", (object)mDate ?? DBNull.Value);
 			cm.Parameters.AddWithValue("@OwnerNr", ownerNr);
 			return cm.ExecuteNonQuery();
 		}
