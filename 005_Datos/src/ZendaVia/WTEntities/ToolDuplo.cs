@@ -168,7 +168,7 @@ namespace Datos.ZendaVia.WTEntities
 
 
 		/// <summary>
-		/// Stored as a long, but ReadyNewInstance casts the registry value to int before assigning
+		/// Stored as a long. ReadyNewInstance converts the registry value to long before assigning
 		/// it.
 		/// </summary>
 		[DBFieldLong]
@@ -485,9 +485,10 @@ namespace Datos.ZendaVia.WTEntities
             this.DuploNr = GetMaxDuploNr(this.WTDP, toolNr) + 1;
             this.T = tool.TNumber;
             // Takes the tool crib from the current user's registry. If that value is missing, it
-            // uses the lowest ToolCrib location id. The cast throws if the registry key itself is
-            // absent (null) or the stored value is not an int.
-            this.CurLoc = (int)Microsoft.Win32.Registry.GetValue("HKEY_CURRENT_USER\\Software\\Datos\\WT-Process", "ToolCrib", LocationBase.GetMinLocationIdOfLocationType(this.WTDP, LocationType.ToolCrib));
+            // uses the lowest ToolCrib location id, and it does the same if the registry key itself
+            // is absent (null).
+            object minToolCrib = LocationBase.GetMinLocationIdOfLocationType(this.WTDP, LocationType.ToolCrib);
+            this.CurLoc = Convert.ToInt64(Microsoft.Win32.Registry.GetValue("HKEY_CURRENT_USER\\Software\\Datos\\WT-Process", "ToolCrib", minToolCrib) ?? minToolCrib);
         }
 
 		public void Replace()
