@@ -166,9 +166,10 @@ namespace Datos.ZendaVia.WTEntities
 
         public override int DBUpdate()
         {
-            // Ident must not be null here. It is trimmed before the base save so the stored value
+            // Ident may be null here. When set, it is trimmed before the base save so the stored value
             // has no surrounding spaces.
-            Ident = Ident.Trim();
+            if (Ident != null)
+                Ident = Ident.Trim();
             return base.DBUpdate();
         }
     }
