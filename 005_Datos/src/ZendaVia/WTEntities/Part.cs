@@ -615,7 +615,7 @@ namespace Datos.ZendaVia.WTEntities
         /// The keyvalue passed in becomes the new part's ID; the wtdp argument is ignored in favour
         /// of this instance's WTDP.
         /// </summary>
-        public WTDataBound GetWTDataBoundInstance(WTDataProvider wtdp, int keyvalue) { return new Part(WTDP, Convert.ToInt64(keyvalue)); }
+        public WTDataBound GetWTDataBoundInstance(WTDataProvider wtdp, int keyvalue) { return new Part(wtdp, Convert.ToInt64(keyvalue)); }
 
         /// <summary>
         /// Befüllt die Instanzvariablen des ausführenden Part-Objekts mit den Daten, welche der übergebene 
