@@ -352,7 +352,7 @@ namespace GalviDex.Platform.WTEntities
 
         public WTDataBound GetWTDataBoundInstance(WTDataProvider wtdp, int keyvalue)
         {
-            return new Group(WTDP, keyvalue);
+            return new Group(wtdp, keyvalue);
         }
 
         public void FillDataFromCatalog(DataRow dr)
