@@ -142,12 +142,12 @@ namespace Datos.WTToolExport {
             // 
             // chkAutoFilter
             // 
-            this.chkAutoFilter.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.chkAutoFilter.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
             this.chkAutoFilter.Location = new System.Drawing.Point(571, 9);
             // 
             // btnSearch
             // 
-            this.btnSearch.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnSearch.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
             this.btnSearch.Location = new System.Drawing.Point(415, 9);
             // 
             // btnEsc
@@ -157,13 +157,13 @@ namespace Datos.WTToolExport {
             // 
             // btnOK
             // 
-            this.btnOK.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnOK.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
             this.btnOK.Location = new System.Drawing.Point(437, 0);
             this.btnOK.Size = new System.Drawing.Size(75, 23);
             // 
             // lbl_Counter
             // 
-            this.lbl_Counter.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.lbl_Counter.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
             this.lbl_Counter.Location = new System.Drawing.Point(465, 308);
             // 
             // pnlTableMain
@@ -214,9 +214,9 @@ namespace Datos.WTToolExport {
             this.dgvMachines.AllowUserToAddRows = false;
             this.dgvMachines.AllowUserToDeleteRows = false;
             this.dgvMachines.AllowUserToResizeColumns = false;
-            this.dgvMachines.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.dgvMachines.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
             this.dgvMachines.AutoFilter = false;
             this.dgvMachines.AutoGenerateColumns = false;
             this.dgvMachines.BackgroundColor = System.Drawing.SystemColors.Window;
@@ -231,7 +231,7 @@ namespace Datos.WTToolExport {
             this.dgvMachines.CriteriaSet = dgvSelectionCriteriaSet1;
             wtDataGridViewCellStyle1.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
             wtDataGridViewCellStyle1.BackColor = System.Drawing.SystemColors.Window;
-            wtDataGridViewCellStyle1.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            wtDataGridViewCellStyle1.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             wtDataGridViewCellStyle1.ForeColor = System.Drawing.SystemColors.ControlText;
             wtDataGridViewCellStyle1.SelectionBackColor = System.Drawing.SystemColors.Highlight;
             wtDataGridViewCellStyle1.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
@@ -245,7 +245,7 @@ namespace Datos.WTToolExport {
             this.dgvMachines.RowHeadersVisible = false;
             wtDataGridViewCellStyle2.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
             wtDataGridViewCellStyle2.BackColor = System.Drawing.SystemColors.Window;
-            wtDataGridViewCellStyle2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            wtDataGridViewCellStyle2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             wtDataGridViewCellStyle2.ForeColor = System.Drawing.SystemColors.ControlText;
             wtDataGridViewCellStyle2.SelectionBackColor = System.Drawing.SystemColors.Highlight;
             wtDataGridViewCellStyle2.SelectionForeColor = System.Drawing.SystemColors.HighlightText;

@@ -164,12 +164,12 @@ namespace Datos.WTToolExport
       // 
       // chkAutoFilter
       // 
-      this.chkAutoFilter.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Right)));
+      this.chkAutoFilter.Anchor = (AnchorStyles.Bottom | AnchorStyles.Right);
       this.chkAutoFilter.Location = new System.Drawing.Point(675, 33);
       // 
       // btnSearch
       // 
-      this.btnSearch.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Right)));
+      this.btnSearch.Anchor = (AnchorStyles.Bottom | AnchorStyles.Right);
       this.btnSearch.Location = new System.Drawing.Point(557, 32);
       // 
       // btnEsc
@@ -179,13 +179,13 @@ namespace Datos.WTToolExport
       // 
       // btnOK
       // 
-      this.btnOK.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Right)));
+      this.btnOK.Anchor = (AnchorStyles.Bottom | AnchorStyles.Right);
       this.btnOK.Location = new System.Drawing.Point(542, 0);
       this.btnOK.Size = new System.Drawing.Size(75, 23);
       // 
       // lbl_Counter
       // 
-      this.lbl_Counter.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Right)));
+      this.lbl_Counter.Anchor = (AnchorStyles.Bottom | AnchorStyles.Right);
       this.lbl_Counter.Location = new System.Drawing.Point(569, 221);
       // 
       // pnlTableMain
@@ -236,9 +236,9 @@ namespace Datos.WTToolExport
       this.dgvToolLists.AllowUserToAddRows = false;
       this.dgvToolLists.AllowUserToDeleteRows = false;
       this.dgvToolLists.AllowUserToResizeColumns = false;
-      this.dgvToolLists.Anchor = ((AnchorStyles)((((AnchorStyles.Top | AnchorStyles.Bottom) 
-            | AnchorStyles.Left) 
-            | AnchorStyles.Right)));
+      this.dgvToolLists.Anchor = (((AnchorStyles.Top | AnchorStyles.Bottom)
+            | AnchorStyles.Left)
+            | AnchorStyles.Right);
       this.dgvToolLists.AutoFilter = false;
       this.dgvToolLists.AutoGenerateColumns = false;
       this.dgvToolLists.BackgroundColor = System.Drawing.SystemColors.Window;
@@ -255,7 +255,7 @@ namespace Datos.WTToolExport
       this.dgvToolLists.CriteriaSet = dgvSelectionCriteriaSet5;
       wtDataGridViewCellStyle5.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
       wtDataGridViewCellStyle5.BackColor = System.Drawing.SystemColors.Window;
-      wtDataGridViewCellStyle5.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+      wtDataGridViewCellStyle5.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
       wtDataGridViewCellStyle5.ForeColor = System.Drawing.SystemColors.ControlText;
       wtDataGridViewCellStyle5.SelectionBackColor = System.Drawing.SystemColors.Highlight;
       wtDataGridViewCellStyle5.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
@@ -269,7 +269,7 @@ namespace Datos.WTToolExport
       this.dgvToolLists.RowHeadersVisible = false;
       wtDataGridViewCellStyle6.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
       wtDataGridViewCellStyle6.BackColor = System.Drawing.SystemColors.Window;
-      wtDataGridViewCellStyle6.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+      wtDataGridViewCellStyle6.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
       wtDataGridViewCellStyle6.ForeColor = System.Drawing.SystemColors.ControlText;
       wtDataGridViewCellStyle6.SelectionBackColor = System.Drawing.SystemColors.Highlight;
       wtDataGridViewCellStyle6.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
@@ -358,7 +358,7 @@ namespace Datos.WTToolExport
       // 
       // txtOrder
       // 
-      this.txtOrder.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Left)));
+      this.txtOrder.Anchor = (AnchorStyles.Bottom | AnchorStyles.Left);
       this.txtOrder.Location = new System.Drawing.Point(401, 34);
       this.txtOrder.Name = "txtOrder";
       this.txtOrder.Size = new System.Drawing.Size(140, 20);
@@ -370,7 +370,7 @@ namespace Datos.WTToolExport
       // 
       // txtNCP
       // 
-      this.txtNCP.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Left)));
+      this.txtNCP.Anchor = (AnchorStyles.Bottom | AnchorStyles.Left);
       this.txtNCP.Location = new System.Drawing.Point(305, 34);
       this.txtNCP.Name = "txtNCP";
       this.txtNCP.Size = new System.Drawing.Size(93, 20);
@@ -382,8 +382,8 @@ namespace Datos.WTToolExport
       // 
       // cboMachineTypes
       // 
-      this.cboMachineTypes.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Left) 
-            | AnchorStyles.Right)));
+      this.cboMachineTypes.Anchor = ((AnchorStyles.Top | AnchorStyles.Left)
+            | AnchorStyles.Right);
       this.cboMachineTypes.AppUserSelectionOperationsEnabled = false;
       this.cboMachineTypes.BackColor = System.Drawing.Color.White;
       this.cboMachineTypes.ColumnPadding = 6;
@@ -417,7 +417,7 @@ namespace Datos.WTToolExport
       // 
       // chkAllMachineTypes
       // 
-      this.chkAllMachineTypes.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Right)));
+      this.chkAllMachineTypes.Anchor = (AnchorStyles.Top | AnchorStyles.Right);
       this.chkAllMachineTypes.AppUserSelectionOperationsEnabled = true;
       this.chkAllMachineTypes.AutoSize = true;
       this.chkAllMachineTypes.Criterion = null;
@@ -434,7 +434,7 @@ namespace Datos.WTToolExport
       // 
       // txtIdent
       // 
-      this.txtIdent.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Left)));
+      this.txtIdent.Anchor = (AnchorStyles.Bottom | AnchorStyles.Left);
       this.txtIdent.Location = new System.Drawing.Point(14, 34);
       this.txtIdent.Name = "txtIdent";
       this.txtIdent.Size = new System.Drawing.Size(142, 20);
@@ -446,7 +446,7 @@ namespace Datos.WTToolExport
       // 
       // txtDescript
       // 
-      this.txtDescript.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Left)));
+      this.txtDescript.Anchor = (AnchorStyles.Bottom | AnchorStyles.Left);
       this.txtDescript.Location = new System.Drawing.Point(159, 34);
       this.txtDescript.Name = "txtDescript";
       this.txtDescript.Size = new System.Drawing.Size(143, 20);

@@ -824,8 +824,8 @@ namespace Datos.WTToolExport
             // 
             // cboMachineTypes
             // 
-            this.cboMachineTypes.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.cboMachineTypes.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
             this.cboMachineTypes.AppUserSelectionOperationsEnabled = false;
             this.cboMachineTypes.BackColor = System.Drawing.Color.White;
             this.cboMachineTypes.ColumnPadding = 6;
@@ -859,8 +859,8 @@ namespace Datos.WTToolExport
             // 
             // cboStates
             // 
-            this.cboStates.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.cboStates.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
             this.cboStates.AppUserSelectionOperationsEnabled = false;
             this.cboStates.BackColor = System.Drawing.Color.White;
             this.cboStates.ColumnPadding = 6;
@@ -894,7 +894,7 @@ namespace Datos.WTToolExport
             // 
             // chkAllMachineTypes
             // 
-            this.chkAllMachineTypes.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.chkAllMachineTypes.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.chkAllMachineTypes.AppUserSelectionOperationsEnabled = true;
             this.chkAllMachineTypes.AutoSize = true;
             this.chkAllMachineTypes.Criterion = null;
@@ -911,7 +911,7 @@ namespace Datos.WTToolExport
             // 
             // chkAllStates
             // 
-            this.chkAllStates.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.chkAllStates.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.chkAllStates.AppUserSelectionOperationsEnabled = true;
             this.chkAllStates.AutoSize = true;
             this.chkAllStates.Criterion = null;
@@ -961,7 +961,7 @@ namespace Datos.WTToolExport
             // 
             // btnSearchMaterial
             // 
-            this.btnSearchMaterial.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnSearchMaterial.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.btnSearchMaterial.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("btnSearchMaterial.BackgroundImage")));
             this.btnSearchMaterial.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
             this.btnSearchMaterial.Location = new System.Drawing.Point(644, 55);
@@ -974,7 +974,7 @@ namespace Datos.WTToolExport
             // 
             // chkAllMaterials
             // 
-            this.chkAllMaterials.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.chkAllMaterials.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.chkAllMaterials.AppUserSelectionOperationsEnabled = true;
             this.chkAllMaterials.AutoSize = true;
             this.chkAllMaterials.Criterion = null;
@@ -1040,8 +1040,8 @@ namespace Datos.WTToolExport
             // 
             // txtDescript
             // 
-            this.txtDescript.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.txtDescript.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
             this.txtDescript.Location = new System.Drawing.Point(359, 89);
             this.txtDescript.Name = "txtDescript";
             this.txtDescript.Size = new System.Drawing.Size(159, 20);
@@ -1073,8 +1073,8 @@ namespace Datos.WTToolExport
             // 
             // pnlSearchCriteria
             // 
-            this.pnlSearchCriteria.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.pnlSearchCriteria.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
             this.pnlSearchCriteria.AutoSize = true;
             this.pnlSearchCriteria.Controls.Add(this.chkPreferredOnly);
             this.pnlSearchCriteria.Controls.Add(this.txtLColl);
@@ -1134,7 +1134,7 @@ namespace Datos.WTToolExport
             // 
             // chkPreferredOnly
             // 
-            this.chkPreferredOnly.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.chkPreferredOnly.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.chkPreferredOnly.AppUserSelectionOperationsEnabled = true;
             this.chkPreferredOnly.Criterion = null;
             this.chkPreferredOnly.Location = new System.Drawing.Point(604, 84);
@@ -1162,8 +1162,8 @@ namespace Datos.WTToolExport
             this.dgvTools.AllowUserToAddRows = false;
             this.dgvTools.AllowUserToDeleteRows = false;
             this.dgvTools.AllowUserToResizeColumns = false;
-            this.dgvTools.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left)));
+            this.dgvTools.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left);
             this.dgvTools.AutoFilter = false;
             this.dgvTools.AutoGenerateColumns = false;
             this.dgvTools.BackgroundColor = System.Drawing.SystemColors.Window;
@@ -1182,7 +1182,7 @@ namespace Datos.WTToolExport
             this.dgvTools.CriteriaSet = dgvSelectionCriteriaSet1;
             wtDataGridViewCellStyle1.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
             wtDataGridViewCellStyle1.BackColor = System.Drawing.SystemColors.Window;
-            wtDataGridViewCellStyle1.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            wtDataGridViewCellStyle1.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             wtDataGridViewCellStyle1.ForeColor = System.Drawing.SystemColors.ControlText;
             wtDataGridViewCellStyle1.SelectionBackColor = System.Drawing.SystemColors.Highlight;
             wtDataGridViewCellStyle1.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
@@ -1197,7 +1197,7 @@ namespace Datos.WTToolExport
             this.dgvTools.RowHeadersVisible = false;
             wtDataGridViewCellStyle2.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
             wtDataGridViewCellStyle2.BackColor = System.Drawing.SystemColors.Window;
-            wtDataGridViewCellStyle2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            wtDataGridViewCellStyle2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             wtDataGridViewCellStyle2.ForeColor = System.Drawing.SystemColors.ControlText;
             wtDataGridViewCellStyle2.SelectionBackColor = System.Drawing.SystemColors.Highlight;
             wtDataGridViewCellStyle2.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
@@ -1341,8 +1341,8 @@ namespace Datos.WTToolExport
             // 
             this.dgvToolParts.AllowUserToAddRows = false;
             this.dgvToolParts.AllowUserToDeleteRows = false;
-            this.dgvToolParts.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.dgvToolParts.Anchor = ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
             this.dgvToolParts.AutoFilter = false;
             this.dgvToolParts.BackgroundColor = System.Drawing.SystemColors.Window;
             this.dgvToolParts.CellBorderStyle = System.Windows.Forms.DataGridViewCellBorderStyle.SingleVertical;
@@ -1358,7 +1358,7 @@ namespace Datos.WTToolExport
             this.dgvToolParts.Counter = 0;
             wtDataGridViewCellStyle3.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
             wtDataGridViewCellStyle3.BackColor = System.Drawing.SystemColors.Window;
-            wtDataGridViewCellStyle3.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            wtDataGridViewCellStyle3.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             wtDataGridViewCellStyle3.ForeColor = System.Drawing.SystemColors.ControlText;
             wtDataGridViewCellStyle3.SelectionBackColor = System.Drawing.SystemColors.Highlight;
             wtDataGridViewCellStyle3.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
@@ -1370,7 +1370,7 @@ namespace Datos.WTToolExport
             this.dgvToolParts.RowHeadersVisible = false;
             wtDataGridViewCellStyle4.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
             wtDataGridViewCellStyle4.BackColor = System.Drawing.SystemColors.Window;
-            wtDataGridViewCellStyle4.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            wtDataGridViewCellStyle4.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             wtDataGridViewCellStyle4.ForeColor = System.Drawing.SystemColors.ControlText;
             wtDataGridViewCellStyle4.SelectionBackColor = System.Drawing.SystemColors.Highlight;
             wtDataGridViewCellStyle4.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
@@ -1442,7 +1442,7 @@ namespace Datos.WTToolExport
             // 
             // pnlToolData
             // 
-            this.pnlToolData.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top)));
+            this.pnlToolData.Anchor = System.Windows.Forms.AnchorStyles.Top;
             this.pnlToolData.Location = new System.Drawing.Point(1, 1);
             this.pnlToolData.Name = "pnlToolData";
             this.pnlToolData.Size = new System.Drawing.Size(681, 137);
@@ -1473,7 +1473,7 @@ namespace Datos.WTToolExport
             this.dgvCutData.CellBorderStyle = System.Windows.Forms.DataGridViewCellBorderStyle.SingleVertical;
             dataGridViewCellStyle21.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
             dataGridViewCellStyle21.BackColor = System.Drawing.SystemColors.Control;
-            dataGridViewCellStyle21.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
+            dataGridViewCellStyle21.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 204);
             dataGridViewCellStyle21.ForeColor = System.Drawing.SystemColors.WindowText;
             dataGridViewCellStyle21.SelectionBackColor = System.Drawing.SystemColors.Highlight;
             dataGridViewCellStyle21.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
@@ -1483,7 +1483,7 @@ namespace Datos.WTToolExport
             this.dgvCutData.Counter = 0;
             wtDataGridViewCellStyle5.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
             wtDataGridViewCellStyle5.BackColor = System.Drawing.SystemColors.Window;
-            wtDataGridViewCellStyle5.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
+            wtDataGridViewCellStyle5.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 204);
             wtDataGridViewCellStyle5.ForeColor = System.Drawing.SystemColors.ControlText;
             wtDataGridViewCellStyle5.SelectionBackColor = System.Drawing.SystemColors.Highlight;
             wtDataGridViewCellStyle5.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
@@ -1496,7 +1496,7 @@ namespace Datos.WTToolExport
             this.dgvCutData.ReadOnly = true;
             dataGridViewCellStyle22.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
             dataGridViewCellStyle22.BackColor = System.Drawing.SystemColors.Control;
-            dataGridViewCellStyle22.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
+            dataGridViewCellStyle22.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 204);
             dataGridViewCellStyle22.ForeColor = System.Drawing.SystemColors.WindowText;
             dataGridViewCellStyle22.SelectionBackColor = System.Drawing.SystemColors.Highlight;
             dataGridViewCellStyle22.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
@@ -1505,7 +1505,7 @@ namespace Datos.WTToolExport
             this.dgvCutData.RowHeadersVisible = false;
             dataGridViewCellStyle23.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
             dataGridViewCellStyle23.BackColor = System.Drawing.SystemColors.Window;
-            dataGridViewCellStyle23.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            dataGridViewCellStyle23.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             dataGridViewCellStyle23.ForeColor = System.Drawing.SystemColors.ControlText;
             dataGridViewCellStyle23.SelectionBackColor = System.Drawing.SystemColors.Highlight;
             dataGridViewCellStyle23.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
