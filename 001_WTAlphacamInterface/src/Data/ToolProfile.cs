@@ -89,7 +89,7 @@ namespace WTAlphacamInterface.Data
                 return null;
             }
 
-            GeoElement first = elements[0], last = elements[elements.Count - 1];
+            GeoElement first = elements[0];
             double x = closeOnAxis ? 0 : first.X1, y = first.Y1;
             Geo2D geometry = AddInsManager.AlphacamApp.ActiveDrawing.Create2DGeometry(x, y);
             foreach (GeoElement e in elements)
