@@ -200,19 +200,19 @@ namespace WTAlphacamInterface.Commands
             bool ret = false;
             Dictionary<string, DataField> fields = toolAssembly.DataFields;
             CutDataSet cutDataSet = toolAssembly.CutDataSet;
-            string exchangeDir = Utils.GetUserModelsDirectory();
+            string userModelsDir = Utils.GetUserModelsDirectory();
             WTAlphacamInterfaceConfigFile configFile = new WTAlphacamInterfaceConfigFile();
 
             // Missing ToolTypeID reads as 0, which is Ignore, so the assembly is skipped with
             // nothing written and no backup made.
             ToolType toolType = (ToolType)(fields.GetInt32Value("ToolTypeID", 0));
-            int partNr = fields.GetInt32Value("ID", 0);
+            int assemblyID = fields.GetInt32Value("ID", 0);
             if (toolType != ToolType.Ignore)
             {
                 // The profile DXF is expected under the user models directory, named after the
                 // assembly ID, for example 4711.dxf.
-                string geoFileName = Path.Combine(exchangeDir, $"{partNr}.dxf");
-                if (ConvertDXFToGeo(geoFileName, out Geo geo))
+                string dxfFileName = Path.Combine(userModelsDir, $"{assemblyID}.dxf");
+                if (ConvertDXFToGeo(dxfFileName, out Geo geo))
                 {
                     try
                     {
@@ -329,11 +329,11 @@ namespace WTAlphacamInterface.Commands
                                             if (wtMaterial.DataFields.GetStringValue("MatClassDesc", "")
                                                 .Equals(material.Name, StringComparison.InvariantCultureIgnoreCase))
                                             {
-                                                int matIdx = wtMaterial.DataFields.GetInt32Value("Nr", -1);
+                                                int wtMaterialNr = wtMaterial.DataFields.GetInt32Value("Nr", -1);
                                                 foreach (CutData cutData in cutDataSet)
                                                 {
                                                     int matNr = cutData.DataFields.GetInt32Value("MatNr", -1);
-                                                    if (matIdx == matNr)
+                                                    if (wtMaterialNr == matNr)
                                                     {
                                                         SetToolCuttingCondition(newTool, cutData);
                                                         break;
@@ -524,9 +524,9 @@ namespace WTAlphacamInterface.Commands
                     string backupFileOutName = Path.Combine(backupDir, $"Tool_{fields.GetStringValue("Nr", "")}_backup_{DateTime.Now.ToString("yyyyMMddHHmmss", System.Globalization.CultureInfo.InvariantCulture)}.zip");
 
                     List<string> files = new List<string>();
-                    if (File.Exists(geoFileName))
+                    if (File.Exists(dxfFileName))
                     {
-                        files.Add(geoFileName);
+                        files.Add(dxfFileName);
                     }
                     files.Add(Path.Combine(Utils.GetExchangeDirectory(), "OBRETIX-Alphacam-Interface.xml"));
 
