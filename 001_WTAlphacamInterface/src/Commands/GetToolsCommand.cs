@@ -401,7 +401,6 @@ namespace WTAlphacamInterface.Commands
                             {
                                 // For a taper tool the DMC diameter becomes the taper end diameter
                                 // and Da becomes the main diameter.
-                                double dia = diameter;
                                 double mainDia = fields.GetDoubleValue("Da", 0);
                                 double taper = fields.GetDoubleValue("CMainArc", 0);
                                 newTool.Type = AcamToolType.acamToolFlat;
@@ -410,7 +409,7 @@ namespace WTAlphacamInterface.Commands
                                 newTool.MaximumDepth = (float)overallLen;
                                 newTool.Taper = true;
                                 newTool.TaperAngle = (float)taper;
-                                newTool.TaperEndDia = (float)dia;
+                                newTool.TaperEndDia = (float)diameter;
                             }
                             else if (toolType == ToolType.BallEnd)
                             {
