@@ -24,17 +24,17 @@ namespace ValriDex
          string argList = string.Empty;//For displaying the list of arguments passed
          try
          {
-            int selIndex = 0;
+            int positionalCount = 0;
             foreach (string strCmdArg in args)
             {
                // Arguments without a leading '-' or '/' are positional; only the first becomes the
                // destination, later ones are skipped.
                if (strCmdArg[0] != '-' && strCmdArg[0] != '/')
                {
-                  if (selIndex == 0)
+                  if (positionalCount == 0)
                   {
                      strDesignerDestination = strCmdArg;
-                     selIndex++;
+                     positionalCount++;
                      argList = argList + " dst=" + strDesignerDestination;
                   }
                   continue;
@@ -44,31 +44,31 @@ namespace ValriDex
                // Splits at the first '=' only: "/xml=a=b.xml" gives slug "xml" and value
                // "a=b.xml"; with no '=', the value stays "true".
                int eq = strCmdArgValue.IndexOf("=");
-               string strBool = "true";
+               string strSlugValue = "true";
                string strCmdArgSlug = strCmdArgValue;
                if (eq >= 0)
                {
                   strCmdArgSlug = strCmdArgValue.Substring(0, eq);
-                  strBool = strCmdArgValue.Substring(eq + 1);
+                  strSlugValue = strCmdArgValue.Substring(eq + 1);
                }
 
                // Slugs match exactly and case-sensitively; a repeated option keeps its last value.
                if (strCmdArgSlug == "xml")
                {
-                  strXmlPath = strBool;
-                  argList = argList + " xml=" + strBool;
+                  strXmlPath = strSlugValue;
+                  argList = argList + " xml=" + strSlugValue;
                }
 
                if (strCmdArgSlug == "rdl")
                {
-                  strRdlPath = strBool;
-                  argList = argList + " rdl=" + strBool;
+                  strRdlPath = strSlugValue;
+                  argList = argList + " rdl=" + strSlugValue;
                }
 
                if (strCmdArgSlug == "lang")
                {
-                  strLang = strBool;
-                  argList = argList + " lang=" + strBool;
+                  strLang = strSlugValue;
+                  argList = argList + " lang=" + strSlugValue;
                }
 
                // Verbose and pdfreport ignore any value, so "-verbose=false" still switches
