@@ -75,10 +75,10 @@ namespace TDM2CAMUtil
         {    
             // A null object casts without error, but any other type than InterfaceImplementation
             // throws here. SetCAMObject must only receive that type or null.
-            InterfaceImplementation MyObject = (InterfaceImplementation)_CAMObject;
+            InterfaceImplementation implementation = (InterfaceImplementation)_CAMObject;
             if (_CAMObject != null)
             {
-                MyObject.FireEvents(sToolId, sCADId, XMLFilename, sSolidDir);
+                implementation.FireEvents(sToolId, sCADId, XMLFilename, sSolidDir);
             }
 
             // Returns 0 whether or not an event was fired.
@@ -162,22 +162,22 @@ namespace TDM2CAMUtil
         {
             // The message shows a fallback text when no CAM object is set, and sToolID is assigned
             // in either case.
-            string sTest = "no CAM Object defined";
+            string sCAMObjectText = "no CAM Object defined";
             if (_CAMObject != null)
-                sTest = _CAMObject.ToString();
+                sCAMObjectText = _CAMObject.ToString();
 
-            MessageBox.Show("Please query tool selected in current CAM Operation. \nCAM Object:" + sTest, "ITDM2CAMFeedsAndSpeedsHandler::GetToolFromOperation()");
+            MessageBox.Show("Please query tool selected in current CAM Operation. \nCAM Object:" + sCAMObjectText, "ITDM2CAMFeedsAndSpeedsHandler::GetToolFromOperation()");
 
             sToolID = "CLGR-D0006-HOLECENTERDRILL"; 
         }
 
         public void GetPartMaterial(ref string sPartMat, ref string sPartMat2, ref string sPartMat3)
         {
-            string sTest = "no CAM Object defined";
+            string sCAMObjectText = "no CAM Object defined";
             if (_CAMObject != null)
-                sTest = _CAMObject.ToString();
+                sCAMObjectText = _CAMObject.ToString();
 
-            MessageBox.Show("Please retrieve Part Material from loaded Document. \nCAM Object:" + sTest, "ITDM2CAMFeedsAndSpeedsHandler::GetPartMaterial()");
+            MessageBox.Show("Please retrieve Part Material from loaded Document. \nCAM Object:" + sCAMObjectText, "ITDM2CAMFeedsAndSpeedsHandler::GetPartMaterial()");
 
             sPartMat = "Material not defined";
             sPartMat2 = "PartMat Info 1";
@@ -256,11 +256,11 @@ namespace TDM2CAMUtil
         // The name of the NC Program generated for this Work Plan
         public void GetNCProgramName(ref System.Text.StringBuilder sNCProgramName)
         {
-            string sTest = "no CAM Object defined";
+            string sCAMObjectText = "no CAM Object defined";
             if (_CAMObject != null)
-                sTest = _CAMObject.ToString();
+                sCAMObjectText = _CAMObject.ToString();
 
-            MessageBox.Show("Please query current NC Program Name from CAM Application. \nCAM Object:" + sTest, "ITDM2CAMToolListHandler::GetNCProgramName()");
+            MessageBox.Show("Please query current NC Program Name from CAM Application. \nCAM Object:" + sCAMObjectText, "ITDM2CAMToolListHandler::GetNCProgramName()");
 
             // Append keeps any text already in the builder rather than replacing it.
             sNCProgramName.Append("My CAM NC Programname");
@@ -270,11 +270,11 @@ namespace TDM2CAMUtil
         public void GetToolsUsedInProgram(ref List<string> listToolIds,ref List<int> iToolNumberList,
             ref List<double> dTimeList)
         {
-            string sTest = "no CAM Object defined";
+            string sCAMObjectText = "no CAM Object defined";
             if (_CAMObject != null)
-                sTest = _CAMObject.ToString();
+                sCAMObjectText = _CAMObject.ToString();
 
-            MessageBox.Show("Please query retrieve all Tools from  Program using CAM Application. \nCAM Object:" + sTest, "ITDM2CAMToolListHandler::GetToolsUsedInProgram()");
+            MessageBox.Show("Please query retrieve all Tools from  Program using CAM Application. \nCAM Object:" + sCAMObjectText, "ITDM2CAMToolListHandler::GetToolsUsedInProgram()");
 
             // The three lists are parallel: the same index in each describes one tool. For
             // example, index 0 is "CLGR-D0001-HOLEDRILL", number 4177, time 4.177. All three must
