@@ -21,7 +21,7 @@ namespace Datos.ZendaVia.WTEntities
 		[DBFieldInt]
 		public int NCFolderNr { get; set; }
 		public NCFolder ncFolder { 
-			get { return (NCFolder)WTEntity.GetForeignRelation<NCFolder>(WTDP, NCFolderNr, ref _ncFolder); }
+			get { return WTEntity.GetForeignRelation<NCFolder>(WTDP, NCFolderNr, ref _ncFolder); }
 		}
 		public string NCFolderDescript { 
 			get { return ncFolder == null ? "" : ncFolder.Descript1; }
@@ -31,7 +31,7 @@ namespace Datos.ZendaVia.WTEntities
 		[DBFieldInt]
 		public int NCObjectTypeNr { get; set; }
 		public NCObjectTypeBase ncObjectType { 
-			get { return (NCObjectTypeBase)WTEntity.GetForeignRelation<NCObjectTypeBase>(WTDP, NCObjectTypeNr, ref _ncObjectType); }
+			get { return WTEntity.GetForeignRelation<NCObjectTypeBase>(WTDP, NCObjectTypeNr, ref _ncObjectType); }
 			set { _ncObjectType = value; }
 		}
 		public string NCObjectTypeCaption
@@ -148,7 +148,7 @@ namespace Datos.ZendaVia.WTEntities
 		public int? ToolListNr { get; set; }
 		public ToolListBase toolList
 		{
-			get { return (ToolListBase)WTEntity.GetForeignRelation(WTDP, ToolListNr, ref _toolList); }
+			get { return WTEntity.GetForeignRelation(WTDP, ToolListNr, ref _toolList); }
 		}
 
 		public INTERNAL_SERVER_TYPE InternalServerType

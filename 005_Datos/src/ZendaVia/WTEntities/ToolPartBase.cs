@@ -278,7 +278,7 @@ namespace Datos.ZendaVia.WTEntities
           SetKeyValue(res);
           
           AssignValuesToInsertParameters();
-          cmd = InsertCommand.Clone() as OleDbCommand;
+          cmd = InsertCommand.Clone();
           cmd.Transaction = outer_tr;
           try
           {
