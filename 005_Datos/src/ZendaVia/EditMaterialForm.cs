@@ -512,7 +512,7 @@ namespace Datos.ZendaVia
         {
             if (instance == null || instance.IsDisposed)
             {
-                instance = new EditMaterialForm((DummyCaller)new DummyCaller(), wtdp);
+                instance = new EditMaterialForm(new DummyCaller(), wtdp);
             }
             if (instance.CurrentMaterial == null || instance.CurrentMaterial.Nr != newMatNr)
             {

@@ -52,7 +52,7 @@ namespace Datos.ZendaVia
             {
                 // Loading the full expert record is needed before FindFile can check for its file.
                 int Nr = WTDataProvider.GetFieldValueAsInt(ExpertRow, "Nr");
-                Expert ESExpert = new Expert(WTDP, (long)Nr);
+                Expert ESExpert = new Expert(WTDP, Nr);
                 ESExpert.FillData(true);
                 if (ESExpert.FindFile(WTDP.ServerPath))
                 {
