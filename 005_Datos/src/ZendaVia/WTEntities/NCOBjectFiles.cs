@@ -523,7 +523,6 @@ namespace Datos.ZendaVia.WTEntities
 		/// </summary>
 		public static void SetAllModified(WTDataProvider wtdp, string withFileName, string byUser)
 		{
-			string fileNameWithoutExtension = Path.GetFileName(withFileName);
 			string userIDModified = byUser;			
 			DateTime dateNow = DateTime.Now;
 			if (File.Exists(withFileName))

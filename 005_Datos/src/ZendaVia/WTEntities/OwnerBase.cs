@@ -159,7 +159,7 @@ namespace Datos.ZendaVia.WTEntities
 			{
                 this.GroupsCount = WTDataProvider.GetFieldValueAsInt(dr, "GroupsCount");
 			}
-			catch (ArgumentException ae)
+			catch (ArgumentException)
 			{
 
 			}
