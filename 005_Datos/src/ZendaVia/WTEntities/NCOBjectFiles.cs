@@ -82,12 +82,12 @@ namespace Datos.ZendaVia.WTEntities
 		
 		private string NCFileExtension(string _NCFileName)
 		{
-			string stret = Path.GetExtension(_NCFileName);
+			string extension = Path.GetExtension(_NCFileName);
 			// A non-short-circuit & is used here. Both operands are plain comparisons, so the
 			// result is the same as &&.
-			if (stret == "" & DefFileExt != "" )
-				stret = "." + DefFileExt;
-			return stret;
+			if (extension == "" & DefFileExt != "" )
+				extension = "." + DefFileExt;
+			return extension;
 		}
 
 		/// <summary>
@@ -581,10 +581,10 @@ namespace Datos.ZendaVia.WTEntities
 		public string Text {
 			get
 			{
-				string dummy = "";
+				string text = "";
 				foreach (string trace in this)
-					dummy += trace + separator;
-				return dummy;
+					text += trace + separator;
+				return text;
 			}
 
 		}
