@@ -1003,7 +1003,7 @@ namespace Datos.ZendaVia {
         /* Returns true if there are references for the deletion request.
          * Lets the user view the records found one by one.
          */
-        private bool CatRefsFound(int ownerNr, String tabelName, String refFieldName, String descriptionFieldName)
+        private bool CatRefsFound(int ownerNr, String tableName, String refFieldName, String descriptionFieldName)
         {
             // Each owner owns a band of 65536 reference numbers centred on ownerNr * 65536. For
             // owner 3 that is 196608 - 32768 = 163840 up to 196608 + 32767 = 229375. Any value of
@@ -1011,7 +1011,7 @@ namespace Datos.ZendaVia {
             int refStart = ownerNr * 65536 + -32768;
             int refEnde = ownerNr * 65536 + 32767;
 
-            using (WTDataSet ds = WTDP.OpenDataset(String.Format("SELECT {0}, {1} FROM {2} WHERE {0}>={3} AND {0}<={4}", refFieldName, descriptionFieldName, tabelName, refStart, refEnde)))
+            using (WTDataSet ds = WTDP.OpenDataset(String.Format("SELECT {0}, {1} FROM {2} WHERE {0}>={3} AND {0}<={4}", refFieldName, descriptionFieldName, tableName, refStart, refEnde)))
             {
                 if (ds.IsEmpty())
                 {
@@ -1020,18 +1020,18 @@ namespace Datos.ZendaVia {
 
 
                 String msg = WTL.GetMsgSafe(025, "Catalog can not be deleted, there are {0} records \nin the folder \"- {1} -\" referring to it.\n\nDo you want to view these records?");
-                String recordNr = tabelName;
-                if (tabelName.ToUpper() == "PARTS")
+                String folderName = tableName;
+                if (tableName.ToUpper() == "PARTS")
                 {
-                    recordNr = WTL.GetMsgSafe(020, tabelName); // "Component"
+                    folderName = WTL.GetMsgSafe(020, tableName); // "Component"
                 }
-                else if (tabelName.ToUpper() == "TOOLPARTS" || tabelName.ToUpper() == "TOOLS")
+                else if (tableName.ToUpper() == "TOOLPARTS" || tableName.ToUpper() == "TOOLS")
                 {
-                    recordNr = WTL.GetMsgSafe(021, tabelName); // "Tool"
+                    folderName = WTL.GetMsgSafe(021, tableName); // "Tool"
                 }
 
                 if (WTForms.ShowResultMessageBox(
-                    String.Format(msg, ds.GetRows().Count, recordNr),
+                    String.Format(msg, ds.GetRows().Count, folderName),
                     WTL) == DialogResult.OK)
                 {
                     foreach (DataRow row in ds.GetRows())
