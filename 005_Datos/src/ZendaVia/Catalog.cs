@@ -318,7 +318,7 @@ namespace Datos.ZendaVia {
                             progress.SetText(String.Format(WTL.GetMsgSafe(421, "Importing {0}"), WTL.GetMsgSafe(435, "Masks"))); //"Importing Masks"
                             // Masks are imported only when owner 1 is selected; for other owners
                             // the step is skipped but still advances the progress bar.
-                            if (selectedOwnerNr == 1)
+                            if (selectedOwnerNr == Owner.DATOS_OWNERNR)
                             {
                                 InsertMasks(tblNames.Contains("MasksSub"));
                             }
@@ -1175,7 +1175,7 @@ namespace Datos.ZendaVia {
 
             // A catalog for any owner other than 1 also carries the owner 1 row, using its own
             // field list.
-            if (selectedOwnerNr != 1)
+            if (selectedOwnerNr != Owner.DATOS_OWNERNR)
             {
                 ImportTableData(link_prefix + tableName, tableName,
                                         "",
@@ -1185,7 +1185,7 @@ namespace Datos.ZendaVia {
                                         CatalogProperties.DatosOwner_InsertFields,
                                         "",
                                         "Nr",
-                                        1);
+                                        Owner.DATOS_OWNERNR);
             }
         }
 
@@ -1339,7 +1339,7 @@ namespace Datos.ZendaVia {
                             progress.SetText(String.Format(WTL.GetMsgSafe(422, "Exporting {0}"), WTL.GetMsgSafe(430, "Datos Pictures"))); //"Exporting Datos PartPics"
                             // Owner 1 pictures are added only to catalogs of other owners,
                             // matching the owner 1 row added in GenOwner.
-                            if (selectedOwnerNr != 1)
+                            if (selectedOwnerNr != Owner.DATOS_OWNERNR)
                             {
                                 GenDatosPartPics();
                             }
