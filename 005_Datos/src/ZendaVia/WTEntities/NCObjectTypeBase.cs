@@ -190,8 +190,7 @@ namespace Datos.ZendaVia.WTEntities
 				var bytes = WTDataProvider.GetFieldValueAsByteArray(r, "FileIcon");
 				comp.set_bin_data(bytes);
 				// Each icon is rendered as a 16x16 PNG; the 100 is passed to get_png as it stands.
-				var stream = new System.IO.MemoryStream(comp.get_png(16, 16, 100));
-				using (MemoryStream ms = stream)
+				using (MemoryStream ms = new System.IO.MemoryStream(comp.get_png(16, 16, 100)))
 				{
 					Image img;
 					// Image.FromStream expects the stream to remain open for the image's lifetime,
