@@ -876,8 +876,7 @@ namespace Datos.ZendaVia.WTEntities
         /// </summary>
         public override void StoreActiveCutDataNrPT()
         {
-            TempSettings ts = TempSettings.GetInstance();
-            ts.ActiveCutDataNrT = NrAsInt;
+            TempSettings.GetInstance().ActiveCutDataNrT = NrAsInt;
         }
 
         #endregion API functions
@@ -912,8 +911,7 @@ namespace Datos.ZendaVia.WTEntities
         /// </summary>
         public override void StoreActiveCutDataNrPT()
         {
-            TempSettings ts = TempSettings.GetInstance();
-            ts.ActiveCutDataNrP = NrAsInt;
+            TempSettings.GetInstance().ActiveCutDataNrP = NrAsInt;
         }
 
         #endregion API functions
@@ -946,8 +944,7 @@ namespace Datos.ZendaVia.WTEntities
         /// </summary>
         public override void StoreActiveCutDataNrPT()
         {
-            TempSettings ts = TempSettings.GetInstance();
-            ts.ActiveCutDataNrP = NrAsInt;
+            TempSettings.GetInstance().ActiveCutDataNrP = NrAsInt;
         }
 
         #endregion API functions
@@ -1009,8 +1006,7 @@ namespace Datos.ZendaVia.WTEntities
 
         public override void StoreActiveCutDataNrPT()
         {
-            TempSettings ts = TempSettings.GetInstance();
-            ts.ActiveCutDataNrT = NrAsInt;
+            TempSettings.GetInstance().ActiveCutDataNrT = NrAsInt;
         }
 
 #endregion API functions
@@ -1035,8 +1031,7 @@ namespace Datos.ZendaVia.WTEntities
 
         public override void StoreActiveCutDataNrPT()
         {
-            TempSettings ts = TempSettings.GetInstance();
-            ts.ActiveCutDataNrT = NrAsInt;
+            TempSettings.GetInstance().ActiveCutDataNrT = NrAsInt;
         }
 
         #endregion API functions
