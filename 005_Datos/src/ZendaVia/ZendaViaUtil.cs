@@ -17,8 +17,8 @@ namespace Datos.ZendaVia
         /// </summary>
         public static List<object> FillIdList(Datos.WTNT.Util.WTDataProvider wtdp, Datos.WTNT.Controls.WTDataBoundDataGridViewBase dgv, bool loadIntoDB = true)
         {
-            var idleUser = new WTEntities.IDListEntry(wtdp, 0);
-            idleUser.DBDeleteAll();
+            var idListEntry = new WTEntities.IDListEntry(wtdp, 0);
+            idListEntry.DBDeleteAll();
 
             List<object> listIds = new List<object>(dgv.Counter);
 
@@ -31,8 +31,8 @@ namespace Datos.ZendaVia
                 
                 if (loadIntoDB)
                 {
-                    idleUser.ID = Convert.ToInt32(curId);
-                    idleUser.DBInsert();
+                    idListEntry.ID = Convert.ToInt32(curId);
+                    idListEntry.DBInsert();
                 }
             }
 
