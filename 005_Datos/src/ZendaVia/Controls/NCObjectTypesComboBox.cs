@@ -38,7 +38,7 @@ namespace Datos.ZendaVia.Controls
             {
                 // Needs LoadData to have run and a selected value that is in the loaded list.
                 // Internal type 2 marks a tool list type.
-                return (InternalType[(int)SelectedValue] == 2);
+                return (InternalType[(int)SelectedValue] == (short)WTEntities.INTERNAL_SERVER_TYPE.WZL);
             }
         }
     } // End of class NCObjectTypesComboBox
