@@ -184,7 +184,7 @@ namespace Datos.ZendaVia.WTEntities
 		/// </returns>
 		public static bool IsDatos(OwnerBase owner) {
 			// The owner with Nr 1 is treated as the Datos owner.
-			return owner.Nr == 1; 
+			return owner.Nr == Owner.DATOS_OWNERNR; 
 		}
 	}
 }
