@@ -47,9 +47,7 @@ namespace Datos.ZendaVia.WTEntities
 		/// </summary>
 		public static MatClass GetInstance(WTDataProvider wtdp)
 		{
-			MatClass aInstance;
-			aInstance = new MatClass(wtdp);
-			return aInstance;
+			return new MatClass(wtdp);
 		}
 
 		/// <summary>
