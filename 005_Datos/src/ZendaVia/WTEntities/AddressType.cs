@@ -84,7 +84,7 @@ namespace Datos.ZendaVia.WTEntities
                 dt = WTDP.OpenDataTable("SELECT Caption FROM Addresses WHERE Caption LIKE '" + (dbPCaption ?? String.Empty).Replace("'", "''") + "%' ORDER BY Caption");
                 if (dt.Rows.Count == 0)
                 {
-                    result = System.Convert.ToString(dbPCaption);
+                    result = dbPCaption;
                 }
                 else
                 {
@@ -93,19 +93,19 @@ namespace Datos.ZendaVia.WTEntities
                     // "Addr 99".
                     String maxCaption = dt.Rows[dt.Rows.Count - 1].Field<String>("Caption");
                     if (maxCaption == dbPCaption)
-                        result =System.Convert.ToString(dbPCaption + " 01");
+                        result =dbPCaption + " 01";
                     else
                     {
                         int numAtEnd;
                         if (Int32.TryParse((maxCaption.Length >= 2) ? maxCaption.Substring(maxCaption.Length - 2) : "", out numAtEnd))
                         {
-                            result =System.Convert.ToString(dbPCaption + " " + (numAtEnd + 1).ToString("00"));
+                            result =dbPCaption + " " + (numAtEnd + 1).ToString("00");
                         }
                         else
                         {
                             // When the last caption does not end in two digits, the highest Nr
                             // plus one serves as the suffix instead.
-                            result = System.Convert.ToString(dbPCaption + " " + (WTDP.OpenDataTable("SELECT MAX(Nr) AS MaxNr FROM Addresses").Rows[0].Field<Int32>("MaxNr") + 1));
+                            result = dbPCaption + " " + (WTDP.OpenDataTable("SELECT MAX(Nr) AS MaxNr FROM Addresses").Rows[0].Field<Int32>("MaxNr") + 1);
                         }
 
                     }
