@@ -73,7 +73,7 @@ namespace Datos.ZendaVia.WTEntities
         public String NewDefaultCaption()
         {
             wtl = WTApplication.WTLang;
-            String dbPCaption = wtl.GetMsg(187);
+            String baseCaption = wtl.GetMsg(187);
             DataTable dt;
             String result;
 
@@ -81,10 +81,10 @@ namespace Datos.ZendaVia.WTEntities
             {
                 // Quotes are doubled to keep the caption literal; a null message becomes an empty
                 // prefix, which matches every caption.
-                dt = WTDP.OpenDataTable("SELECT Caption FROM Addresses WHERE Caption LIKE '" + (dbPCaption ?? String.Empty).Replace("'", "''") + "%' ORDER BY Caption");
+                dt = WTDP.OpenDataTable("SELECT Caption FROM Addresses WHERE Caption LIKE '" + (baseCaption ?? String.Empty).Replace("'", "''") + "%' ORDER BY Caption");
                 if (dt.Rows.Count == 0)
                 {
-                    result = dbPCaption;
+                    result = baseCaption;
                 }
                 else
                 {
@@ -92,20 +92,20 @@ namespace Datos.ZendaVia.WTEntities
                     // suffixes keep two digits; "Addr 99" gives "Addr 100", which then sorts below
                     // "Addr 99".
                     String maxCaption = dt.Rows[dt.Rows.Count - 1].Field<String>("Caption");
-                    if (maxCaption == dbPCaption)
-                        result =dbPCaption + " 01";
+                    if (maxCaption == baseCaption)
+                        result =baseCaption + " 01";
                     else
                     {
                         int numAtEnd;
                         if (Int32.TryParse((maxCaption.Length >= 2) ? maxCaption.Substring(maxCaption.Length - 2) : "", out numAtEnd))
                         {
-                            result =dbPCaption + " " + (numAtEnd + 1).ToString("00");
+                            result =baseCaption + " " + (numAtEnd + 1).ToString("00");
                         }
                         else
                         {
                             // When the last caption does not end in two digits, the highest Nr
                             // plus one serves as the suffix instead.
-                            result = dbPCaption + " " + (WTDP.OpenDataTable("SELECT MAX(Nr) AS MaxNr FROM Addresses").Rows[0].Field<Int32>("MaxNr") + 1);
+                            result = baseCaption + " " + (WTDP.OpenDataTable("SELECT MAX(Nr) AS MaxNr FROM Addresses").Rows[0].Field<Int32>("MaxNr") + 1);
                         }
 
                     }
