@@ -170,14 +170,14 @@ namespace Datos.ZendaVia
                 // Builds the stored key: spaces become underscores and letters become lower case,
                 // so "Shop Admin" gives "shop_admin". Typing "shop admin" maps to the same key and
                 // is rejected as a duplicate. DisplayName keeps the text as typed.
-                string username = this.txtRoleName.Text.Replace(" ", "_").ToLower();
+                string roleName = this.txtRoleName.Text.Replace(" ", "_").ToLower();
 
-                if (Datos.ZendaVia.WTEntities.AppUserRole.GetRoleByName(WTDP, username) == null)
+                if (Datos.ZendaVia.WTEntities.AppUserRole.GetRoleByName(WTDP, roleName) == null)
                 {
                     Datos.ZendaVia.WTEntities.AppUserRole aur = new Datos.ZendaVia.WTEntities.AppUserRole()
                     {
                         WTDP = this.WTDP,
-                        UserRole = username,
+                        UserRole = roleName,
                         DisplayName = this.txtRoleName.Text,
                         Description = this.txtDescription.Text,
                     };
@@ -192,7 +192,7 @@ namespace Datos.ZendaVia
                 {
                     // Replaces the "<1>" placeholder registered in Initialize with the derived
                     // key, not the typed text.
-                    MessageBox.Show(WTLangHelper.GetMsg(MsgId.ExRoleAlreadyExists).Replace("<1>", username));
+                    MessageBox.Show(WTLangHelper.GetMsg(MsgId.ExRoleAlreadyExists).Replace("<1>", roleName));
                 }
 
 
