@@ -156,12 +156,12 @@ namespace Datos.ZendaVia
         /// </summary>
         protected void FillColumns(List<DataGridViewColumn> colsList)
         {
-            int revisionStateIndex = 0;
+            int visibleIndex = 0;
 
             foreach (DataGridViewColumn c in colsList)
             {
                 if (c.Visible)
-                    Columns.Insert(revisionStateIndex++, c);
+                    Columns.Insert(visibleIndex++, c);
                 else
                     Columns.Add(c);
             }
