@@ -91,10 +91,10 @@ namespace Datos.ZendaVia.WTEntities
                 {
                     // One OR term is built per role of the user. For example, roles 2 and 5 give
                     // (UserRoleId=2) OR (UserRoleId=5).
-                    var sr = appUser.AppUserRoles.Select(au => string.Format("(UserRoleId={0})", au.UserRoleId));
+                    var roleTerms = appUser.AppUserRoles.Select(role => string.Format("(UserRoleId={0})", role.UserRoleId));
                     //Kann AppUserRole gelöscht werden, wenn nur diese Rolle gewährleistet, dass ein Action gelöscht werden kann?
                     using (var dt2 = WTDP.OpenDataTable(string.Format("SELECT RoleActionAccounts.Nr FROM RoleActionAccounts WHERE (ActionTypeNr={0}) AND (AccountNrTo={1}) AND (AccountNrFrom={2}) AND ({3})",
-                                                              this.ActionTypeNr, this.AccountNrTo, this.AccountNrFrom, string.Join(" OR ", sr.ToArray()))))
+                                                              this.ActionTypeNr, this.AccountNrTo, this.AccountNrFrom, string.Join(" OR ", roleTerms.ToArray()))))
                     {
                         return dt2.Rows.Count != 1;
                     }
