@@ -29,11 +29,11 @@ namespace Datos.ZendaVia.WTEntities
             }
             set
             {
-                int? GroupID = _GroupID;
-                int? num = value;
+                int? oldGroupID = _GroupID;
+                int? newGroupID = value;
                 // Raises GroupIDChanged only on a real change. Comparing HasValue as well makes a
                 // change from null to 0 count, which GetValueOrDefault alone would miss.
-                if ((GroupID.GetValueOrDefault() != num.GetValueOrDefault()) || (GroupID.HasValue != num.HasValue))
+                if ((oldGroupID.GetValueOrDefault() != newGroupID.GetValueOrDefault()) || (oldGroupID.HasValue != newGroupID.HasValue))
                 {
                     _GroupID = value;
                     OnGroupIDChanged(new EventArgs());
