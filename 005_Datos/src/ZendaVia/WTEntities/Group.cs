@@ -203,22 +203,21 @@ namespace Datos.ZendaVia.WTEntities
         {
             // Lists the positions free among this group's siblings, plus the group's own position.
             // The range is 1-100 for top-level groups and 1-10 for subgroups.
-            int? GroupID = this.GroupID;
-            bool num = GroupID.HasValue;
+            bool isSubgroup = this.GroupID.HasValue;
             string commandText;
-            int num2;
-            if (!num)
+            int positionCount;
+            if (!isSubgroup)
             {
                 commandText = "SELECT DISTINCT Pos FROM Groups WHERE (Groups.GroupID Is NULL) ORDER BY Pos DESC;";
-                num2 = 100;
+                positionCount = 100;
             }
             else
             {
                 commandText = string.Format("SELECT DISTINCT Pos FROM Groups WHERE (Groups.GroupID = {0}) ORDER BY Pos DESC", this.GroupID);
-                num2 = 10;
+                positionCount = 10;
             }
-            List<IntWrapper> list = new List<IntWrapper>(num2);
-            for (int i = 0; i < num2; i++)
+            List<IntWrapper> list = new List<IntWrapper>(positionCount);
+            for (int i = 0; i < positionCount; i++)
             {
                 list.Add(new IntWrapper(i + 1));
             }
@@ -231,7 +230,7 @@ namespace Datos.ZendaVia.WTEntities
                 // 7, then regains 3, giving 1-6 and 8-10.
                 foreach (DataRow dr in wtdataSet.GetDefaultTable().Rows)
                 {
-                    if (num2 >= WTDataProvider.GetFieldValueAsInt(dr, "Pos") && WTDataProvider.GetFieldValueAsInt(dr, "Pos") > 0)
+                    if (positionCount >= WTDataProvider.GetFieldValueAsInt(dr, "Pos") && WTDataProvider.GetFieldValueAsInt(dr, "Pos") > 0)
                     {
                         list.RemoveAt(WTDataProvider.GetFieldValueAsInt(dr, "Pos") - 1);
                     }
