@@ -48,7 +48,7 @@ namespace Datos.ZendaVia.WTEntities
         {
             get
             {
-                return Convert.ToInt32(this.GroupID ?? 0);
+                return this.GroupID ?? 0;
             }
             set
             {
