@@ -203,15 +203,15 @@ namespace Datos.ZendaVia
             // Commits only when not aborted and a class is selected, so pressing Select with no
             // class still raises Cancelled. CallerObject is updated in both cases, with 0 when
             // nothing was committed. The saved selection changes only on commit.
-            long num = 0L;
+            long classNr = 0L;
             if (!aborted && lbo_Classes.IsItemSelected())
             {
                 // Unboxing requires SelectedValue to hold a boxed long, and any other boxed type
                 // throws InvalidCastException. Convert.ToInt32 below throws OverflowException
                 // outside the int range.
-                num = (long)lbo_Classes.SelectedValue;
-                AppUserSel.SelClassNr = Convert.ToInt32(num);
-                OnDataCommitted((int)num);
+                classNr = (long)lbo_Classes.SelectedValue;
+                AppUserSel.SelClassNr = Convert.ToInt32(classNr);
+                OnDataCommitted((int)classNr);
             }
             else
             {
@@ -219,7 +219,7 @@ namespace Datos.ZendaVia
             }
             if (CallerObject != null)
             {
-                CallerObject.Update(num);
+                CallerObject.Update(classNr);
             }
         }
 
@@ -227,22 +227,22 @@ namespace Datos.ZendaVia
         {
             // Only positive saved numbers are restored. Lists are selected top-down because each
             // selection refills the list below it.
-            int num = AppUserSel.SelClassNr;
-            if (num > 0)
+            int savedClassNr = AppUserSel.SelClassNr;
+            if (savedClassNr > 0)
             {
                 // The inner joins mean a class whose group chain is incomplete yields no row.
                 using (WTDataSet wtdataSet = WTDP.OpenDataset("SELECT Classes.Nr AS ClassNr, Classes.ClassGroup2Nr, ClassGroups2.ClassGroup1Nr FROM (Classes INNER JOIN ClassGroups2 ON ClassGroups2.Nr=Classes.ClassGroup2Nr) INNER JOIN ClassGroups1 ON ClassGroups2.ClassGroup1Nr=ClassGroups1.Nr WHERE Classes.Nr=@ClassNr;", new QueryParametersDefinition[]
 				{
-					new QueryParametersDefinition("@ClassNr", OleDbType.Integer, ColumnSize.System, "ClassNr", num)
+					new QueryParametersDefinition("@ClassNr", OleDbType.Integer, ColumnSize.System, "ClassNr", savedClassNr)
 				}))
                 {
                     ClassSearchBaseForm.log.Debug("Loading datasources by saved ClassNr={0}", new object[]
 					{
-						num
+						savedClassNr
 					});
                     lbo_ClassGroups1.SetSelectedItemByNr(wtdataSet.GetFieldValueAsInt("ClassGroup1Nr"));
                     lbo_ClassGroups2.SetSelectedItemByNr(wtdataSet.GetFieldValueAsInt("ClassGroup2Nr"));
-                    lbo_Classes.SetSelectedItemByNr(num);
+                    lbo_Classes.SetSelectedItemByNr(savedClassNr);
                 }
             }
         }
