@@ -58,7 +58,7 @@ namespace Datos.ZendaVia.Controls
 				{
 					if (hasAccount)
 					{
-                        if (accType == 1)
+                        if (accType == (int)WTEntities.WTAccountTypes.Lager)
                         {
                             return string.Format(SQLQueries.PartsOfGroupByRCAndOnStock, base.Query);
                         }
@@ -74,7 +74,7 @@ namespace Datos.ZendaVia.Controls
 				}
 				else if (hasAccount)
 				{
-                    if (accType == 1)
+                    if (accType == (int)WTEntities.WTAccountTypes.Lager)
                     {
                         return string.Format(SQLQueries.PartsOfGroupByNoRCAndOnStock, base.Query);
                     }
