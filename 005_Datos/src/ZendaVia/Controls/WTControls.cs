@@ -168,7 +168,7 @@ namespace Datos.ZendaVia.Controls
         FilterString = String.Format("({0}={1}{2})", 
           "{0}", 
           RCStateID, 
-          RCStateID == 1 ? " OR {0} IS NULL" : "");  
+          RCStateID == (int)RevisionStates.Edit ? " OR {0} IS NULL" : "");  
       }
     }
 
