@@ -268,34 +268,34 @@ namespace Datos.ZendaVia
             }
             // All optimize options are written as attributes of one optimize element, opened at
             // the first one found.
-            bool first = false;
+            bool opened = false;
             foreach (DrawingXMLConfigOption option in this) {
                 if (option is DrawingXMLConfigOptimizeOption) { 
-                    if (!first) {
+                    if (!opened) {
                         builder.AppendLine("<optimize");
-                        first = true;
+                        opened = true;
                     }
                     builder.Append(option.XmlNodeString);
                 }
             }
-            if (first) {
+            if (opened) {
                 builder.Append(" />");
             }
 
-            first = false;
+            opened = false;
             foreach (DrawingXMLConfigOption option in this)
             {
                 if (option is DrawingXMLConfigLayerOption) {
-                    if (!first) {
+                    if (!opened) {
                         // All layer options go in one layermapping element, written only when at
                         // least one layer exists.
                         builder.Append("<layermapping><!--     ISG-Layer    -->"); 
-                        first = true;
+                        opened = true;
                     }
                     builder.Append(option.XmlNodeString);
                 }
             }
-            if (first) {
+            if (opened) {
                 builder.Append("</layermapping>");
             }
 
