@@ -588,8 +588,7 @@ namespace Datos.ZendaVia.WTEntities
         public override string GetRevisionsTableName()
         {
             // A throwaway PartRevision is created only to ask it for its table name.
-            var prevInst = new PartRevision();
-            return prevInst.GetTableName();
+            return new PartRevision().GetTableName();
         }
 
         public override RevisionBase GetRevisionInstance(WTDataProvider wtdp, int nr)
