@@ -39,12 +39,12 @@ namespace Datos.ZendaVia
 
         private void btnOk_Click(object sender, EventArgs e)
         {
-            PWDIssue pcf = changeUser();
+            PWDIssue pwdIssue = changeUser();
 
             // One label covers both old-password and repeat mismatches.
-            lblPWDNoMatch.Visible = pcf != PWDIssue.None;
+            lblPWDNoMatch.Visible = pwdIssue != PWDIssue.None;
 
-            switch (pcf)
+            switch (pwdIssue)
             {
                 case PWDIssue.OldPwd: txtOldPwd.Focus(); break;
                 case PWDIssue.NewPwd: txtNewPwd.Focus(); break;
@@ -61,14 +61,14 @@ namespace Datos.ZendaVia
         /// </summary>
         protected virtual PWDIssue changeUser()
         {
-            PWDIssue pcf = changePassword();
+            PWDIssue pwdIssue = changePassword();
 
-            if (pcf != PWDIssue.None)
-                return pcf;
+            if (pwdIssue != PWDIssue.None)
+                return pwdIssue;
 
             au.DBUpdate();
 
-            return pcf;
+            return pwdIssue;
         }
 
         protected PWDIssue changePassword()
