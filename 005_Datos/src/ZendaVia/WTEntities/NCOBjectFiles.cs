@@ -21,7 +21,7 @@ namespace Datos.ZendaVia.WTEntities
 		[DBFieldInt]
 		public int NCFolderNr { get; set; }
 		public NCFolder ncFolder { 
-			get { return (NCFolder)WTEntity.GetForeignRelation<NCFolder>(WTDP, NCFolderNr, ref _ncFolder); }
+			get { return WTEntity.GetForeignRelation<NCFolder>(WTDP, NCFolderNr, ref _ncFolder); }
 		}
 		public string NCFolderDescript { 
 			get { return ncFolder == null ? "" : ncFolder.Descript1; }
@@ -31,7 +31,7 @@ namespace Datos.ZendaVia.WTEntities
 		[DBFieldInt]
 		public int NCObjectTypeNr { get; set; }
 		public NCObjectTypeBase ncObjectType { 
-			get { return (NCObjectTypeBase)WTEntity.GetForeignRelation<NCObjectTypeBase>(WTDP, NCObjectTypeNr, ref _ncObjectType); }
+			get { return WTEntity.GetForeignRelation<NCObjectTypeBase>(WTDP, NCObjectTypeNr, ref _ncObjectType); }
 			set { _ncObjectType = value; }
 		}
 		public string NCObjectTypeCaption
@@ -82,12 +82,12 @@ namespace Datos.ZendaVia.WTEntities
 		
 		private string NCFileExtension(string _NCFileName)
 		{
-			string stret = Path.GetExtension(_NCFileName);
+			string extension = Path.GetExtension(_NCFileName);
 			// A non-short-circuit & is used here. Both operands are plain comparisons, so the
 			// result is the same as &&.
-			if (stret == "" & DefFileExt != "" )
-				stret = "." + DefFileExt;
-			return stret;
+			if (extension == "" & DefFileExt != "" )
+				extension = "." + DefFileExt;
+			return extension;
 		}
 
 		/// <summary>
@@ -148,7 +148,7 @@ namespace Datos.ZendaVia.WTEntities
 		public int? ToolListNr { get; set; }
 		public ToolListBase toolList
 		{
-			get { return (ToolListBase)WTEntity.GetForeignRelation(WTDP, ToolListNr, ref _toolList); }
+			get { return WTEntity.GetForeignRelation(WTDP, ToolListNr, ref _toolList); }
 		}
 
 		public INTERNAL_SERVER_TYPE InternalServerType
@@ -523,7 +523,6 @@ namespace Datos.ZendaVia.WTEntities
 		/// </summary>
 		public static void SetAllModified(WTDataProvider wtdp, string withFileName, string byUser)
 		{
-			string fileNameWithoutExtension = Path.GetFileName(withFileName);
 			string userIDModified = byUser;			
 			DateTime dateNow = DateTime.Now;
 			if (File.Exists(withFileName))
@@ -582,10 +581,10 @@ namespace Datos.ZendaVia.WTEntities
 		public string Text {
 			get
 			{
-				string dummy = "";
+				string text = "";
 				foreach (string trace in this)
-					dummy += trace + separator;
-				return dummy;
+					text += trace + separator;
+				return text;
 			}
 
 		}
