@@ -27,7 +27,7 @@ namespace Datos.WTNT.Util {
 		/// Chains with a null Value, so the parameter carries no value until one is assigned.
 		/// </summary>
 		public QueryParametersDefinition(string name, OleDbType type, int length) :
-		this(name, (object)null) {
+		this(name, null) {
 			this.Type   = type;
 			this.Length = length;		
 		}

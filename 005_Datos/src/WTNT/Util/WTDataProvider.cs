@@ -504,7 +504,7 @@ namespace Datos.WTNT.Util {
         public DataTable OpenDataTable(string query, params object[] args) {
             // Always goes through string.Format, even with no args.
             log.Debug("Loading query {0}", query);
-            using (var ds = OpenDataset((string)query, args)) {
+            using (var ds = OpenDataset(query, args)) {
                 return ds.GetDefaultTable();
             }
 
@@ -748,7 +748,7 @@ namespace Datos.WTNT.Util {
 
         public static int? GetFieldValueAsNullableInt(DataRow dr, string fieldName) {            
             object fieldValue = GetFieldValue(dr, fieldName);
-            return !(fieldValue is DBNull) ? Convert.ToInt32(fieldValue) : (int?) null;
+            return !(fieldValue is DBNull) ? Convert.ToInt32(fieldValue) : null;
         }
 
         public static long GetFieldValueAsLong(DataRow dr, string fieldName) {
@@ -770,7 +770,7 @@ namespace Datos.WTNT.Util {
 
         public static float GetFieldValueAsFloat(DataRow dr, String fieldName) {
             object fieldValue = GetFieldValue(dr, fieldName);
-            return !(fieldValue is DBNull) ? (float)Convert.ToSingle(fieldValue) : 0.0F;
+            return !(fieldValue is DBNull) ? Convert.ToSingle(fieldValue) : 0.0F;
         }
 
         /// <summary>
