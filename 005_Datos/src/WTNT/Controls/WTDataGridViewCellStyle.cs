@@ -13,13 +13,13 @@ namespace Datos.WTNT.Controls
             // Font is assigned twice with the same values; the later assignment is the one that
             // remains.
             Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular,
-                                           GraphicsUnit.Point, ((byte)(0)));
+                                           GraphicsUnit.Point, 0);
             ForeColor = SystemColors.ControlText;
             SelectionBackColor = SystemColors.Highlight;
             SelectionForeColor = SystemColors.HighlightText;
             WrapMode = DataGridViewTriState.False;
             Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular,
-                                           GraphicsUnit.Point, ((byte)(0)));
+                                           GraphicsUnit.Point, 0);
         }
 
 

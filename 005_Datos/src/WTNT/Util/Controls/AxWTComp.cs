@@ -28,9 +28,9 @@ namespace Datos.WTNT.Util.Controls
             // 
             // axWTCompObject
             // 
-            this.axWTCompObject.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            this.axWTCompObject.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                         | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
+                        | System.Windows.Forms.AnchorStyles.Right);
             this.axWTCompObject.Location = new System.Drawing.Point(0, 0);
             this.axWTCompObject.Name = "axWTCompObject";
             this.axWTCompObject.OcxState = ((System.Windows.Forms.AxHost.State)(resources.GetObject("axWTCompObject.OcxState")));

@@ -53,8 +53,8 @@ namespace Datos.WTNT.Util.Controls
             //
             // lnkLink
             //
-            this.lnkLink.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Left)
-                        | AnchorStyles.Right)));
+            this.lnkLink.Anchor = ((AnchorStyles.Top | AnchorStyles.Left)
+                        | AnchorStyles.Right);
             this.lnkLink.AutoEllipsis = true;
             this.lnkLink.BackColor = System.Drawing.SystemColors.ControlLight;
             this.lnkLink.LinkBehavior = System.Windows.Forms.LinkBehavior.AlwaysUnderline;
@@ -68,8 +68,8 @@ namespace Datos.WTNT.Util.Controls
             //
             // txtLink
             //
-            this.txtLink.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Left)
-                        | AnchorStyles.Right)));
+            this.txtLink.Anchor = ((AnchorStyles.Top | AnchorStyles.Left)
+                        | AnchorStyles.Right);
             this.txtLink.BackColor = System.Drawing.SystemColors.ControlLight;
             this.txtLink.DataMember = null;
             this.txtLink.IsForbidden = false;
