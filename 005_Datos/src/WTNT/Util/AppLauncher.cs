@@ -42,16 +42,15 @@ namespace Datos.WTNT.Util
             Process appProc = null;
             try
             {
-                string workiApp = appPath;
                 appProc = new Process();
                 // Shell execution lets a non-executable path, such as a database file, open with
                 // its associated program.
                 appProc.StartInfo.UseShellExecute = true;
                 appProc.StartInfo.CreateNoWindow = false;
 
-                appProc.StartInfo.FileName = workiApp;
+                appProc.StartInfo.FileName = appPath;
                 appProc.StartInfo.Arguments = cmdLine;
-                appProc.StartInfo.WorkingDirectory = Path.GetDirectoryName(workiApp);
+                appProc.StartInfo.WorkingDirectory = Path.GetDirectoryName(appPath);
                 // "/cmd" must come first, with the caller's arguments following it.
                 if (runAsAccessApp)
                     appProc.StartInfo.Arguments = "/cmd " + appProc.StartInfo.Arguments;

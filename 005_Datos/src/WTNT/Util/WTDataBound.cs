@@ -684,9 +684,8 @@ namespace Datos.WTNT.Util
         #region I-6
         public virtual long DBInsert()
 		{
-            int affected = 0;
 			// The affected count from the insert is dropped here, and only the key is returned.
-			return DBInsert(out affected);
+			return DBInsert(out _);
 		}
         public virtual long DBInsert(out int affected)
         {

@@ -21,8 +21,6 @@ namespace Datos.WTNT.Util
         }
         public static WindowDescriptor GetWindowDescriptor(Form form)
         {
-            Process curProcess = Process.GetCurrentProcess();
-
             // The handle is the form's own window handle, so each form is registered under its
             // own hwnd.
             return new WindowDescriptor(form.Handle, form.GetType(), form.Text);
