@@ -42,8 +42,7 @@ namespace Datos.WTNT.Controls
             {
                 string display = DisplayMember, value = ValueMember;
                 System.Collections.IList list = boundList;
-                var copy = new System.Collections.ArrayList(list);
-                DataSource = copy;
+                DataSource = new System.Collections.ArrayList(list);
                 boundList = list;
                 DisplayMember = display;
                 ValueMember = value;

@@ -9,8 +9,7 @@ namespace Datos.WTNT.Util
         {
             // Spaces, dots and question marks all separate words, and runs of them count once.
             // "Hi. You?" gives 2.
-            string[] temp = str.Split(new char[] { ' ', '.', '?' }, StringSplitOptions.RemoveEmptyEntries);
-            return temp.Length;
+            return str.Split(new char[] { ' ', '.', '?' }, StringSplitOptions.RemoveEmptyEntries).Length;
 
         }
         // Reverses string values (by chars)

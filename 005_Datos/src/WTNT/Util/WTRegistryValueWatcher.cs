@@ -76,8 +76,7 @@ namespace Datos.WTNT.Util
             {
                 // This is null when the key or value is missing. The cast throws if the value is
                 // not a DWORD.
-                int? val = (Int32?)Registry.GetValue(RegistryRoot + "\\" + KeyPath, WatchedValueName, null);
-                return val;
+                return (Int32?)Registry.GetValue(RegistryRoot + "\\" + KeyPath, WatchedValueName, null);
 
             }
         }
