@@ -424,9 +424,8 @@ namespace Datos.WTNT.Util
 				ctrLockLevel = upLevel;
 			
 			// A control counts as locked when its level is above the requested level. Example: tag
-			// "L5" with level 3 gives 5-3=2 > 0, so locked; level 5 or more unlocks it. Note that
-			// "isEnabled" is true when the control is locked.
-			bool isEnabled = (ctrLockLevel - level) > 0;
+			// "L5" with level 3 gives 5-3=2 > 0, so locked; level 5 or more unlocks it.
+			bool isLocked = (ctrLockLevel - level) > 0;
 
 			// Children are processed before the control itself, each with this control's resolved
 			// level as the inherited one.
@@ -440,15 +439,15 @@ namespace Datos.WTNT.Util
 				// stays readable and selectable; other supported types are disabled. Any other
 				// control type is left unchanged.
 				if (ctrl is TextBox)
-					((TextBox)ctrl).ReadOnly = isEnabled;
+					((TextBox)ctrl).ReadOnly = isLocked;
 				else if (ctrl is WTComboBox)
-					((WTComboBox)ctrl).ReadOnly = isEnabled;
+					((WTComboBox)ctrl).ReadOnly = isLocked;
 				else if (ctrl is ComboBox)
-					((ComboBox)ctrl).Enabled = !isEnabled;
+					((ComboBox)ctrl).Enabled = !isLocked;
 				else if (ctrl is Button)
-					((Button)ctrl).Enabled = !isEnabled;
+					((Button)ctrl).Enabled = !isLocked;
 				else if (ctrl is CheckBox)
-					((CheckBox)ctrl).Enabled = !isEnabled;
+					((CheckBox)ctrl).Enabled = !isLocked;
 			}
 		}
 
