@@ -79,7 +79,7 @@ namespace Datos.WTNT.Controls
 
         public void goPrev()
         {
-            int nextRow = 0;
+            int prevRow = 0;
 
             if (Rows.Count > 0)
             {
@@ -87,13 +87,13 @@ namespace Datos.WTNT.Controls
                 {
                     // GetPreviousRow returns -1 at the first visible row, so the selection stays
                     // put.
-                    nextRow = Rows.GetPreviousRow(SelectedRows[0].Index, DataGridViewElementStates.Visible);
+                    prevRow = Rows.GetPreviousRow(SelectedRows[0].Index, DataGridViewElementStates.Visible);
 
-                    if ((nextRow > -1) && (nextRow < Rows.Count))
+                    if ((prevRow > -1) && (prevRow < Rows.Count))
                     {
                         SelectedRows[0].Selected = false;
-                        Rows[nextRow].Selected = true;
-                        SetCurrentCellBySelection(Rows[nextRow]);
+                        Rows[prevRow].Selected = true;
+                        SetCurrentCellBySelection(Rows[prevRow]);
                     }
 
                     // Keeps one row visible above the selection while moving up; row 0 needs no

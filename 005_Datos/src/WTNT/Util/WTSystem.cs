@@ -15,10 +15,10 @@ namespace Datos.WTNT.Util
 
         public static bool Is64Bit()
         {
-        int Is64BitProcess = 0;
+        int isWow64Process = 0;
         // IsWow64Process reports nonzero only for a 32-bit process running under WOW64.
-        NativeMethods.IsWow64Process(NativeMethods.GetCurrentProcess(), out Is64BitProcess);
-        return IntPtr.Size == 8 || Is64BitProcess!=0;
+        NativeMethods.IsWow64Process(NativeMethods.GetCurrentProcess(), out isWow64Process);
+        return IntPtr.Size == 8 || isWow64Process!=0;
         }
 
        
