@@ -119,16 +119,16 @@ namespace Datos.TALLANOR.Util
         {
             // custom attributes associate database information with an object
             // such as the table name and key field name.
-            object[] fieldAttributes = entityType.GetCustomAttributes(typeof(DBTable), true);
+            object[] tableAttributes = entityType.GetCustomAttributes(typeof(DBTable), true);
             // Only DBTable attributes are requested, so the else branch is not reached for them;
             // if the attribute is absent, TableName and KeyName stay null.
-            foreach (object fieldAttr in fieldAttributes)
+            foreach (object tableAttr in tableAttributes)
             {
-                if (fieldAttr is DBTable)
+                if (tableAttr is DBTable)
                 {
                     SetDBTable(
-                        ((DBTable)fieldAttr).TableName,
-                        ((DBTable)fieldAttr).KeyName
+                        ((DBTable)tableAttr).TableName,
+                        ((DBTable)tableAttr).KeyName
                         );
                 }
                 else
@@ -325,13 +325,13 @@ namespace Datos.TALLANOR.Util
         {
             // One ? per insert field, for example 3 fields give "?, ?, ?"; with no fields the
             // VALUES list is empty.
-            int insertParamWildStringLenth = GetFieldsAsArray(GetInsertFieldsAsString()).Length;
-            if (insertParamWildStringLenth == 0)
+            int fieldCount = GetFieldsAsArray(GetInsertFieldsAsString()).Length;
+            if (fieldCount == 0)
             {
                 return "";
             }
             string insertParamWildString = "?";
-            for (int i = 1; i < insertParamWildStringLenth; i++)
+            for (int i = 1; i < fieldCount; i++)
             {
                 insertParamWildString = insertParamWildString + ", ?";
             }
