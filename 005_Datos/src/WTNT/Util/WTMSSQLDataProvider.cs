@@ -31,7 +31,7 @@ namespace Datos.WTNT.Util
         private string BuildConnectionString()
         {
             var tmpSettings = new Dictionary<string, string>();
-            SqlConnectionStringBuilder tmpConnectionString = new SqlConnectionStringBuilder();
+            SqlConnectionStringBuilder connStringBuilder = new SqlConnectionStringBuilder();
 
             // get connection-string from WT and split it into it´s components -> convert it into a Dictionary
             // into a temporary Dictionary (tmpSettings)
@@ -46,20 +46,20 @@ namespace Datos.WTNT.Util
 
             // server, database, app and wsid are required; a missing key throws
             // KeyNotFoundException, which OpenConnection wraps.
-            tmpConnectionString.DataSource = tmpSettings["server"];
-            tmpConnectionString.InitialCatalog = tmpSettings["database"];
+            connStringBuilder.DataSource = tmpSettings["server"];
+            connStringBuilder.InitialCatalog = tmpSettings["database"];
             // Only "yes" in any case selects Windows authentication; any other value falls back to
             // uid and pwd, which must then be present.
             if (tmpSettings.ContainsKey("trusted_connection") && tmpSettings["trusted_connection"].Equals("yes", StringComparison.InvariantCultureIgnoreCase)) {
-                tmpConnectionString.IntegratedSecurity = true;
+                connStringBuilder.IntegratedSecurity = true;
             } else {
-                tmpConnectionString.UserID = tmpSettings["uid"];
-                tmpConnectionString.Password = tmpSettings["pwd"];
+                connStringBuilder.UserID = tmpSettings["uid"];
+                connStringBuilder.Password = tmpSettings["pwd"];
             }
-            tmpConnectionString.ApplicationName = tmpSettings["app"];
-            tmpConnectionString.WorkstationID = tmpSettings["wsid"];
+            connStringBuilder.ApplicationName = tmpSettings["app"];
+            connStringBuilder.WorkstationID = tmpSettings["wsid"];
 
-            return tmpConnectionString.ConnectionString;
+            return connStringBuilder.ConnectionString;
         }
 
         /// <summary>
