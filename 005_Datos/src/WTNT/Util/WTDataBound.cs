@@ -846,7 +846,7 @@ namespace Datos.WTNT.Util
 
 		public virtual bool IsBLOBSizeAcceptable(string BLOBName, String filter)
 		{
-			int TOO_BIG_FOR_BLOB = 256000;
+			int TOO_BIG_FOR_BLOB = WTConst.WTOLE_BLOBMaxSize;
 			// The entity must implement IHasBLOBMember, otherwise this cast throws.
 			IHasBLOBMember bx = (IHasBLOBMember)this;
 			// TOO_BIG_FOR_BLOB is passed to BLOBLenDataSet together with the optional filter.
