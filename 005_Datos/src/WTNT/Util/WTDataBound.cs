@@ -684,9 +684,8 @@ namespace Datos.WTNT.Util
         #region I-6
         public virtual long DBInsert()
 		{
-            int affected = 0;
 			// The affected count from the insert is dropped here, and only the key is returned.
-			return DBInsert(out affected);
+			return DBInsert(out _);
 		}
         public virtual long DBInsert(out int affected)
         {
@@ -847,7 +846,7 @@ namespace Datos.WTNT.Util
 
 		public virtual bool IsBLOBSizeAcceptable(string BLOBName, String filter)
 		{
-			int TOO_BIG_FOR_BLOB = 256000;
+			int TOO_BIG_FOR_BLOB = WTConst.WTOLE_BLOBMaxSize;
 			// The entity must implement IHasBLOBMember, otherwise this cast throws.
 			IHasBLOBMember bx = (IHasBLOBMember)this;
 			// TOO_BIG_FOR_BLOB is passed to BLOBLenDataSet together with the optional filter.
