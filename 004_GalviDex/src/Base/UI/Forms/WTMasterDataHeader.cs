@@ -373,7 +373,7 @@ namespace GalviDex.Base.UI.Forms {
             // 
             this.btnRCStatus.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             this.btnRCStatus.FlatAppearance.BorderSize = 0;
-            this.btnRCStatus.Font = new Font("Microsoft Sans Serif", 6F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+            this.btnRCStatus.Font = new Font("Microsoft Sans Serif", 6F, FontStyle.Bold, GraphicsUnit.Point, 0);
             this.btnRCStatus.ForeColor = Color.White;
             this.btnRCStatus.Image = cmono.Lock_24x24;
             this.btnRCStatus.Location = new Point(63, 33);
