@@ -105,7 +105,7 @@ namespace GalviDex.Platform.WTEntities
         private static string GetOriginStatesString(short? state)
         {
             var s = state < 0 ? "-" : "";
-            var i = Math.Abs(state ?? (short)0);
+            var i = Math.Abs(state ?? 0);
             return s + (Enum.IsDefined(typeof(OriginStates), i) ? ((OriginStates)i).ToString() : i.ToString());
         }
 

@@ -798,9 +798,7 @@ namespace GalviDex.Platform.WTEntities
             }
             set
             {
-                // The values are compared as int? so that null and numeric values are handled
-                // uniformly.
-                if ((int?)value != (int?)_OriginState)
+                if (value != _OriginState)
                 {
                     _OriginState = value;
                     OnPropertyChanged("OriginState");
