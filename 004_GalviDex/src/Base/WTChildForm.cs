@@ -323,7 +323,6 @@ namespace GalviDex.Base
             SuspendLayout();
             if (Style)
             {
-                var p = Controls.Find("WTTitlebar", false).FirstOrDefault();
                 // This must be read before the border style is set to None, because after that the
                 // Sizable setting is gone.
                 if (FormBorderStyle == FormBorderStyle.Sizable)
