@@ -430,52 +430,52 @@ namespace GalviDex.Base
                 var localPosition = PointToClient(Cursor.Position);
                 // The corners are tested before the edges because each 10x10 corner lies inside
                 // two edge strips. Testing the edges first would give only one-way resizing at the
-                // corners. The numbers returned match the HT constants.
+                // corners.
                 if (TopLeftCorner.Contains(localPosition))
                 {
-                    m.Result = (IntPtr)13;
+                    m.Result = (IntPtr)HTTOPLEFT;
                     return;
                 }
 
                 if (TopRightCorner.Contains(localPosition))
                 {
-                    m.Result = (IntPtr)14;
+                    m.Result = (IntPtr)HTTOPRIGHT;
                     return;
                 }
 
                 if (BottomLeftCorner.Contains(localPosition))
                 {
-                    m.Result = (IntPtr)16;
+                    m.Result = (IntPtr)HTBOTTOMLEFT;
                     return;
                 }
 
                 if (BottomRightCorner.Contains(localPosition))
                 {
-                    m.Result = (IntPtr)17;
+                    m.Result = (IntPtr)HTBOTTOMRIGHT;
                     return;
                 }
 
                 if (TopBorder.Contains(localPosition))
                 {
-                    m.Result = (IntPtr)12;
+                    m.Result = (IntPtr)HTTOP;
                     return;
                 }
 
                 if (LeftBorder.Contains(localPosition))
                 {
-                    m.Result = (IntPtr)10;
+                    m.Result = (IntPtr)HTLEFT;
                     return;
                 }
 
                 if (RightBorder.Contains(localPosition))
                 {
-                    m.Result = (IntPtr)11;
+                    m.Result = (IntPtr)HTRIGHT;
                     return;
                 }
 
                 if (BottomBorder.Contains(localPosition))
                 {
-                    m.Result = (IntPtr)15;
+                    m.Result = (IntPtr)HTBOTTOM;
                 }
             }
         }
