@@ -103,10 +103,9 @@ namespace GalviDex.Base.UI.Controls
                 Bitmap inputBitmap = new Bitmap(Image, new Size(this.Image.Width, this.Image.Height));
                 System.Drawing.Imaging.ImageAttributes imageAttributes = new System.Drawing.Imaging.ImageAttributes();
                 System.Drawing.Imaging.ColorMatrix colorMatrix = new System.Drawing.Imaging.ColorMatrix();
-                float value = this.Enabled ? 1 : 0.64F;
                 // Matrix33 scales alpha, so a disabled control draws an opaque pixel (alpha 255)
                 // at about 163, which makes the image look faded.
-                colorMatrix.Matrix33 = value;
+                colorMatrix.Matrix33 = this.Enabled ? 1 : 0.64F;
                 imageAttributes.SetColorMatrix(colorMatrix, System.Drawing.Imaging.ColorMatrixFlag.Default, System.Drawing.Imaging.ColorAdjustType.Default);
                 Rectangle clientArea = ClientRectangle;
                 // A 120 px wide client and an 80 px image give x = 20. An image wider than the
@@ -360,9 +359,7 @@ namespace GalviDex.Base.UI.Controls
         {
             using (Pen linePen1 = new Pen(this.BackgroundColor))
             {
-                TabAlignment alignment = this.Alignment;
-
-                switch (alignment)
+                switch (this.Alignment)
                 {
                     case TabAlignment.Top:
                         g.DrawLine(linePen1, tabRectangle.Left + 1, tabRectangle.Bottom, tabRectangle.Right - 1, tabRectangle.Bottom);
