@@ -344,13 +344,13 @@ namespace GalviDex.Base.UI.Controls
             OnDrawItem(e); // Allow the DrawItem event to specify its own drawing routine.
         }
 
-        private void DrawStringInTab(Graphics g, TabPage tabPage, Rectangle tabRectangle, bool fat = false)
+        private void DrawStringInTab(Graphics g, TabPage tabPage, Rectangle tabRectangle, bool bold = false)
         {
             using (SolidBrush textBrush = new SolidBrush(this.FontColor))
             {
                 var f = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center };
 
-                using (Font f1 = new Font(this.Font, fat ? FontStyle.Bold : FontStyle.Regular))
+                using (Font f1 = new Font(this.Font, bold ? FontStyle.Bold : FontStyle.Regular))
                     g.DrawString(tabPage.Text, f1, textBrush, tabRectangle, f);
             }
         }
