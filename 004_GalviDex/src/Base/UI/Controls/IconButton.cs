@@ -249,7 +249,7 @@ namespace GalviDex.Base.UI.Controls
         /// </summary>
         private void ResizeControl()
         {
-            int sizeOfLabel = 10;
+            int widthMargin = 10;
             int numberUsedToPositionDescriptionLabelUnderImage = 4;
             SizeF descriptionTextSize;
 
@@ -280,7 +280,7 @@ namespace GalviDex.Base.UI.Controls
                 case IconButtonFormat.Vertical:
                     if (descriptionTextSize.Width > pictureBoxSize.Width)
                     {
-                        this.Width = (int)descriptionTextSize.Width + sizeOfLabel;
+                        this.Width = (int)descriptionTextSize.Width + widthMargin;
                     }
                     else
                     {
@@ -297,7 +297,7 @@ namespace GalviDex.Base.UI.Controls
                 case IconButtonFormat.Horizontal:
                     // Ceiling rounds the fractional text width up, so the last glyph is not
                     // clipped. Example: picture 24, text 50.3 gives 24+51+10=85.
-                    this.Width = this.PictureBox.Width + (int)Math.Ceiling(descriptionTextSize.Width) + sizeOfLabel;
+                    this.Width = this.PictureBox.Width + (int)Math.Ceiling(descriptionTextSize.Width) + widthMargin;
                     this.Height = this.PictureBox.Height;
                     // The height follows the picture and grows only when the text is taller than
                     // it.
