@@ -284,7 +284,7 @@ namespace GalviDex.Base.UI.Controls
                     }
                     else
                     {
-                        this.Width = pictureBoxSize.Width + 10;
+                        this.Width = pictureBoxSize.Width + widthMargin;
                     }
 
                     this.Height = pictureBoxSize.Height > 0
