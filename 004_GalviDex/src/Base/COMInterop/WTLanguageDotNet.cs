@@ -24,12 +24,9 @@ namespace GalviDex.Base.COMInterop
             // exception.
             try
             {
-                var db = dbpath;
                 // Expects the workgroup file system.mdw in the same folder as the database.
                 var dbsys = Path.GetDirectoryName(dbpath) + Path.DirectorySeparatorChar.ToString() + "system.mdw";
-                WTDataProvider dbdata = WTDataProvider.GetInstance(db, dbsys,"","",false);
-
-                base.Initialize(dbdata, appName);
+                base.Initialize(WTDataProvider.GetInstance(dbpath, dbsys,"","",false), appName);
 
             }
             catch 
@@ -42,8 +39,7 @@ namespace GalviDex.Base.COMInterop
         {
             WTLanguageEntry LEntry = GetEntry(application, obj, name);
             // Returns caption, tooltip and help context id as three strings in this fixed order.
-            string[] LResult = { LEntry.Caption, LEntry.ToolTip, LEntry.HelpContextId.ToString() };
-            return (LResult);
+            return new string[] { LEntry.Caption, LEntry.ToolTip, LEntry.HelpContextId.ToString() };
         }
         public string GetMsg(int msgNo)
         {
