@@ -52,11 +52,10 @@ namespace GalviDex.Platform.WTEntities
             // numbers go into the SQL text directly.
             string filterString = toolFilter != null && toolFilter.Any() ? "WHERE ToolDuplos.ToolNr IN (" + string.Join(",", toolFilter.Select(n => n.ToString()).ToArray()) + ")" : "";
             // The key column comes first, then the mapped fields, and rows are ordered by the key.
-            string query = string.Format("SELECT {0}, {1} FROM {2} ", ItemKeyName,
+            return string.Format("SELECT {0}, {1} FROM {2} ", ItemKeyName,
                 ItemDBMeta.GetFieldsAsString("", false, true), ItemTableName) +
                 filterString +
                 string.Format("ORDER BY {0};", ItemKeyName);
-            return query;
         }
 
         /// <summary>
