@@ -128,18 +128,18 @@ namespace GalviDex.Platform.WTEntities
             int toolListToolNr = duplo.SiblingToolListToolNr.Value;
 
             // Throws if no duplo in the list carries the sibling number.
-            NettoCalcDuplo references = this.First(dup => dup.ToolListToolNr == toolListToolNr);
+            NettoCalcDuplo reference = this.First(dup => dup.ToolListToolNr == toolListToolNr);
             // Falls back to the reference's current ToolLife when its OriginalToolLife has not
             // been recorded yet.
-            float overallRequiredTool = references.RequiredToolLife - (references.OriginalToolLife ?? references.ToolLife);
+            float overallRequiredTool = reference.RequiredToolLife - (reference.OriginalToolLife ?? reference.ToolLife);
 
             // Only siblings that were already processed, meaning their OriginalToolLife is set,
             // reduce the running total.
-            foreach (var nextDuplos in this
+            foreach (var nextDuplo in this
                 .Where(dup => dup.SiblingToolListToolNr == toolListToolNr && dup.OriginalToolLife != null && !ReferenceEquals(dup, duplo))
                 )
             {
-                overallRequiredTool -= nextDuplos.OriginalToolLife.Value;
+                overallRequiredTool -= nextDuplo.OriginalToolLife.Value;
             }
 
             // Records this duplo so that siblings processed after it include its tool life.
