@@ -920,9 +920,9 @@ namespace GalviDex.Platform.WTEntities
             // the old number for this tool is moved to the new number.
             if (prevDuploNr != null && prevDuploNr != DuploNr)
             {
-                ToolListToolExtByToolAndDuploNr obj = new ToolListToolExtByToolAndDuploNr(ToolNr, (int)prevDuploNr);
-                obj.Load();
-                foreach (ToolListToolExt existTllToolDuplo in obj)
+                ToolListToolExtByToolAndDuploNr listEntries = new ToolListToolExtByToolAndDuploNr(ToolNr, (int)prevDuploNr);
+                listEntries.Load();
+                foreach (ToolListToolExt existTllToolDuplo in listEntries)
                 {
                     existTllToolDuplo.S = DuploNr;
                     existTllToolDuplo.DBUpdate();
