@@ -11,7 +11,7 @@ namespace GalviDex.Platform.WTEntities
     [ComVisible(false)]
     public class AppUserRight : WTEntity
     {
-        [DBFieldInt(Autonumber = true)] public int AppRightId { get => (int) NrAsInt; set => NrAsInt = value; }
+        [DBFieldInt(Autonumber = true)] public int AppRightId { get => NrAsInt; set => NrAsInt = value; }
 
         [DBFieldString] public string Name { get; set; }
 
