@@ -48,9 +48,9 @@ namespace GalviDex.Platform.WTEntities
                                                new object[] { rightName ?? "" }))
             {
                 if (dt.Rows.Count == 0) return null;
-                var role = new AppUserRight(wtdp);
-                role.FillDataFromSource(dt.Rows[0]);
-                return role;
+                var right = new AppUserRight(wtdp);
+                right.FillDataFromSource(dt.Rows[0]);
+                return right;
             }
         }
 
