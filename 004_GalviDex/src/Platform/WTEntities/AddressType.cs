@@ -55,26 +55,26 @@ namespace GalviDex.Platform.WTEntities
         public string NewDefaultCaption()
         {
             wtl = WTApplication.WTLang;
-            var tempCaption = wtl.GetMsg(187);
-            var dt = WTDP.OpenDataTable("SELECT Caption FROM Addresses WHERE Caption LIKE '" + tempCaption + "%' ORDER BY Caption");
+            var baseCaption = wtl.GetMsg(187);
+            var dt = WTDP.OpenDataTable("SELECT Caption FROM Addresses WHERE Caption LIKE '" + baseCaption + "%' ORDER BY Caption");
             if (dt.Rows.Count == 0)
             {
-                return tempCaption;
+                return baseCaption;
             }
             else
             {
                 var lastCaption = dt.Rows[dt.Rows.Count - 1].Field<string>("Caption");
-                if (lastCaption == tempCaption) return tempCaption + " 01";
+                if (lastCaption == baseCaption) return baseCaption + " 01";
                 // Only the last two characters are parsed, so the running number is kept two
                 // digits wide with the "00" format.
-                var result = int.TryParse(lastCaption.Length >= 2 ? lastCaption.Substring(lastCaption.Length - 2) : "", out int l);
+                var result = int.TryParse(lastCaption.Length >= 2 ? lastCaption.Substring(lastCaption.Length - 2) : "", out int runningNr);
                 if (result)
                 {
-                    return tempCaption + " " + (l + 1).ToString("00");
+                    return baseCaption + " " + (runningNr + 1).ToString("00");
                 }
                 else
                 {
-                    return tempCaption + " " + (WTDP.OpenDataTable("SELECT MAX(Nr) AS MaxNr FROM Addresses").Rows[0].Field<int>("MaxNr") + 1);
+                    return baseCaption + " " + (WTDP.OpenDataTable("SELECT MAX(Nr) AS MaxNr FROM Addresses").Rows[0].Field<int>("MaxNr") + 1);
                 }
             }
         }
