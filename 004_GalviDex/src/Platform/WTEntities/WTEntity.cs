@@ -100,12 +100,12 @@ namespace GalviDex.Platform.WTEntities
         private static int GetSomeNr(WTDataProvider wtdp, string selectString, string tableName, string keyName = "Nr")
         {
             selectString = string.Format(selectString, keyName);
-            var maxNr = wtdp.ExecuteScalar(string.Format("SELECT {0} FROM {1};", selectString, tableName));
+            var someNr = wtdp.ExecuteScalar(string.Format("SELECT {0} FROM {1};", selectString, tableName));
             // MIN or MAX over an empty table returns DBNull, which is reported as no records.
-            if ((maxNr == null) || (DBNull.Value == maxNr))
+            if ((someNr == null) || (DBNull.Value == someNr))
                 throw new WTRecordNotFoundException(string.Format("No records is found in {0} table.", tableName));
 
-            return Convert.ToInt32(maxNr);
+            return Convert.ToInt32(someNr);
         }
 
         public override int DBInsert()
