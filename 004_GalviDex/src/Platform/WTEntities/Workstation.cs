@@ -166,13 +166,13 @@ namespace GalviDex.Platform.WTEntities
         public const string NewGenericNamePrefix = "PC-";
         public static int GetLastGenericWSIndex()
         {
-            int newIndex = 0;
+            int lastIndex = 0;
             // Stays 0 when the query returns no rows.
             var dstb = WTDataBound.GetWTDataProvider().OpenDataTable(WTDataBound.GetWTDataProvider().GetQuery.S_LastGenericWSIndex(NewGenericNamePrefix));
             if (dstb.Rows.Count > 0)
-                newIndex = WTDataProvider.GetFieldValue<int>(dstb.Rows[0], "WSCounter");
+                lastIndex = WTDataProvider.GetFieldValue<int>(dstb.Rows[0], "WSCounter");
 
-            return newIndex;
+            return lastIndex;
         }
 
         /// <summary>
