@@ -946,7 +946,7 @@ namespace GalviDex.Platform.WTEntities
                     this.JobMaster = null;
                 else
                 {
-                    this.JobMaster = new JobMaster(this.WTDP, (long)_JobMasterId.Value);
+                    this.JobMaster = new JobMaster(this.WTDP, _JobMasterId.Value);
                     this.JobMaster.FillData(true);
                 }
                 OnPropertyChanged("JobMasterId");
