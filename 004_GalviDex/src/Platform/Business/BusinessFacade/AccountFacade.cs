@@ -39,10 +39,10 @@ namespace GalviDex.Platform.Business.BusinessFacade
 
             if (!String.IsNullOrWhiteSpace(model.FilterText))
             {
-                int partId;
+                int uNr;
                 // The filter is tried first as a numeric UNr and then as a UID, so a numeric UID
                 // that matches no UNr still gets a second lookup.
-                if ((int.TryParse(model.FilterText, out partId) && wtPart.LoadUNr(partId)) ||
+                if ((int.TryParse(model.FilterText, out uNr) && wtPart.LoadUNr(uNr)) ||
                     wtPart.LoadUID(model.FilterText))
                 {
                     // Only procurement and offline-inventory accounts of the current site are
