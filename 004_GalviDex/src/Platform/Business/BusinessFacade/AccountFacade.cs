@@ -173,7 +173,7 @@ namespace GalviDex.Platform.Business.BusinessFacade
         public ObservableCollection<AccountStatementItemModel> LoadTransactions(AccountStatementModel model)
         {
             var conditions = new List<string>();
-            var intTest = 0;
+            var filterUNr = 0;
             var filterOptions = new List<string>();
 
             // States above Deleted count as active.
@@ -186,7 +186,7 @@ namespace GalviDex.Platform.Business.BusinessFacade
             {
                 // A numeric filter matches either the part UNr or a UID of the same text. Quotes
                 // are doubled so the text stays a single SQL literal.
-                if (Int32.TryParse(model.SelectFilter, out intTest)) filterOptions.Add("Parts.UNr = " + intTest);
+                if (Int32.TryParse(model.SelectFilter, out filterUNr)) filterOptions.Add("Parts.UNr = " + filterUNr);
                 filterOptions.Add("Parts.UID = '" + model.SelectFilter.Replace("'", "''") + "'");
                 conditions.Add("(" + String.Join(" OR ", filterOptions) + ")");
             }
