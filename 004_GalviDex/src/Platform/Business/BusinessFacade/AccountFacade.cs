@@ -235,9 +235,9 @@ namespace GalviDex.Platform.Business.BusinessFacade
             ap.UNr = model.UNr;
             if (!ap.LoadByUNr()) return;
 
-            string mid = "SELECT MID FROM Actions WHERE Actions.PartID=" + ap.ID + " AND Actions.AddressNr=" +
+            string midQuery = "SELECT MID FROM Actions WHERE Actions.PartID=" + ap.ID + " AND Actions.AddressNr=" +
                          model.AddressNr + " ORDER BY Actions.DateStart DESC;";
-            DataTable dtDataFound = WTApplication.WTDP.OpenDataTable(mid);
+            DataTable dtDataFound = WTApplication.WTDP.OpenDataTable(midQuery);
             if (dtDataFound.Rows.Count == 0) return;
 
             model.MID = WTDataProvider.GetFieldValue<String>(dtDataFound.Rows[0], "MID");
