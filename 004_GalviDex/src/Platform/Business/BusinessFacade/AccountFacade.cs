@@ -285,9 +285,9 @@ namespace GalviDex.Platform.Business.BusinessFacade
                 model.CaptionText = wtRAA.GetFirstItem().CurrentRoleActionAccount.Caption;
             }
 
-            WTDataSet accDs = WTApplication.WTDP.OpenDataset(LogisticsQueries.Addresses, null);
+            WTDataSet addressesDs = WTApplication.WTDP.OpenDataset(LogisticsQueries.Addresses, null);
             model.Addresses.Clear();
-            foreach (DataRow dataRow in accDs.GetRows())
+            foreach (DataRow dataRow in addressesDs.GetRows())
             {
                 model.Addresses.Add(new SelectListItem()
                 {
