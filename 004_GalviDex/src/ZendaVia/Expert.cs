@@ -34,8 +34,7 @@ namespace GalviDex.ZendaVia
         {
             if (FullFilePath != "")
             {
-                WTExpertAppLauncher LaunchApp = new WTExpertAppLauncher(FullFilePath);
-                LaunchApp.LaunchWTApp(string.Format("/entity:{0}", ToolOrPartEntityName), "", "");
+                new WTExpertAppLauncher(FullFilePath).LaunchWTApp(string.Format("/entity:{0}", ToolOrPartEntityName), "", "");
             }
         }
         public bool FindFile()
