@@ -174,7 +174,7 @@ namespace GalviDex.Base.UI.Controls
             try
             {
                 action = new WTCOMPLib.WTComp_ActionClass();
-                WTCOMPLib.WTComp coolBar = new WTCOMPLib.WTCompClass();
+                new WTCOMPLib.WTCompClass();
                 action.type(WTCOMPLib.tagWTCompActionType.wtaGeneralConfig);
                 action.set("ActiveXDisplay_Flags", 5);
                 action.set("BLOB_ForceConvertMetafile", false);
@@ -210,7 +210,7 @@ namespace GalviDex.Base.UI.Controls
             try
             {
                 action = new WTCOMPLib.WTComp_ActionClass();
-                WTCOMPLib.WTComp coolBar = new WTCOMPLib.WTCompClass();
+                new WTCOMPLib.WTCompClass();
                 action.type(WTCOMPLib.tagWTCompActionType.wtaGeneralConfig);
                 action.set("ActiveXDisplay_Flags", 6);
                 action.set("BLOB_ForceConvertMetafile", false);
