@@ -60,13 +60,13 @@ namespace WTDNCLib
         {
             add
             {
-                bool flag = false;
+                bool lockTaken = false;
 
                 try
                 {
-                    // flag becomes true only once the lock is held, so the finally block releases
-                    // only a lock that was actually taken.
-                    Monitor.Enter(this, ref flag);
+                    // lockTaken becomes true only once the lock is held, so the finally block
+                    // releases only a lock that was actually taken.
+                    Monitor.Enter(this, ref lockTaken);
                     // Null both before first use and after the last handler has been removed.
                     if (this.m_ConnectionPoint == null)
                     {
@@ -86,7 +86,7 @@ namespace WTDNCLib
                 }
                 finally
                 {
-                    if (flag)
+                    if (lockTaken)
                     {
                         Monitor.Exit(this);
                     }
@@ -94,10 +94,10 @@ namespace WTDNCLib
             }
             remove
             {
-                bool flag = false;
+                bool lockTaken = false;
                 try
                 {
-                    Monitor.Enter(this, ref flag);
+                    Monitor.Enter(this, ref lockTaken);
                     // Null before any add and after the last removal, so removing then does
                     // nothing. Removing a delegate that was never added also does nothing.
                     if (this.m_aEventSinkHelpers != null)
@@ -134,7 +134,7 @@ namespace WTDNCLib
                 }
                 finally
                 {
-                    if (flag)
+                    if (lockTaken)
                     {
                         Monitor.Exit(this);
                     }
@@ -150,11 +150,11 @@ namespace WTDNCLib
         {
             add
             {
-                bool flag = false;
+                bool lockTaken = false;
 
                 try
                 {
-                    Monitor.Enter(this, ref flag);
+                    Monitor.Enter(this, ref lockTaken);
                     if (this.m_ConnectionPoint == null)
                     {
                         this.Init();
@@ -169,7 +169,7 @@ namespace WTDNCLib
                 }
                 finally
                 {
-                    if (flag)
+                    if (lockTaken)
                     {
                         Monitor.Exit(this);
                     }
@@ -177,10 +177,10 @@ namespace WTDNCLib
             }
             remove
             {
-                bool flag = false;
+                bool lockTaken = false;
                 try
                 {
-                    Monitor.Enter(this, ref flag);
+                    Monitor.Enter(this, ref lockTaken);
                     if (this.m_aEventSinkHelpers != null)
                     {
                         int count = this.m_aEventSinkHelpers.Count;
@@ -205,7 +205,7 @@ namespace WTDNCLib
                 }
                 finally
                 {
-                    if (flag)
+                    if (lockTaken)
                     {
                         Monitor.Exit(this);
                     }
@@ -221,11 +221,11 @@ namespace WTDNCLib
         {
             add
             {
-                bool flag = false;
+                bool lockTaken = false;
 
                 try
                 {
-                    Monitor.Enter(this, ref flag);
+                    Monitor.Enter(this, ref lockTaken);
                     if (this.m_ConnectionPoint == null)
                     {
                         this.Init();
@@ -240,7 +240,7 @@ namespace WTDNCLib
                 }
                 finally
                 {
-                    if (flag)
+                    if (lockTaken)
                     {
                         Monitor.Exit(this);
                     }
@@ -248,10 +248,10 @@ namespace WTDNCLib
             }
             remove
             {
-                bool flag = false;
+                bool lockTaken = false;
                 try
                 {
-                    Monitor.Enter(this, ref flag);
+                    Monitor.Enter(this, ref lockTaken);
                     if (this.m_aEventSinkHelpers != null)
                     {
                         int count = this.m_aEventSinkHelpers.Count;
@@ -276,7 +276,7 @@ namespace WTDNCLib
                 }
                 finally
                 {
-                    if (flag)
+                    if (lockTaken)
                     {
                         Monitor.Exit(this);
                     }
@@ -292,11 +292,11 @@ namespace WTDNCLib
         {
             add
             {
-                bool flag = false;
+                bool lockTaken = false;
 
                 try
                 {
-                    Monitor.Enter(this, ref flag);
+                    Monitor.Enter(this, ref lockTaken);
                     if (this.m_ConnectionPoint == null)
                     {
                         this.Init();
@@ -311,7 +311,7 @@ namespace WTDNCLib
                 }
                 finally
                 {
-                    if (flag)
+                    if (lockTaken)
                     {
                         Monitor.Exit(this);
                     }
@@ -319,10 +319,10 @@ namespace WTDNCLib
             }
             remove
             {
-                bool flag = false;
+                bool lockTaken = false;
                 try
                 {
-                    Monitor.Enter(this, ref flag);
+                    Monitor.Enter(this, ref lockTaken);
                     if (this.m_aEventSinkHelpers != null)
                     {
                         int count = this.m_aEventSinkHelpers.Count;
@@ -347,7 +347,7 @@ namespace WTDNCLib
                 }
                 finally
                 {
-                    if (flag)
+                    if (lockTaken)
                     {
                         Monitor.Exit(this);
                     }
@@ -363,11 +363,11 @@ namespace WTDNCLib
         {
             add
             {
-                bool flag = false;
+                bool lockTaken = false;
 
                 try
                 {
-                    Monitor.Enter(this, ref flag);
+                    Monitor.Enter(this, ref lockTaken);
                     if (this.m_ConnectionPoint == null)
                     {
                         this.Init();
@@ -382,7 +382,7 @@ namespace WTDNCLib
                 }
                 finally
                 {
-                    if (flag)
+                    if (lockTaken)
                     {
                         Monitor.Exit(this);
                     }
@@ -390,11 +390,11 @@ namespace WTDNCLib
             }
             remove
             {
-                bool flag = false;
+                bool lockTaken = false;
 
                 try
                 {
-                    Monitor.Enter(this, ref flag);
+                    Monitor.Enter(this, ref lockTaken);
                     if (this.m_aEventSinkHelpers != null)
                     {
                         int count = this.m_aEventSinkHelpers.Count;
@@ -419,7 +419,7 @@ namespace WTDNCLib
                 }
                 finally
                 {
-                    if (flag)
+                    if (lockTaken)
                     {
                         Monitor.Exit(this);
                     }
