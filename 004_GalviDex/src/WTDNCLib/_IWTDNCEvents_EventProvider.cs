@@ -74,11 +74,11 @@ namespace WTDNCLib
                     }
 
                     _IWTDNCEvents_SinkHelper iwtdncevents_SinkHelper = new _IWTDNCEvents_SinkHelper();
-                    int publicKey = 0;
+                    int cookie = 0;
                     // The sink is advised before its delegate is set. An event arriving in between
                     // reaches the sink's null check and is dropped.
-                    this.m_ConnectionPoint.Advise(iwtdncevents_SinkHelper, out publicKey);
-                    iwtdncevents_SinkHelper.m_dwCookie = publicKey;
+                    this.m_ConnectionPoint.Advise(iwtdncevents_SinkHelper, out cookie);
+                    iwtdncevents_SinkHelper.m_dwCookie = cookie;
                     iwtdncevents_SinkHelper.m_OnAbortDelegate = value;
                     // If Advise throws, this line is never reached, so the sink is not listed and
                     // the handler is not attached.
@@ -161,9 +161,9 @@ namespace WTDNCLib
                     }
 
                     _IWTDNCEvents_SinkHelper iwtdncevents_SinkHelper = new _IWTDNCEvents_SinkHelper();
-                    int publicKey = 0;
-                    this.m_ConnectionPoint.Advise(iwtdncevents_SinkHelper, out publicKey);
-                    iwtdncevents_SinkHelper.m_dwCookie = publicKey;
+                    int cookie = 0;
+                    this.m_ConnectionPoint.Advise(iwtdncevents_SinkHelper, out cookie);
+                    iwtdncevents_SinkHelper.m_dwCookie = cookie;
                     iwtdncevents_SinkHelper.m_OnErrorDelegate = value;
                     this.m_aEventSinkHelpers.Add(iwtdncevents_SinkHelper);
                 }
@@ -232,9 +232,9 @@ namespace WTDNCLib
                     }
 
                     _IWTDNCEvents_SinkHelper iwtdncevents_SinkHelper = new _IWTDNCEvents_SinkHelper();
-                    int publicKey = 0;
-                    this.m_ConnectionPoint.Advise(iwtdncevents_SinkHelper, out publicKey);
-                    iwtdncevents_SinkHelper.m_dwCookie = publicKey;
+                    int cookie = 0;
+                    this.m_ConnectionPoint.Advise(iwtdncevents_SinkHelper, out cookie);
+                    iwtdncevents_SinkHelper.m_dwCookie = cookie;
                     iwtdncevents_SinkHelper.m_OnTimerDelegate = value;
                     this.m_aEventSinkHelpers.Add(iwtdncevents_SinkHelper);
                 }
@@ -303,9 +303,9 @@ namespace WTDNCLib
                     }
 
                     _IWTDNCEvents_SinkHelper iwtdncevents_SinkHelper = new _IWTDNCEvents_SinkHelper();
-                    int publicKey = 0;
-                    this.m_ConnectionPoint.Advise(iwtdncevents_SinkHelper, out publicKey);
-                    iwtdncevents_SinkHelper.m_dwCookie = publicKey;
+                    int cookie = 0;
+                    this.m_ConnectionPoint.Advise(iwtdncevents_SinkHelper, out cookie);
+                    iwtdncevents_SinkHelper.m_dwCookie = cookie;
                     iwtdncevents_SinkHelper.m_OnDoneDelegate = value;
                     this.m_aEventSinkHelpers.Add(iwtdncevents_SinkHelper);
                 }
@@ -374,9 +374,9 @@ namespace WTDNCLib
                     }
 
                     _IWTDNCEvents_SinkHelper iwtdncevents_SinkHelper = new _IWTDNCEvents_SinkHelper();
-                    int publicKey = 0;
-                    this.m_ConnectionPoint.Advise(iwtdncevents_SinkHelper, out publicKey);
-                    iwtdncevents_SinkHelper.m_dwCookie = publicKey;
+                    int cookie = 0;
+                    this.m_ConnectionPoint.Advise(iwtdncevents_SinkHelper, out cookie);
+                    iwtdncevents_SinkHelper.m_dwCookie = cookie;
                     iwtdncevents_SinkHelper.m_OnEditorDelegate = value;
                     this.m_aEventSinkHelpers.Add(iwtdncevents_SinkHelper);
                 }
