@@ -211,7 +211,6 @@ namespace GalviDex.Base.UI.Controls
         /// </summary>
         private void SetWidthInRelationToControlsForVerticalFlow(System.Collections.Generic.List<Control> visibleControls)
         {
-            int numberOfColumns = 0;
             int widthToSet = 0;
             int heightLeft = this.Height;
             bool startingNewColumn = false;
@@ -244,7 +243,6 @@ namespace GalviDex.Base.UI.Controls
                 {
                     startingNewColumn = false;
                     heightLeft = this.Height;
-                    numberOfColumns++;
                     // The control that did not fit is processed again as the first of the next
                     // column.
                     i--;
