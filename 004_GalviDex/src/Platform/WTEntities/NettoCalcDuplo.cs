@@ -104,9 +104,9 @@ namespace GalviDex.Platform.WTEntities
         /// </summary>
         private static string GetOriginStatesString(short? state)
         {
-            var s = state < 0 ? "-" : "";
-            var i = Math.Abs(state ?? 0);
-            return s + (Enum.IsDefined(typeof(OriginStates), i) ? ((OriginStates)i).ToString() : i.ToString());
+            var sign = state < 0 ? "-" : "";
+            var absState = Math.Abs(state ?? 0);
+            return sign + (Enum.IsDefined(typeof(OriginStates), absState) ? ((OriginStates)absState).ToString() : absState.ToString());
         }
 
         public NettoCalcDuplo() : base() { }
