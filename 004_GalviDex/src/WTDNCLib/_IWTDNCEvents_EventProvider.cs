@@ -48,7 +48,7 @@ namespace WTDNCLib
                 119
             });
             this.m_ConnectionPointContainer.FindConnectionPoint(ref riid, out connectionPoint);
-            this.m_ConnectionPoint = (IConnectionPoint) connectionPoint;
+            this.m_ConnectionPoint = connectionPoint;
             this.m_aEventSinkHelpers = new ArrayList();
         }
 
@@ -60,13 +60,13 @@ namespace WTDNCLib
         {
             add
             {
-                bool flag = false;
+                bool lockTaken = false;
 
                 try
                 {
-                    // flag becomes true only once the lock is held, so the finally block releases
-                    // only a lock that was actually taken.
-                    Monitor.Enter(this, ref flag);
+                    // lockTaken becomes true only once the lock is held, so the finally block
+                    // releases only a lock that was actually taken.
+                    Monitor.Enter(this, ref lockTaken);
                     // Null both before first use and after the last handler has been removed.
                     if (this.m_ConnectionPoint == null)
                     {
@@ -74,11 +74,11 @@ namespace WTDNCLib
                     }
 
                     _IWTDNCEvents_SinkHelper iwtdncevents_SinkHelper = new _IWTDNCEvents_SinkHelper();
-                    int publicKey = 0;
+                    int cookie = 0;
                     // The sink is advised before its delegate is set. An event arriving in between
                     // reaches the sink's null check and is dropped.
-                    this.m_ConnectionPoint.Advise(iwtdncevents_SinkHelper, out publicKey);
-                    iwtdncevents_SinkHelper.m_dwCookie = publicKey;
+                    this.m_ConnectionPoint.Advise(iwtdncevents_SinkHelper, out cookie);
+                    iwtdncevents_SinkHelper.m_dwCookie = cookie;
                     iwtdncevents_SinkHelper.m_OnAbortDelegate = value;
                     // If Advise throws, this line is never reached, so the sink is not listed and
                     // the handler is not attached.
@@ -86,7 +86,7 @@ namespace WTDNCLib
                 }
                 finally
                 {
-                    if (flag)
+                    if (lockTaken)
                     {
                         Monitor.Exit(this);
                     }
@@ -94,10 +94,10 @@ namespace WTDNCLib
             }
             remove
             {
-                bool flag = false;
+                bool lockTaken = false;
                 try
                 {
-                    Monitor.Enter(this, ref flag);
+                    Monitor.Enter(this, ref lockTaken);
                     // Null before any add and after the last removal, so removing then does
                     // nothing. Removing a delegate that was never added also does nothing.
                     if (this.m_aEventSinkHelpers != null)
@@ -134,7 +134,7 @@ namespace WTDNCLib
                 }
                 finally
                 {
-                    if (flag)
+                    if (lockTaken)
                     {
                         Monitor.Exit(this);
                     }
@@ -150,26 +150,26 @@ namespace WTDNCLib
         {
             add
             {
-                bool flag = false;
+                bool lockTaken = false;
 
                 try
                 {
-                    Monitor.Enter(this, ref flag);
+                    Monitor.Enter(this, ref lockTaken);
                     if (this.m_ConnectionPoint == null)
                     {
                         this.Init();
                     }
 
                     _IWTDNCEvents_SinkHelper iwtdncevents_SinkHelper = new _IWTDNCEvents_SinkHelper();
-                    int publicKey = 0;
-                    this.m_ConnectionPoint.Advise(iwtdncevents_SinkHelper, out publicKey);
-                    iwtdncevents_SinkHelper.m_dwCookie = publicKey;
+                    int cookie = 0;
+                    this.m_ConnectionPoint.Advise(iwtdncevents_SinkHelper, out cookie);
+                    iwtdncevents_SinkHelper.m_dwCookie = cookie;
                     iwtdncevents_SinkHelper.m_OnErrorDelegate = value;
                     this.m_aEventSinkHelpers.Add(iwtdncevents_SinkHelper);
                 }
                 finally
                 {
-                    if (flag)
+                    if (lockTaken)
                     {
                         Monitor.Exit(this);
                     }
@@ -177,10 +177,10 @@ namespace WTDNCLib
             }
             remove
             {
-                bool flag = false;
+                bool lockTaken = false;
                 try
                 {
-                    Monitor.Enter(this, ref flag);
+                    Monitor.Enter(this, ref lockTaken);
                     if (this.m_aEventSinkHelpers != null)
                     {
                         int count = this.m_aEventSinkHelpers.Count;
@@ -205,7 +205,7 @@ namespace WTDNCLib
                 }
                 finally
                 {
-                    if (flag)
+                    if (lockTaken)
                     {
                         Monitor.Exit(this);
                     }
@@ -221,26 +221,26 @@ namespace WTDNCLib
         {
             add
             {
-                bool flag = false;
+                bool lockTaken = false;
 
                 try
                 {
-                    Monitor.Enter(this, ref flag);
+                    Monitor.Enter(this, ref lockTaken);
                     if (this.m_ConnectionPoint == null)
                     {
                         this.Init();
                     }
 
                     _IWTDNCEvents_SinkHelper iwtdncevents_SinkHelper = new _IWTDNCEvents_SinkHelper();
-                    int publicKey = 0;
-                    this.m_ConnectionPoint.Advise(iwtdncevents_SinkHelper, out publicKey);
-                    iwtdncevents_SinkHelper.m_dwCookie = publicKey;
+                    int cookie = 0;
+                    this.m_ConnectionPoint.Advise(iwtdncevents_SinkHelper, out cookie);
+                    iwtdncevents_SinkHelper.m_dwCookie = cookie;
                     iwtdncevents_SinkHelper.m_OnTimerDelegate = value;
                     this.m_aEventSinkHelpers.Add(iwtdncevents_SinkHelper);
                 }
                 finally
                 {
-                    if (flag)
+                    if (lockTaken)
                     {
                         Monitor.Exit(this);
                     }
@@ -248,10 +248,10 @@ namespace WTDNCLib
             }
             remove
             {
-                bool flag = false;
+                bool lockTaken = false;
                 try
                 {
-                    Monitor.Enter(this, ref flag);
+                    Monitor.Enter(this, ref lockTaken);
                     if (this.m_aEventSinkHelpers != null)
                     {
                         int count = this.m_aEventSinkHelpers.Count;
@@ -276,7 +276,7 @@ namespace WTDNCLib
                 }
                 finally
                 {
-                    if (flag)
+                    if (lockTaken)
                     {
                         Monitor.Exit(this);
                     }
@@ -292,26 +292,26 @@ namespace WTDNCLib
         {
             add
             {
-                bool flag = false;
+                bool lockTaken = false;
 
                 try
                 {
-                    Monitor.Enter(this, ref flag);
+                    Monitor.Enter(this, ref lockTaken);
                     if (this.m_ConnectionPoint == null)
                     {
                         this.Init();
                     }
 
                     _IWTDNCEvents_SinkHelper iwtdncevents_SinkHelper = new _IWTDNCEvents_SinkHelper();
-                    int publicKey = 0;
-                    this.m_ConnectionPoint.Advise(iwtdncevents_SinkHelper, out publicKey);
-                    iwtdncevents_SinkHelper.m_dwCookie = publicKey;
+                    int cookie = 0;
+                    this.m_ConnectionPoint.Advise(iwtdncevents_SinkHelper, out cookie);
+                    iwtdncevents_SinkHelper.m_dwCookie = cookie;
                     iwtdncevents_SinkHelper.m_OnDoneDelegate = value;
                     this.m_aEventSinkHelpers.Add(iwtdncevents_SinkHelper);
                 }
                 finally
                 {
-                    if (flag)
+                    if (lockTaken)
                     {
                         Monitor.Exit(this);
                     }
@@ -319,10 +319,10 @@ namespace WTDNCLib
             }
             remove
             {
-                bool flag = false;
+                bool lockTaken = false;
                 try
                 {
-                    Monitor.Enter(this, ref flag);
+                    Monitor.Enter(this, ref lockTaken);
                     if (this.m_aEventSinkHelpers != null)
                     {
                         int count = this.m_aEventSinkHelpers.Count;
@@ -347,7 +347,7 @@ namespace WTDNCLib
                 }
                 finally
                 {
-                    if (flag)
+                    if (lockTaken)
                     {
                         Monitor.Exit(this);
                     }
@@ -363,26 +363,26 @@ namespace WTDNCLib
         {
             add
             {
-                bool flag = false;
+                bool lockTaken = false;
 
                 try
                 {
-                    Monitor.Enter(this, ref flag);
+                    Monitor.Enter(this, ref lockTaken);
                     if (this.m_ConnectionPoint == null)
                     {
                         this.Init();
                     }
 
                     _IWTDNCEvents_SinkHelper iwtdncevents_SinkHelper = new _IWTDNCEvents_SinkHelper();
-                    int publicKey = 0;
-                    this.m_ConnectionPoint.Advise(iwtdncevents_SinkHelper, out publicKey);
-                    iwtdncevents_SinkHelper.m_dwCookie = publicKey;
+                    int cookie = 0;
+                    this.m_ConnectionPoint.Advise(iwtdncevents_SinkHelper, out cookie);
+                    iwtdncevents_SinkHelper.m_dwCookie = cookie;
                     iwtdncevents_SinkHelper.m_OnEditorDelegate = value;
                     this.m_aEventSinkHelpers.Add(iwtdncevents_SinkHelper);
                 }
                 finally
                 {
-                    if (flag)
+                    if (lockTaken)
                     {
                         Monitor.Exit(this);
                     }
@@ -390,11 +390,11 @@ namespace WTDNCLib
             }
             remove
             {
-                bool flag = false;
+                bool lockTaken = false;
 
                 try
                 {
-                    Monitor.Enter(this, ref flag);
+                    Monitor.Enter(this, ref lockTaken);
                     if (this.m_aEventSinkHelpers != null)
                     {
                         int count = this.m_aEventSinkHelpers.Count;
@@ -419,7 +419,7 @@ namespace WTDNCLib
                 }
                 finally
                 {
-                    if (flag)
+                    if (lockTaken)
                     {
                         Monitor.Exit(this);
                     }

@@ -103,10 +103,9 @@ namespace GalviDex.Base.UI.Controls
                 Bitmap inputBitmap = new Bitmap(Image, new Size(this.Image.Width, this.Image.Height));
                 System.Drawing.Imaging.ImageAttributes imageAttributes = new System.Drawing.Imaging.ImageAttributes();
                 System.Drawing.Imaging.ColorMatrix colorMatrix = new System.Drawing.Imaging.ColorMatrix();
-                float value = this.Enabled ? 1 : 0.64F;
                 // Matrix33 scales alpha, so a disabled control draws an opaque pixel (alpha 255)
                 // at about 163, which makes the image look faded.
-                colorMatrix.Matrix33 = value;
+                colorMatrix.Matrix33 = this.Enabled ? 1 : 0.64F;
                 imageAttributes.SetColorMatrix(colorMatrix, System.Drawing.Imaging.ColorMatrixFlag.Default, System.Drawing.Imaging.ColorAdjustType.Default);
                 Rectangle clientArea = ClientRectangle;
                 // A 120 px wide client and an 80 px image give x = 20. An image wider than the
@@ -345,13 +344,13 @@ namespace GalviDex.Base.UI.Controls
             OnDrawItem(e); // Allow the DrawItem event to specify its own drawing routine.
         }
 
-        private void DrawStringInTab(Graphics g, TabPage tabPage, Rectangle tabRectangle, bool fat = false)
+        private void DrawStringInTab(Graphics g, TabPage tabPage, Rectangle tabRectangle, bool bold = false)
         {
             using (SolidBrush textBrush = new SolidBrush(this.FontColor))
             {
                 var f = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center };
 
-                using (Font f1 = new Font(this.Font, fat ? FontStyle.Bold : FontStyle.Regular))
+                using (Font f1 = new Font(this.Font, bold ? FontStyle.Bold : FontStyle.Regular))
                     g.DrawString(tabPage.Text, f1, textBrush, tabRectangle, f);
             }
         }
@@ -360,9 +359,7 @@ namespace GalviDex.Base.UI.Controls
         {
             using (Pen linePen1 = new Pen(this.BackgroundColor))
             {
-                TabAlignment alignment = this.Alignment;
-
-                switch (alignment)
+                switch (this.Alignment)
                 {
                     case TabAlignment.Top:
                         g.DrawLine(linePen1, tabRectangle.Left + 1, tabRectangle.Bottom, tabRectangle.Right - 1, tabRectangle.Bottom);

@@ -39,10 +39,10 @@ namespace GalviDex.Platform.Business.BusinessFacade
 
             if (!String.IsNullOrWhiteSpace(model.FilterText))
             {
-                int partId;
+                int uNr;
                 // The filter is tried first as a numeric UNr and then as a UID, so a numeric UID
                 // that matches no UNr still gets a second lookup.
-                if ((int.TryParse(model.FilterText, out partId) && wtPart.LoadUNr(partId)) ||
+                if ((int.TryParse(model.FilterText, out uNr) && wtPart.LoadUNr(uNr)) ||
                     wtPart.LoadUID(model.FilterText))
                 {
                     // Only procurement and offline-inventory accounts of the current site are
@@ -173,7 +173,7 @@ namespace GalviDex.Platform.Business.BusinessFacade
         public ObservableCollection<AccountStatementItemModel> LoadTransactions(AccountStatementModel model)
         {
             var conditions = new List<string>();
-            var intTest = 0;
+            var filterUNr = 0;
             var filterOptions = new List<string>();
 
             // States above Deleted count as active.
@@ -186,7 +186,7 @@ namespace GalviDex.Platform.Business.BusinessFacade
             {
                 // A numeric filter matches either the part UNr or a UID of the same text. Quotes
                 // are doubled so the text stays a single SQL literal.
-                if (Int32.TryParse(model.SelectFilter, out intTest)) filterOptions.Add("Parts.UNr = " + intTest);
+                if (Int32.TryParse(model.SelectFilter, out filterUNr)) filterOptions.Add("Parts.UNr = " + filterUNr);
                 filterOptions.Add("Parts.UID = '" + model.SelectFilter.Replace("'", "''") + "'");
                 conditions.Add("(" + String.Join(" OR ", filterOptions) + ")");
             }
@@ -235,9 +235,9 @@ namespace GalviDex.Platform.Business.BusinessFacade
             ap.UNr = model.UNr;
             if (!ap.LoadByUNr()) return;
 
-            string mid = "SELECT MID FROM Actions WHERE Actions.PartID=" + ap.ID + " AND Actions.AddressNr=" +
+            string midQuery = "SELECT MID FROM Actions WHERE Actions.PartID=" + ap.ID + " AND Actions.AddressNr=" +
                          model.AddressNr + " ORDER BY Actions.DateStart DESC;";
-            DataTable dtDataFound = WTApplication.WTDP.OpenDataTable(mid);
+            DataTable dtDataFound = WTApplication.WTDP.OpenDataTable(midQuery);
             if (dtDataFound.Rows.Count == 0) return;
 
             model.MID = WTDataProvider.GetFieldValue<String>(dtDataFound.Rows[0], "MID");
@@ -285,9 +285,9 @@ namespace GalviDex.Platform.Business.BusinessFacade
                 model.CaptionText = wtRAA.GetFirstItem().CurrentRoleActionAccount.Caption;
             }
 
-            WTDataSet accDs = WTApplication.WTDP.OpenDataset(LogisticsQueries.Addresses, null);
+            WTDataSet addressesDs = WTApplication.WTDP.OpenDataset(LogisticsQueries.Addresses, null);
             model.Addresses.Clear();
-            foreach (DataRow dataRow in accDs.GetRows())
+            foreach (DataRow dataRow in addressesDs.GetRows())
             {
                 model.Addresses.Add(new SelectListItem()
                 {
