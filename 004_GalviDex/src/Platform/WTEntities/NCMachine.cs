@@ -163,12 +163,12 @@ namespace GalviDex.Platform.WTEntities
         /// A constructor for wrapping an existing NCMachine.
         /// </summary>
         /// <param name="_wtdp">A WTDataProvider object or null to use the default WTDataProvider instance.</param>
-        /// <param name="mpID">ID of your NCMachine.</param>
-        public NCMachine(WTDataProvider _wtdp, int mpID = 0): base(_wtdp, 0)
+        /// <param name="nr">ID of your NCMachine.</param>
+        public NCMachine(WTDataProvider _wtdp, int nr = 0): base(_wtdp, 0)
         {
             // The base is built with 0 and the key is set afterwards, so the base constructor
-            // never sees mpID.
-            this.Nr = mpID;
+            // never sees nr.
+            this.Nr = nr;
         }
 
         /// <inheritdoc/>

@@ -119,13 +119,13 @@ namespace Datos.ZendaVia.WTEntities
         /// Constructor
         /// </summary>
         /// <param name="_wtdp">WTDataProvider</param>
-        /// <param name="mpID">NCMachine Nr to load (="0" create new record)</param>
-        public NCMachine(WTDataProvider _wtdp, int mpID = 0)
+        /// <param name="nr">NCMachine Nr to load (="0" create new record)</param>
+        public NCMachine(WTDataProvider _wtdp, int nr = 0)
             : base(_wtdp)
         {
             // A value of 0 here means a record that has not been inserted yet. The constructor is
             // used with the id of the row to load.
-            Nr = mpID;
+            Nr = nr;
         }
         #endregion Ctor
 
