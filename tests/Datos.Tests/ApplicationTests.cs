@@ -134,6 +134,12 @@ namespace Datos.Tests
             sel.WriteToDB(wtdp, 1);
             using (var ds = wtdp.OpenDataset("SELECT ValL FROM AppUserSelections WHERE AppUserId=1 AND Selection='SelMachineNr'"))
                 Assert.Equal(2, ds.GetFieldValueAsInt("ValL"));
+            sel.SelPartID = 5;
+            sel.WriteToDB(wtdp, 2);
+            sel.SelPartID = null;
+            sel.WriteToDB(wtdp, 1);   // user 1's unset selection leaves user 2's
+            using (var ds = wtdp.OpenDataset("SELECT ValL FROM AppUserSelections WHERE AppUserId=2 AND Selection='SelPartID'"))
+                Assert.Equal(5, ds.GetFieldValueAsInt("ValL"));
             LocalSettings local = LocalSettings.GetInstance();
             local.ReRead(wtdp, 0);
             Assert.True(local.WTInitialized);

@@ -505,7 +505,7 @@ namespace Datos.WTNT.Util
                 if (settingValue == null)
                 {
                     // A missing setting deletes its row instead of storing an empty value.
-                    wtdp.ExecuteNonQuery(GetDeleteQuery(settingName));
+                    wtdp.ExecuteNonQuery(GetDeleteQuery(settingName) + strUDepFilter);
                 }
                 else
                 {
