@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
+using Datos.WTNT.Forms;
 using Datos.WTNT.Util;
 using Datos.ZendaVia;
 using Datos.ZendaVia.WTEntities;
@@ -68,10 +69,17 @@ namespace ZendaVia.Tests
             Assert.Equal(3, AppUserSelections.GetInstance().SelOwnerNr);
             Assert.Contains("Importing Components", progress.Texts);
 
-            // a second import updates the rows instead of doubling them
-            FreshDb.Query(catalog.FilePath, "SELECT 1").Dispose();
-            Modal.Run(new Catalog(wtdp, progress) { FilePath = catalog.FilePath }.ImportCat, f => PickOwner(f, 3), "OK");
+            // a second import updates the rows instead of doubling them; with TransferUID=1, empty catalog UIDs keep the ones here
+            FreshDb.Query(catalog.FilePath, "UPDATE Parts SET UID=''");
+            wtdp.ExecuteNonQuery("UPDATE Parts SET UID='U1' WHERE ID=196609");
+            string ini = Path.Combine(FreshDb.Dir, "TransferUID.INI");
+            File.WriteAllText(ini, "[WT]\nTransferUID=1\n");
+            WTINIFile given = WTApplication.IniFile;
+            WTApplication.IniFile = WTINIFileFactory.GetWTINIFile(ini, true);
+            try { Modal.Run(new Catalog(wtdp, progress) { FilePath = catalog.FilePath }.ImportCat, f => PickOwner(f, 3), "OK"); }
+            finally { WTApplication.IniFile = given; }
             Assert.Equal(3, Rows("SELECT ID FROM Groups WHERE OwnerNr=3").Rows.Count);
+            Assert.Equal("U1", Rows("SELECT UID FROM Parts WHERE ID=196609").Rows[0][0]);
         }
 
         [Fact]

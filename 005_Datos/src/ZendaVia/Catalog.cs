@@ -750,7 +750,7 @@ namespace Datos.ZendaVia {
                 return false;
             }
 
-            WTDataSet ds = WTDPCat.OpenDataset("SELECT Parts.UID FROM Parts WHERE (((Parts.UID) Is Not Null)) OR (((Parts.UID)<>''))");
+            WTDataSet ds = WTDPCat.OpenDataset("SELECT Parts.UID FROM Parts WHERE (((Parts.UID) Is Not Null)) AND (((Parts.UID)<>''))");
             return !ds.IsEmpty();
         }   // *-* CatPartsHasUIDData() *-*
 
@@ -1278,7 +1278,7 @@ namespace Datos.ZendaVia {
 
             // Same idea as CatPartsHasUIDData, but restricted to the selected owner's parts in the
             // main database.
-            WTDataSet ds = WTDP.OpenDataset("SELECT Parts.UID FROM Parts WHERE ((Parts.UID Is Not Null) OR (Parts.UID <> '')) AND Parts.OwnerNr = " + selectedOwnerNr);
+            WTDataSet ds = WTDP.OpenDataset("SELECT Parts.UID FROM Parts WHERE ((Parts.UID Is Not Null) AND (Parts.UID <> '')) AND Parts.OwnerNr = " + selectedOwnerNr);
             return !ds.IsEmpty();
         }
 
