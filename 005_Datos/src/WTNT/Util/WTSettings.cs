@@ -493,11 +493,11 @@ namespace Datos.WTNT.Util
                 try
                 {
                     // Reads the registry directly, so property-level fallbacks such as default
-                    // header captions do not apply. Any failure, not only a missing value, is
-                    // treated as null below.
+                    // header captions do not apply. Only a missing value is treated as null below;
+                    // any other failure propagates and leaves the stored row in place.
                     settingValue = GetSetting(settingName);
                 }
-                catch
+                catch (WTItemNotFoundException)
                 {
                     settingValue = null;
                 }
