@@ -102,8 +102,7 @@ namespace Datos.ZendaVia {
             }
 
             OpenConnection();
-            // Returns true regardless of whether the connection actually opened.
-            return true;
+            return WTDPCat.IsConnectionActive();
         }
 
         public void ImportPrices()
