@@ -158,6 +158,7 @@ namespace Datos.WTNT.Util
                 switch (pi.PropertyType.ToString())
                 {
                     case "System.Nullable`1[System.Int16]":
+                    case "System.Int16":
                         // Each branch returns a boxed value of exactly this type, which the typed
                         // getters below unbox with a direct cast.
                         return Convert.ToInt16(ret);
