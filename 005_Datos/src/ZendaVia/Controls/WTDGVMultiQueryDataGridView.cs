@@ -24,8 +24,8 @@ namespace Datos.ZendaVia.Controls
 			Counter = DS == null ? 0 : DS.Count;
 			if (!DataFilterSuspended)
 			{
-				DS = null;
 				SaveDataListPosition();
+				DS = null;
 				OnFiltering();
 				// The criteria set must be a DGVQueryCriteriaSet; any other type makes the cast
 				// null and this line throws.
